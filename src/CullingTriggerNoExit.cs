@@ -1,0 +1,50 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Like CullingTrigger, but once entered the children stay active.
+/// </summary>
+[Serializable]
+public class CullingTriggerNoExit : MonoBehaviour
+{
+	private UnityScript.Lang.Array transforms;
+	
+	public CullingTriggerNoExit () //Constructor
+	{
+		transforms = new UnityScript.Lang.Array();
+	}
+	
+	public virtual void Start () //Start is called just before any of the Update methods is called the first time
+	{
+		// Children begin inactive until the first entry into the trigger.
+		transforms = (UnityScript.Lang.Array)(System.Array)GetComponentsInChildren(typeof(Transform));
+		ActivateObjects(false);
+	}
+	
+	public virtual void OnTriggerEnter () //OnTriggerEnter is called when the Collider other enters the trigger
+	{
+		ActivateObjects(true);
+	}
+	
+	/// <summary>
+	/// Matches by name, so children sharing this object's name are never toggled.
+	/// </summary>
+	public virtual void ActivateObjects (bool TurnOn) 
+	{
+		Transform i;
+		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transforms);
+		while (enumerator.MoveNext()) {
+			object item = (object)enumerator.Current;
+			if (!(item is Transform)) {
+				item = RuntimeServices.Coerce(item, typeof(Transform));
+			}
+			i = (Transform)item;
+			if ((i != null) && (i.name != name)) {
+				((Component)i).gameObject.active = TurnOn;
+				UnityRuntimeServices.Update(enumerator, (object)i);
+			}
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+[System.Serializable]
+public class HalfwayMarker : MonoBehaviour
+{
+	public GameObject[] UI_Gears;
+	public GameObject[] Level_Gears;
+	public Transform StartPoint;
+	private bool Active = true;
+	public static Vector3 StartPointPosition;
+	public virtual void SetStartPosition() 
+	{
+		StartPointPosition = StartPoint.position;
+	}
+	
+	public virtual void OnTriggerEnter() 
+	{
+		if (Active)
+		{
+			// Removing ScrollUVs first stops it overwriting the fixed offset set below.
+			Destroy(GetComponent(typeof(ScrollUVs)));
+			Material thisMaterial = renderer.material;
+			thisMaterial.SetTextureScale("_MainTex", new Vector2((float) 1, (float) 1));
+			thisMaterial.SetTextureOffset("_MainTex", new Vector2((float) 0, 0.9f));
+			// Active turns false after the first trigger, so sound, animation and the Halfway flag
+			// happen once only.
+			PlayerControl.Halfway = true;
+			audio.Play();
+			animation.Play();
+			Active = false;
+		}
+	}
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+[Serializable]
+public class ProjectilePlayer : MonoBehaviour
+{
+  public ParticleEmitter DeathFXEmitter;
+  public ParticleEmitter EnergyBallFX;
+  public Renderer EnergyBallBullet;
+  public float lifeAmount = 5f;
+  public float lifeTime = 5f;
+  public int SparkAmount = 3;
+  private Transform SparkFXResource;
+  private Transform InstantitedSparkFX;
+  private float EffectsOn;
+
+  public virtual void Awake()
+  {
+    this.SparkFXResource = (Transform) Resources.Load("FX/SparkRB Projectile", typeof (Transform));
+    this.EffectsOn = PlayerPrefs.GetFloat("FogOn");
+  }
+
+  public virtual IEnumerator Start()
+  {
+    yield return new WaitForSeconds(this.lifeTime);
+    this.ProjectileDeath();
+  }
+
+  /// <summary>
+  /// The shot is removed once it is within 50 units of either level border.
+  /// </summary>
+  public virtual void Update()
+  {
+    if ((double) this.transform.position.x < (double) (LevelManager.RightBorder - 50) && (double) this.transform.position.x > (double) (LevelManager.LeftBorder + 50))
+      return;
+    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+  }
+
+  /// <summary>
+  /// Each impact costs one life; with lifeAmount 5 the fifth hit ends the shot, and a timer in
+  /// Start ends it regardless.
+  /// </summary>
+  public virtual void OnCollisionEnter()
+  {
+    this.audio.Play();
+    this.lifeAmount -= 1f;
+    // Sparks appear only when the saved FogOn setting is exactly 1.
+    if ((double) this.EffectsOn == 1.0 && this.SparkAmount > 0)
+      this.MakeSparks();
+    if ((double) this.lifeAmount > 0.0)
+      return;
+    this.ProjectileDeath();
+  }
+
+  public virtual void MakeSparks()
+  {
+    for (int index = 0; index < this.SparkAmount; ++index)
+    {
+      this.InstantitedSparkFX = (Transform) UnityEngine.Object.Instantiate((UnityEngine.Object) this.SparkFXResource, this.transform.position, Quaternion.identity);
+      int num = UnityEngine.Random.Range(-50, 50);
+      // The x and z speeds share one random value, so sparks spread along the diagonal.
+      this.InstantitedSparkFX.rigidbody.velocity = new Vector3((float) num, (float) (40 * (int) PlayerControl.GravityDirection), (float) num);
+    }
+  }
+
+  public virtual void ProjectileDeath()
+  {
+    // The emitter is detached before the object is destroyed so its 30 particles keep playing.
+    this.DeathFXEmitter.Emit(30);
+    this.DeathFXEmitter.gameObject.transform.parent = (Transform) null;
+    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+  }
+
+  public virtual void Main()
+  {
+  }
+}
