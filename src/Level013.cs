@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Level 13's bonus outcomes, read by LevelEnd_ScorePark.
+/// </summary>
+[System.Serializable]
+public class Level013 : MonoBehaviour
+{
+	public static bool rescuedCivilian;
+	public static bool killedImp;
+}

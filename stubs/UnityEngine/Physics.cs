@@ -1,0 +1,217 @@
+// Stand-in for the Unity engine's physics: colliders are boxes in world space (no rotation
+// dynamics); each fixed step moves the non-kinematic rigidbodies with gravity, sends trigger and
+// collision messages for overlapping pairs, and pushes a moving body out of a solid collider
+// along the axis of least overlap. Raycast tests the boxes. Not Unity.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+
+	public class Rigidbody : Component
+	{
+		Vector3 v;
+		public Vector3 angularVelocity;
+		public float mass = 1f, drag;
+		public bool useGravity = true, isKinematic;
+		internal bool sleeping;
+		public Vector3 velocity { get { return v; } set { v = value; sleeping = false; } }
+		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
+		public void AddForce(Vector3 force, ForceMode mode)
+		{
+			float scale = mode == ForceMode.Force ? Time.fixedDeltaTime / mass : mode == ForceMode.Impulse ? 1f / mass : mode == ForceMode.Acceleration ? Time.fixedDeltaTime : 1f;
+			velocity = v + force * scale;
+		}
+		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force)); }
+		public void AddRelativeForce(float x, float y, float z) { AddRelativeForce(new Vector3(x, y, z)); }
+		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier)
+		{
+			Vector3 d = transform.position - position;
+			if (d.magnitude > radius) return;
+			AddForce((d.normalized * (1f - d.magnitude / radius) + Vector3.up * upwardsModifier * 0.1f) * force, ForceMode.Impulse);
+		}
+		public void Sleep() { v = Vector3.zero; angularVelocity = Vector3.zero; sleeping = true; }
+		public void WakeUp() { sleeping = false; }
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true, isTrigger;
+		public Vector3 center;
+		public Rigidbody attachedRigidbody
+		{
+			get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; }
+		}
+		internal virtual Vector3 LocalSize { get { return Vector3.one; } }
+		public Bounds bounds
+		{
+			get
+			{
+				Vector3 s = Vector3.Scale(transform.lossyScale, LocalSize);
+				return new Bounds(transform.TransformPoint(center), new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
+			}
+		}
+	}
+	public class BoxCollider : Collider { public Vector3 size = Vector3.one; internal override Vector3 LocalSize { get { return size; } } }
+	public class SphereCollider : Collider { public float radius = 0.5f; internal override Vector3 LocalSize { get { return Vector3.one * radius * 2f; } } }
+	public class CapsuleCollider : Collider { public float radius = 0.5f, height = 2f; internal override Vector3 LocalSize { get { return new Vector3(radius * 2f, height, radius * 2f); } } }
+	public class MeshCollider : Collider { }
+
+	public struct ContactPoint
+	{
+		public Vector3 point, normal;
+		public Collider thisCollider, otherCollider;
+	}
+
+	public class Collision
+	{
+		public Collider collider;
+		public Vector3 relativeVelocity;
+		public ContactPoint[] contacts;
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point, normal;
+		public float distance;
+		public Collider collider;
+		public Transform transform { get { return collider.transform; } }
+	}
+
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
+		static Dictionary<(Collider, Collider), bool> touching = new Dictionary<(Collider, Collider), bool>();
+
+		internal static void Reset() { gravity = new Vector3(0, -9.81f, 0); ignored.Clear(); touching.Clear(); }
+		internal static void Forget(Component c)
+		{
+			if (!(c is Collider col)) return;
+			foreach (var key in touching.Keys.Where(k => k.Item1 == col || k.Item2 == col).ToArray()) touching.Remove(key);
+		}
+
+		public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
+		public static void IgnoreCollision(Collider a, Collider b, bool ignore)
+		{
+			if (a == null || b == null) { Debug.LogError("Ignore collision failed. Both colliders need to be activated when calling this IgnoreCollision"); return; }
+			if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); } else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
+		}
+
+		static bool Dynamic(Rigidbody r) { return r != null && !r.isKinematic; }
+
+		internal static void Step(float dt)
+		{
+			foreach (Rigidbody r in Engine.Objects.ToArray().SelectMany(o => o.components.OfType<Rigidbody>().ToArray()))
+			{
+				if (!Engine.Live(r) || r.isKinematic || r.sleeping) continue;
+				Vector3 v = r.velocity;
+				if (r.useGravity) v += gravity * dt;
+				v *= 1f / (1f + r.drag * dt);
+				r.velocity = v;
+				r.transform.position += v * dt;
+			}
+			Collider[] all = Engine.Objects.ToArray().SelectMany(o => o.components.OfType<Collider>().ToArray()).Where(c => c.enabled && Engine.Live(c)).ToArray();
+			var now = new Dictionary<(Collider, Collider), bool>();
+			var messages = new List<System.Action>();
+			for (int i = 0; i < all.Length; i++)
+				for (int j = i + 1; j < all.Length; j++)
+				{
+					Collider a = all[i], b = all[j];
+					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					if ((ra == null && rb == null) || ra == rb || ignored.Contains((a, b))) continue;
+					bool trigger = a.isTrigger || b.isTrigger;
+					if (!trigger && !Dynamic(ra) && !Dynamic(rb)) continue;
+					Bounds A = a.bounds, B = b.bounds;
+					Vector3 overlap = Vector3.Min(A.max, B.max) - Vector3.Max(A.min, B.min);
+					float skin = trigger ? 0f : -0.01f;
+					if (overlap.x <= skin || overlap.y <= skin || overlap.z <= skin) continue;
+					var key = (a, b);
+					bool was = touching.ContainsKey(key) || touching.ContainsKey((b, a));
+					now[key] = trigger;
+					string phase = was ? "Stay" : "Enter";
+					if (trigger) { messages.Add(() => { Notify(a, "OnTrigger" + phase, b); Notify(b, "OnTrigger" + phase, a); }); continue; }
+					int axis = overlap.x <= overlap.y && overlap.x <= overlap.z ? 0 : overlap.y <= overlap.z ? 1 : 2;
+					Vector3 n = Vector3.zero;
+					n[axis] = A.center[axis] >= B.center[axis] ? 1f : -1f;
+					float depth = Mathf.Max(overlap[axis], 0f);
+					if (Dynamic(ra) && Dynamic(rb)) { Push(ra, n, depth * 0.5f); Push(rb, -n, depth * 0.5f); }
+					else if (Dynamic(ra)) Push(ra, n, depth);
+					else Push(rb, -n, depth);
+					Vector3 point = (Vector3.Max(A.min, B.min) + Vector3.Min(A.max, B.max)) * 0.5f;
+					Vector3 rel = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
+					messages.Add(() =>
+					{
+						Notify(a, "OnCollision" + phase, Hit(a, b, point, n, rel));
+						Notify(b, "OnCollision" + phase, Hit(b, a, point, -n, -rel));
+					});
+				}
+			foreach (var old in touching)
+				if (!now.ContainsKey(old.Key) && !now.ContainsKey((old.Key.Item2, old.Key.Item1)) && old.Key.Item1 != null && old.Key.Item2 != null)
+				{
+					var (a, b) = old.Key;
+					if (old.Value) messages.Add(() => { Notify(a, "OnTriggerExit", b); Notify(b, "OnTriggerExit", a); });
+					else messages.Add(() => { Notify(a, "OnCollisionExit", Hit(a, b, Vector3.zero, Vector3.zero, Vector3.zero)); Notify(b, "OnCollisionExit", Hit(b, a, Vector3.zero, Vector3.zero, Vector3.zero)); });
+				}
+			touching = now;
+			foreach (System.Action m in messages) m();
+		}
+
+		static void Push(Rigidbody r, Vector3 n, float depth)
+		{
+			r.transform.position += n * depth;
+			Vector3 v = r.velocity;
+			float into = Vector3.Dot(v, n);
+			if (into < 0f) r.velocity = v - n * into;
+		}
+
+		static Collision Hit(Collider self, Collider other, Vector3 point, Vector3 normal, Vector3 rel)
+		{
+			return new Collision { collider = other, relativeVelocity = rel, contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = self, otherCollider = other } } };
+		}
+
+		/// <summary>Sends to the collider's object and, when it is another, to its rigidbody's object.</summary>
+		static void Notify(Collider self, string message, object arg)
+		{
+			if (self.destroyed) return;
+			Engine.Send(self.gameObject, message, arg, false);
+			Rigidbody r = self.attachedRigidbody;
+			if (r != null && r.gameObject != self.gameObject) Engine.Send(r.gameObject, message, arg, false);
+		}
+
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
+		{
+			hitInfo = default(RaycastHit);
+			Vector3 d = direction.normalized;
+			float best = distance;
+			foreach (Collider c in Engine.Objects.ToArray().SelectMany(o => o.components.OfType<Collider>().ToArray()))
+			{
+				if (!c.enabled || !Engine.Live(c) || ((1 << c.gameObject.layer) & layerMask) == 0) continue;
+				Bounds b = c.bounds;
+				float tmin = 0f, tmax = best;
+				int hitAxis = -1;
+				bool miss = false;
+				for (int k = 0; k < 3 && !miss; k++)
+				{
+					if (Mathf.Abs(d[k]) < 1e-6f) { miss = origin[k] < b.min[k] || origin[k] > b.max[k]; continue; }
+					float t1 = (b.min[k] - origin[k]) / d[k], t2 = (b.max[k] - origin[k]) / d[k];
+					if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+					if (t1 > tmin) { tmin = t1; hitAxis = k; }
+					tmax = Mathf.Min(tmax, t2);
+					miss = tmin > tmax;
+				}
+				if (miss || tmin >= best) continue;
+				best = tmin;
+				Vector3 normal = Vector3.zero;
+				if (hitAxis >= 0) normal[hitAxis] = -Mathf.Sign(d[hitAxis]);
+				hitInfo = new RaycastHit { point = origin + d * tmin, normal = normal, distance = tmin, collider = c };
+			}
+			return hitInfo.collider != null;
+		}
+	}
+}
