@@ -28,7 +28,7 @@ namespace UnityEngine
 		}
 		static bool Under(Rect r, bool needClick)
 		{
-			if (needClick ? !Input.mouseClicked : !Input.mouseHeld) return false;
+			if (!Input.mouseClicked && (needClick || !Input.mouseHeld)) return false;
 			return Place(r).Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 		}
 

@@ -1,0 +1,67 @@
+// The start: does the host's part that Unity plays for the game. It registers the scene loaders,
+// loads the first scene, then runs frames while it feeds Input from lines typed on standard
+// input, and prints what the game logs, each level it loads and what OnGUI drew.
+using System;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	const string Help = "commands: run N | press KEY | release KEY | tap KEY | click X Y | hold X Y | letgo | touch ID X Y | untouch ID | gui | load SCENE | quit";
+
+	public static void Main(string[] args)
+	{
+		string scene = "TitleScreen";
+		for (int i = 0; i < args.Length; i++)
+		{
+			if (args[i] == "--platform") Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[++i], true);
+			else if (args[i] == "--screen") { string[] wh = args[++i].Split('x'); Screen.width = int.Parse(wh[0]); Screen.height = int.Parse(wh[1]); }
+			else scene = args[i];
+		}
+		Scenes.Register();
+		Engine.LevelLoading = name => Console.WriteLine("== level " + name);
+		Engine.LoadLevelNow(scene);
+		Console.WriteLine(Help);
+		string shown = "";
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0) continue;
+			switch (w[0])
+			{
+				case "run": Engine.Frame(w.Length > 1 ? int.Parse(w[1]) : 1); break;
+				case "press": Input.Press(Key(w[1])); break;
+				case "release": Input.Release(Key(w[1])); break;
+				case "tap": Input.Press(Key(w[1])); Engine.Frame(); Input.Release(Key(w[1])); Engine.Frame(); break;
+				case "click": Input.Click(float.Parse(w[1]), Screen.height - float.Parse(w[2])); Engine.Frame(); break;
+				case "hold": Input.mousePosition = new Vector3(float.Parse(w[1]), Screen.height - float.Parse(w[2]), 0); Input.mouseHeld = true; break;
+				case "letgo": Input.mouseHeld = false; break;
+				case "touch": Touch(int.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3])); break;
+				case "untouch": Untouch(int.Parse(w[1])); break;
+				case "gui": shown = ""; break;
+				case "load": Engine.LoadLevelNow(w[1]); break;
+				case "quit": return;
+				default: Console.WriteLine(Help); continue;
+			}
+			string drawn = string.Join("\n", GUI.Drawn);
+			if (drawn != shown) { Console.WriteLine("-- gui (x, y from the top left):\n" + drawn); shown = drawn; }
+		}
+	}
+
+	static KeyCode Key(string name) { return (KeyCode)Enum.Parse(typeof(KeyCode), name, true); }
+
+	/// <summary>A finger down or moved at screen pixel (x, y), y from the bottom as touches have it.</summary>
+	static void Touch(int id, float x, float y)
+	{
+		int i = Input.Touches.FindIndex(t => t.fingerId == id);
+		var touch = new Touch { fingerId = id, position = new Vector2(x, y), phase = i < 0 ? TouchPhase.Began : TouchPhase.Moved };
+		if (i < 0) Input.Touches.Add(touch); else Input.Touches[i] = touch;
+	}
+
+	static void Untouch(int id)
+	{
+		int i = Input.Touches.FindIndex(t => t.fingerId == id);
+		if (i >= 0) { Touch t = Input.Touches[i]; t.phase = TouchPhase.Ended; Input.Touches[i] = t; }
+	}
+}

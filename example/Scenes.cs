@@ -1,0 +1,66 @@
+// The host's scene loaders. Scenes are engine data, not files: each loader creates the objects,
+// names, tags, parents, components and inspector values that the scripts look up, and the
+// prefabs that Resources.Load and inspector fields hand out. Missing art is a blank placeholder.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>Registers every loader; the order is the build's level index.</summary>
+	public static void Register()
+	{
+		Engine.AddScene("TitleMenu", TitleMenu);
+	}
+
+	/// <summary>A scene object, optionally under a parent, at a local position, with a tag.</summary>
+	public static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, string tag = null)
+	{
+		var go = new GameObject(name);
+		if (parent != null) { go.transform.parent = parent.transform; go.transform.localRotation = Quaternion.identity; }
+		go.transform.localPosition = new Vector3(x, y, z);
+		if (tag != null) go.tag = tag;
+		return go;
+	}
+
+	/// <summary>Adds a component and sets its inspector values.</summary>
+	public static T Add<T>(GameObject go, Action<T> set = null) where T : Component
+	{
+		T c = go.AddComponent<T>();
+		set?.Invoke(c);
+		return c;
+	}
+
+	/// <summary>A box collider of the given size; a trigger when asked.</summary>
+	public static BoxCollider Box(GameObject go, float w, float h, float d = 10, bool trigger = false)
+	{
+		return Add<BoxCollider>(go, b => { b.size = new Vector3(w, h, d); b.isTrigger = trigger; });
+	}
+
+	/// <summary>Adds the named clips to the object's Animation (creating it), each one second long unless given.</summary>
+	public static Animation Clips(GameObject go, params string[] names)
+	{
+		Animation a = go.GetComponent<Animation>() ?? go.AddComponent<Animation>();
+		foreach (string n in names) a.AddClip(new AnimationClip(n, 1f), n);
+		return a;
+	}
+
+	/// <summary>An event on a clip, as the engine's clip data would hold it.</summary>
+	public static void Event(Animation a, string clip, float time, string function, int intParameter = 0, string stringParameter = "")
+	{
+		a[clip].clip.AddEvent(new AnimationEvent { time = time, functionName = function, intParameter = intParameter, stringParameter = stringParameter });
+	}
+
+	public static Texture2D Tex(string name) { return new Texture2D { name = name }; }
+	public static Material Mat(string name) { return new Material { name = name }; }
+	public static AudioClip Sound(string name, float length = 1f) { return new AudioClip(name, length); }
+	public static GUIStyle Style(string name) { return new GUIStyle(name); }
+
+	/// <summary>A renderer with the given number of blank materials.</summary>
+	public static Renderer Look(GameObject go, int materials = 1)
+	{
+		var r = go.AddComponent<MeshRenderer>();
+		r.sharedMaterials = new Material[materials];
+		for (int i = 0; i < materials; i++) r.sharedMaterials[i] = Mat(go.name + i);
+		return r;
+	}
+}
