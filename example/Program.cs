@@ -11,7 +11,7 @@ public static class Program
 
 	public static void Main(string[] args)
 	{
-		string scene = "TitleScreen";
+		string scene = "TitleMenu";
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--platform") Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[++i], true);

@@ -142,19 +142,22 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f, time;
 		public bool loop, playOnAwake = true, isPlaying;
+		bool woke;
 		public int oneShots;
 		public int timeSamples
 		{
 			get { return clip == null ? 0 : (int)(time * clip.frequency); }
 			set { time = clip == null ? 0f : (float)value / clip.frequency; }
 		}
-		public void Play() { isPlaying = clip != null; time = 0f; }
+		/// <summary>Plays from the current time, which Stop and the clip's end set back to 0.</summary>
+		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; time = 0f; }
 		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { oneShots++; }
 		public void PlayOneShot(AudioClip c, float volumeScale) { oneShots++; }
 		internal override void Tick(float deltaTime)
 		{
+			if (!woke) { woke = true; if (playOnAwake && enabled) Play(); }
 			if (!isPlaying || clip == null) return;
 			time += deltaTime * pitch;
 			if (time < clip.length) return;

@@ -1,0 +1,61 @@
+// The title menu scene: the wipe whose clip events turn the menu's GUI on, the new game and
+// menu buttons, and the scene's settings objects.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>The main camera with the music; MusicController takes GetAudioTime on it.</summary>
+	public static GameObject MainCamera(float x, float y, float z, bool playOnStart)
+	{
+		GameObject cam = Obj("Main Camera", null, x, y, z, "MainCamera");
+		Add<Camera>(cam);
+		Add<AudioSource>(cam, a => { a.clip = Sound("Music", 120f); a.loop = true; a.playOnAwake = !playOnStart; });
+		Add<MusicController>(cam, m => { m.PlayOnStart = playOnStart; m.ContinueSound = true; });
+		return cam;
+	}
+
+	/// <summary>A NavButton at percent x, y of the screen, with its click sound.</summary>
+	public static NavButton Nav(string label, string levelToLoad, int x, int y, System.Action<NavButton> set = null)
+	{
+		GameObject go = Obj("NavButton_" + label);
+		Add<AudioSource>(go, a => { a.clip = Sound("Click", 0.2f); a.playOnAwake = false; });
+		return Add<NavButton>(go, b =>
+		{
+			b.buttonName = label; b.levelToLoad = levelToLoad; b.percentageX = x; b.percentageY = y; b.size = new Vector2(250, 60);
+			b.customBarBG = Style(label); b.customActive = Style(label + "Active");
+			set?.Invoke(b);
+		});
+	}
+
+	static void TitleMenu()
+	{
+		GameObject cam = MainCamera(0, 0, -10, false);
+		Add<BlackOverlay>(cam, b => b.OverlayTexture = Tex("Black"));
+		GameObject settings = Obj("RunTimeScripts");
+		Add<GamePrefs>(settings, g => { g.MusicVolume = 0.8f; g.FPS = false; });
+		Add<ResetPlayerData>(settings);
+		Add<DevicePrefs>(settings, d => { d.TitleScreen = true; d.GameplayLevel = false; });
+		GameObject fps = Obj("FPS");
+		Add<FrameRate>(fps, f => f.Display = Add<TextMesh>(fps));
+
+		// The title wipe: after its intro the clip's events turn the GUI on for the buttons.
+		GameObject title = Obj("TitleWipe", null, 0, 0, 5);
+		Look(title);
+		Animation anim = Clips(title, "TitleAnimIntro", "TitleAnim");
+		anim["TitleAnim"].wrapMode = WrapMode.Loop;
+		Event(anim, "TitleAnimIntro", 0.8f, "guiOnEvent", 0);
+		Event(anim, "TitleAnimIntro", 1f, "TitleAnimation2");
+		Add<AnimationEvents>(title);
+
+		GameObject newGame = Obj("NewGameButton");
+		Add<NewGameButton>(newGame, b =>
+		{
+			b.buttonName = "New Game"; b.levelToLoad = "LevelSelect_W"; b.percentageX = 10; b.percentageY = 40; b.size = new Vector2(250, 60);
+			b.ID = 0; b.customBarBG = Style("NewGame");
+		});
+		Nav("Continue", "LevelSelect_W", 10, 55);
+		Nav("Options", "Options", 10, 70);
+		Nav("Stats", "Stats", 10, 85);
+		Nav("Intro", "", 60, 85, b => b.PlayIntroVideo = true);
+	}
+}
