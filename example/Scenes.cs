@@ -10,6 +10,7 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Engine.AddScene("TitleMenu", TitleMenu);
+		Engine.AddScene("SKATE SHOP", Shop);
 	}
 
 	/// <summary>A scene object, optionally under a parent, at a local position, with a tag.</summary>

@@ -144,9 +144,10 @@ public class StoreItem : MonoBehaviour {
    Active = false;
     CurrentyLookingAt = false;
     PlayerUpgrade.ItemLookAt = false;
+    transform.parent = null;
     transform.position = OriginalPosition;
     transform.rotation = OriginalRotation;
-    (gameObject.GetComponent(typeof(Rotate)) as Rotate).Speed = 0;
+    (TargetPosition.GetComponent(typeof(Rotate)) as Rotate).Speed = 0;
 
     if(!BodySuit){
       gameObject.renderer.enabled = false;
