@@ -36,7 +36,7 @@ public static partial class Scenes
 		Item(shelf, t, "Suit1", "Takes less damage.", "Suit1", 1, 400, -6, 3.8f, true);
 		Item(shelf, t, "Suit2", "Takes half damage.", "Suit2", 2, 800, 6, 3.8f, true);
 
-		GameObject exit = Nav("Map", "LevelSelect_W", 5, 95).gameObject;
+		GameObject exit = Nav("Map", "LevelSelect_W", 38, 15).gameObject;
 		exit.name = "GUI_LevelEnd_Map";
 		GameObject dimmer = Obj("Dimmer", null, 0, 0, -1);
 		Look(dimmer);

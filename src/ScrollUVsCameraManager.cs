@@ -41,7 +41,7 @@ public class ScrollUVsCameraManager : UnityEngine.MonoBehaviour
             // The camera's world x, not time, sets the offset, so a still camera gives a fixed
             // offset.
             currentTime = UnityEngine.Camera.main.transform.position.x;
-            nextUpdate = currentTime + updateRate;
+            nextUpdate = UnityEngine.Time.time + updateRate;
             // Repeat keeps offsets in [0, 1). For example, camera x 13 with speed 0.5 gives 6.5,
             // which wraps to 0.5.
             offsetX = UnityEngine.Mathf.Repeat(currentTime * scrollSpeedX, 1);

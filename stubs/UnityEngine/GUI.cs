@@ -40,7 +40,7 @@ namespace UnityEngine
 		public static void Box(Rect r, string text) { Box(r, text, null); }
 		public static void Box(Rect r, string text, GUIStyle style) { Record("Box", r, text, style); }
 		public static void DrawTexture(Rect r, Texture image) { Record("Texture", r, image == null ? "" : image.name, null); }
-		public static void BeginGroup(Rect r) { groups.Push(offset); offset = new Vector2(offset.x + r.x, offset.y + r.y); }
+		public static void BeginGroup(Rect r) { Record("Group", r, null, null); groups.Push(offset); offset = new Vector2(offset.x + r.x, offset.y + r.y); }
 		public static void EndGroup() { offset = groups.Count > 0 ? groups.Pop() : Vector2.zero; }
 	}
 }
