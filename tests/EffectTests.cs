@@ -90,7 +90,7 @@ public class EffectTests : GameTest
 		Color lamp = Get<Renderer>("Lamp").material.color;
 		Quaternion gear = Find("Gear").transform.rotation;
 		float exhaust = Find("Exhaust").transform.localScale.x;
-		Assert.True(sparks.particleEmitter.emit);
+		Assert.True(sparks.particleEmitter.emit && sparks.particleEmitter.particleCount > 0);
 		Assert.NotEqual(0.5f, Get<Animation>("Fan")["Spin"].normalizedTime);
 		Assert.True(Get<Animation>("Sign").IsPlaying("Blink"));
 		Run(0.3f);

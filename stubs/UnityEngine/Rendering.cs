@@ -131,7 +131,8 @@ namespace UnityEngine
 		public void Emit() { emitted += (int)Random.Range(minEmission, maxEmission); }
 		public void Emit(int count) { emitted += count; }
 		public void ClearParticles() { emitted = 0; }
-		internal override void Tick(float deltaTime) { if (emit) emitted += Mathf.RoundToInt(maxEmission * deltaTime); }
+		float owed;
+		internal override void Tick(float deltaTime) { if (!emit) return; owed += maxEmission * deltaTime; emitted += (int)owed; owed -= (int)owed; }
 	}
 
 	public class AudioClip : Object { public float length = 1f; public int frequency = 44100; public AudioClip() { } public AudioClip(string name, float length) { this.name = name; this.length = length; } }
