@@ -10,6 +10,8 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Engine.AddScene("TitleMenu", TitleMenu);
+		Engine.AddScene("Level1-1", Level1_1);
+		Engine.AddScene("LevelEnd", LevelEnd);
 	}
 
 	/// <summary>A scene object, optionally under a parent, at a local position, with a tag.</summary>

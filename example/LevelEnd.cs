@@ -1,0 +1,1 @@
+public static partial class Scenes { static void LevelEnd() { } }
