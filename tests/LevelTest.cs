@@ -1,0 +1,87 @@
+// Playing Level1-1 as a player would: ride toward the exit, jump for the high gear, collect, and
+// walk into the door; and the same ride on the iPhone's thumbstick.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelTest : GameTest
+{
+	/// <summary>Runs frames until the condition holds or the seconds run out; true when it held.</summary>
+	static bool RunUntil(Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds; t += Engine.FrameTime)
+		{
+			if (done()) return true;
+			Engine.Frame();
+		}
+		return done();
+	}
+
+	static float PlayerX { get { return Find("Player").transform.position.x; } }
+
+	[Fact]
+	public void RidingToTheExitCollectsEverythingSavesTheTimeAndLoadsLevelEnd()
+	{
+		PlayerControl.Halfway = false;
+		Load("Level1-1");
+		Assert.Equal(3f, LevelManager.LevelGears);
+		Assert.Equal(1f, LevelManager.LevelEnergy);
+		Run(0.5f);
+		// The camera looks down -z, so the right arrow rides toward -x, where the exit is.
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => PlayerX < -60, 3));
+		Assert.Equal(3, PlayerControl.TotalCoins);
+		Assert.Equal(1, PlayerControl.TotalGears);
+		Input.Press(KeyCode.Space);
+		Run(0.3f);
+		Assert.True(Find("Player").transform.position.y > 20);
+		Input.Release(KeyCode.Space);
+		Assert.True(RunUntil(() => PlayerControl.onGround, 3));
+		Assert.Equal(2, PlayerControl.TotalGears);
+		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 5));
+
+		Assert.Empty(Errors);
+		Assert.True(PlayerControl.ExitOpen);
+		Assert.Equal(3f, PlayerPrefs.GetFloat("GearsCollected"));
+		Assert.Equal(1f, PlayerPrefs.GetFloat("EnergyCollected"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level1-2"));
+		Assert.Equal(3, PlayerPrefs.GetInt("PlayerCoins"));
+		float time = PlayerPrefs.GetFloat("Level1-1Time");
+		Assert.InRange(time, 4f, 8f);
+		Assert.Equal(time * 100, PlayerPrefs.GetFloat("levelTime"), 2);
+	}
+
+	[Fact]
+	public void ASlowerFinishKeepsTheBestTimeButSavesItsOwn()
+	{
+		PlayerControl.Halfway = false;
+		PlayerPrefs.SetFloat("Level1-1Time", 1.5f);
+		Load("Level1-1");
+		Find("Player").transform.position = new Vector3(-160, 2, 0);
+		Run(2f);
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 3));
+		Assert.Equal(1.5f, PlayerPrefs.GetFloat("Level1-1Time"));
+		Assert.Equal("0:01.5", PlayerPrefs.GetString("displayTimeBest"));
+		Assert.True(PlayerPrefs.GetFloat("levelTime") > 200);
+		Assert.Equal(0f, PlayerPrefs.GetFloat("GearsCollected"));
+	}
+
+	[Fact]
+	public void OnTheIPhoneTheThumbStickRidesTowardTheExit()
+	{
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		PlayerPrefs.SetInt("JoystickControls", 1);
+		PlayerControl.Halfway = false;
+		Load("Level1-1");
+		Run(0.5f);
+		Rect pad = Get<GUITexture>("ThumbStick").GetScreenRect();
+		Input.Touches.Add(new Touch { fingerId = 0, position = new Vector2(pad.x + pad.width - 5, pad.y + pad.height / 2), phase = TouchPhase.Began });
+		Run(1f);
+		Assert.True(Get<Joystick>("ThumbStick").position.x > 0.8f);
+		Assert.True(PlayerX < -20);
+		Assert.True(Find("Player").rigidbody.velocity.x < 0);
+		Assert.Empty(Errors);
+	}
+}
