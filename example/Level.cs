@@ -61,8 +61,9 @@ public static partial class Scenes
 		GameObject lockMesh = Obj("LockMesh", door);
 		Look(lockMesh);
 		Clips(lockMesh, "LockOpen");
-		Box(Obj("LevelLoadDoorTrigger", door), 30, 10, 10, true);
-		Add<LevelLoadDoorTrigger>(door.transform.Find("LevelLoadDoorTrigger").gameObject);
+		GameObject approach = Obj("LevelLoadDoorTrigger", door);
+		Box(approach, 30, 10, 10, true);
+		Add<LevelLoadDoorTrigger>(approach);
 		return Add<LevelLoadDoor>(door, d => { d.LevelToLoad = levelToLoad; d.LevelToUnlock = levelToUnlock; d.DoorMesh = mesh; d.LockMesh = lockMesh; });
 	}
 
@@ -91,8 +92,9 @@ public static partial class Scenes
 		Look(alarm);
 		Add<AudioSource>(alarm, a => { a.clip = Sound("Alarm"); a.playOnAwake = false; });
 		// The trigger reaches from just above the ground, so only what rides in wakes the dozer.
-		Box(Obj("EnemyAI_Trigger", enemy, 0, 2), 60, 8, 10, true);
-		Add<EnemyAI_Trigger>(enemy.transform.Find("EnemyAI_Trigger").gameObject);
+		GameObject wake = Obj("EnemyAI_Trigger", enemy, 0, 2);
+		Box(wake, 60, 8, 10, true);
+		Add<EnemyAI_Trigger>(wake);
 		Add<EnemyAI_Dozer>(enemy, d =>
 		{
 			d.EnemyObject = mesh; d.EnemyRenderer = Look(mesh, 4); d.AlarmObject = alarm.renderer;
