@@ -11,6 +11,8 @@ public static partial class Scenes
 	{
 		Engine.AddScene("TitleMenu", TitleMenu);
 		Engine.AddScene("SKATE SHOP", Shop);
+		Engine.AddScene("Level1-1", Level1_1);
+		Engine.AddScene("LevelEnd", LevelEnd);
 	}
 
 	/// <summary>A scene object, optionally under a parent, at a local position, with a tag.</summary>

@@ -56,7 +56,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool activeSelf = true, keep, isAsset, awoken;
+		internal bool activeSelf = true, keep, isAsset;
 		public string tag = "Untagged";
 		public int layer;
 
