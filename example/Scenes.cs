@@ -10,6 +10,11 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Engine.AddScene("TitleMenu", TitleMenu);
+		Engine.AddScene("LevelEnd", LevelEnd);
+		Engine.AddScene("LevelEnd_Invaders", LevelEnd_Invaders);
+		Engine.AddScene("LevelEnd_Rings", LevelEnd_Rings);
+		Engine.AddScene("LevelEnd_Range", LevelEnd_Range);
+		Engine.AddScene("OFTest", OFTest);
 	}
 
 	/// <summary>A scene object, optionally under a parent, at a local position, with a tag.</summary>

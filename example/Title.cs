@@ -37,6 +37,8 @@ public static partial class Scenes
 		Add<DevicePrefs>(settings, d => { d.TitleScreen = true; d.GameplayLevel = false; });
 		GameObject fps = Obj("FPS");
 		Add<FrameRate>(fps, f => f.Display = Add<TextMesh>(fps));
+		// The Android leaderboard bridge keeps itself across loads; a copy from a later visit removes itself.
+		Add<OpenFeintAndroid>(Obj("AndroidOpenFeint"));
 
 		// The title wipe: after its intro the clip's events turn the GUI on for the buttons.
 		GameObject title = Obj("TitleWipe", null, 0, 0, 5);

@@ -243,11 +243,11 @@ public class LevelManager : MonoBehaviour
 		}
 		float BestTime = PlayerPrefs.GetFloat(TimeString);
 		// Works in hundredths: 83.45 s becomes 8345, giving 1 minute, 23 seconds and a tenths
-		// digit of 4.5, printed as "1:23.5" after rounding.
+		// digit of 4.5, floored so it prints as "1:23.4" (83.97 s gives "1:23.9").
 		BestTime *= 100f;
 		int BestTimeMinutes = Mathf.FloorToInt((BestTime / 6000));
 		int BestTimeSeconds = Mathf.FloorToInt(((BestTime % 6000) / 100));
-		float BestTimeMilliSeconds = ((BestTime % 100) / 10);
+		float BestTimeMilliSeconds = Mathf.FloorToInt((BestTime % 100) / 10);
 		string displayTimeBest = string.Format("{0:0}:{1:00}.{2:0}", BestTimeMinutes, BestTimeSeconds, BestTimeMilliSeconds);
 		string displayTimeMinBest = string.Format("{0:0}", BestTimeMinutes);
 		string displayTimeSecBest = string.Format("{0:00}", BestTimeSeconds);
@@ -256,7 +256,7 @@ public class LevelManager : MonoBehaviour
 		LevelManager.levelTime *= 100f;
 		minutes = checked((int)(LevelManager.levelTime / 6000));
 		seconds = checked((int)((LevelManager.levelTime % 6000) / 100));
-		float milliSeconds = ((LevelManager.levelTime % 100) / 10);
+		float milliSeconds = Mathf.FloorToInt((LevelManager.levelTime % 100) / 10);
 		LevelManager.displayTime = string.Format("{0:0}:{1:00}.{2:0}", minutes, seconds, milliSeconds);
 		LevelManager.displayTimeMin = string.Format("{0:0}", minutes);
 		LevelManager.displayTimeSec = string.Format("{0:00}", seconds);

@@ -1,0 +1,93 @@
+// The level-end scenes: LevelEnd, the tally after a gameplay level (LevelEnd_Score), and the
+// mini-game results (LevelEnd_ScorePark). The code names no scene for the mini-game results
+// (SpaceInvaders and Timer load an inspector LevelToLoad), so each mode has the plainest name:
+// LevelEnd_Invaders, LevelEnd_Rings, LevelEnd_Range. OFTest is the leaderboard service's test
+// screen, which nothing loads.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void LevelEnd() { ScoreScreen(null); }
+	static void LevelEnd_Invaders() { ScoreScreen(p => p.Invaders = true); }
+	static void LevelEnd_Rings() { ScoreScreen(p => p.Rings = true); }
+	static void LevelEnd_Range() { ScoreScreen(p => p.Range = true); }
+	static void OFTest() { Add<OFTest>(Obj("OFTest")); }
+
+	/// <summary>A 3D text display: a TextMesh with its renderer.</summary>
+	static Transform Text(string name, GameObject parent, float x, float y)
+	{
+		GameObject go = Obj(name, parent, x, y);
+		Add<TextMesh>(go);
+		Look(go);
+		return go.transform;
+	}
+
+	/// <summary>The camera ImageButtons project their hit areas with; it faces them from behind, so a
+	/// button's bounds max is its left edge on screen.</summary>
+	public static Camera GUICamera()
+	{
+		GameObject cam = Obj("GUICamera", null, 0, 0, 10);
+		cam.transform.rotation = Quaternion.Euler(0, 180, 0);
+		return Add<Camera>(cam);
+	}
+
+	/// <summary>An ImageButton seen by the GUI camera, with its click sound; its style is its name.</summary>
+	public static GameObject LeaderButton(string name, Camera gui, float x, float y, System.Action<ImageButton> set)
+	{
+		GameObject go = Obj(name, null, x, y);
+		Look(go);
+		go.transform.localScale = new Vector3(2, 1, 1);
+		Add<AudioSource>(go, a => { a.clip = Sound("Click", 0.2f); a.playOnAwake = false; });
+		Add<ImageButton>(go, b => { b.GUIcamera = gui; b.IsLevelLoadButton = false; b.customButton = Style(name); set(b); });
+		return go;
+	}
+
+	/// <summary>The tally screen: LevelEnd_Score, or LevelEnd_ScorePark in the mode set by park.</summary>
+	static void ScoreScreen(System.Action<LevelEnd_ScorePark> park)
+	{
+		MainCamera(0, 0, -10, false);
+		Add<DevicePrefs>(Obj("RunTimeScripts"), d => { d.LevelEndScreen = true; d.GameplayLevel = false; });
+		Camera gui = GUICamera();
+
+		GameObject board = Obj("LevelEnd_Score");
+		Add<AudioSource>(board, a => { a.clip = Sound("Tally", 0.3f); a.playOnAwake = false; });
+		GameObject coin = Obj("Coin", board, -4, 2); Look(coin);
+		GameObject head = Obj("RobotoHead", board, 4, 2); Look(head, 2);
+		GameObject eye = Obj("RobotoEye", head); Look(eye);
+		GameObject goldNumber = Obj("GoldNumber", board, -2, -3);
+		Add<TextMesh>(goldNumber); Look(goldNumber); Clips(goldNumber, "GoldPop");
+		Add<AudioSource>(goldNumber, a => { a.clip = Sound("Coins"); a.playOnAwake = false; });
+		GameObject goldX = Obj("GoldX", board, -3, -3); Look(goldX);
+		GameObject goldCoin = Obj("GoldCoin", board, -4, -3); Look(goldCoin);
+		GameObject submitText = Text("Text_SUBMIT", board, 3, -2).gameObject; Clips(submitText, "Pulse");
+		GameObject leaderText = Text("Text_LEADER", board, 6, -2).gameObject, boardText = Text("Text_BOARDS", board, 6, -3).gameObject;
+		Look(Obj("Local_Submit", board, 3, -2));
+		Look(Obj("Local_Leaderboards", board, 6, -2));
+		GameObject submit = LeaderButton("SubmitButton", gui, 3, -2, b => b.isHighScore = true);
+		GameObject leader = LeaderButton("LeaderBoardButton", gui, 6, -2, b => b.isLeaderBoards = true);
+		NavButton next = Nav("Next", "LevelSelect_W", 70, 90, b => b.Visible = false);
+		next.gameObject.name = "GUI_LevelEnd_Map";
+		NavButton retry = Nav("Retry", "LevelSplash", 10, 90, b => { b.Visible = false; b.ResetHalfway = true; });
+		retry.gameObject.name = "GUI_LevelEnd_TryAgain";
+
+		// Both scripts take the same inspector fields for what they share.
+		dynamic s = park == null ? Add<LevelEnd_Score>(board) : (MonoBehaviour)Add<LevelEnd_ScorePark>(board, park);
+		s.guiPoints = Text("Points", board, 0, 4); s.guiTotalPoints = Text("TotalPoints", board, 0, -1);
+		s.guiTimeMin = Text("TimeMin", board, 0, 3); s.guiTimeSec = Text("TimeSec", board, 1, 3);
+		s.guiTimeMinBest = Text("TimeMinBest", board, 2, 3); s.guiTimeSecBest = Text("TimeSecBest", board, 3, 3);
+		s.guiLevelPoints = Text("LevelPoints", board, 0, 0); s.guiLevelPointsBest = Text("LevelPointsBest", board, 2, 0);
+		s.CoinObject = coin; s.RobotoHeadObject = head; s.RobotoEyeObject = eye;
+		s.OutlineMaterial = Mat("Outline"); s.BronzeMaterial = Mat("Bronze"); s.SilverMaterial = Mat("Silver"); s.GoldMaterial = Mat("Gold");
+		s.FaceMaterialID = 1; s.EyeMaterialID = 0;
+		s.FaceTextures = new Texture[] { Tex("FaceBronze"), Tex("FaceSilver"), Tex("FaceGold") };
+		s.EyeTextures = new Texture[] { Tex("Eye"), Tex("EyeGold") };
+		s.NextButton = next.gameObject; s.RetryButton = retry.gameObject;
+		s.SubmitButton = submit; s.LeaderBoardButton = leader; s.SubmitText = submitText; s.LeaderText = leaderText; s.BoardText = boardText;
+		s.TallySound = Sound("Tally", 0.3f); s.RewardSound = Sound("Reward");
+		s.GoldNumber = goldNumber; s.GoldTextNumber = goldNumber.GetComponent<TextMesh>(); s.GoldX = goldX; s.GoldCoin = goldCoin;
+		if (park != null) return;
+		s.guiEnergy = Text("Energy", board, 0, 2); s.guiEnemy = Text("Enemies", board, 0, 1.5f); s.guiGears = Text("Gears", board, 0, 1);
+		s.guiEnergyBest = Text("EnergyBest", board, 2, 2); s.guiEnemyBest = Text("EnemiesBest", board, 2, 1.5f); s.guiGearsBest = Text("GearsBest", board, 2, 1);
+		s.GoldTextMaterial = Mat("GoldText");
+	}
+}
