@@ -48,6 +48,8 @@ public class ScoreTest : GameTest
 		PlayerPrefs.SetInt("PlayerPoints", 1000); PlayerPrefs.SetInt("PlayerCoins", 10);
 		LevelLoadDoor.currentLevel = "ExitTest";
 		Load("LevelEnd");
+		Run(0.1f);
+		Assert.False(Shown("Next") || Shown("Retry"));
 		Run(6);
 		// 77% energy, 50% enemies, 100% gears and 8396 hundredths: 6314 + 5850 + 3100 + 6604, and 500 for the gears.
 		Assert.Equal(new[] { "1", "23", "77%", "50%", "100%", "22368", "22868" },
@@ -85,10 +87,13 @@ public class ScoreTest : GameTest
 		OpenFeint.hasUserApprovedFeint = true;
 		PlayerPrefs.SetInt("LeaderBoardID", 764396);
 		PlayerPrefs.SetInt("TotalEnemiesDestroyed", 30); PlayerPrefs.SetInt("PlayerPoints", 90000);
+		for (int w = 0; w < 4; w++) for (int i = 1; i <= (w == 0 ? 3 : 10); i++) PlayerPrefs.SetInt("Level" + w + "-" + i, 4);
+		PlayerPrefs.SetInt("Level1-1", 1);
 		Finished(100, 100, 1800);
 		Load("LevelEnd");
 		Run(6);
-		Assert.Equal(new[] { "1008092", "1008132" }, OpenFeint.Unlocked);
+		// Kills exactly 30, points past 100000, and this gold makes every level gold.
+		Assert.Equal(new[] { "1008092", "1008132", "1067702" }, OpenFeint.Unlocked);
 		Click("[SubmitButton]");
 		Assert.Equal(new[] { "764396:25000" }, OpenFeint.Submitted);
 		Assert.Equal("DONE", Text("Text_SUBMIT"));
@@ -163,6 +168,20 @@ public class ScoreTest : GameTest
 		Load("LevelEnd");
 		Run(6);
 		Assert.Equal(saved, PlayerPrefs.GetInt("Level1-1"));
+		Assert.Equal(medal, Get<Renderer>("Coin").material.name);
+	}
+
+	[Theory]
+	[InlineData("LevelEnd_Rings", 19, 0, "Bronze")]
+	[InlineData("LevelEnd_Rings", 20, 25, "Silver")]
+	[InlineData("LevelEnd_Range", 34, 25, "Gold")]
+	[InlineData("LevelEnd_Invaders", 0, 0, "Bronze")]
+	public void MiniGameResultsPayFromSilverUp(string scene, int points, int coins, string medal)
+	{
+		RingTossController.Points = GunRangeController.Points = points;
+		Load(scene);
+		Run(5);
+		Assert.Equal(coins, PlayerPrefs.GetInt("PlayerCoins"));
 		Assert.Equal(medal, Get<Renderer>("Coin").material.name);
 	}
 
