@@ -14,7 +14,7 @@ public static partial class Scenes
 	static void OFTest() { Add<OFTest>(Obj("OFTest")); }
 
 	/// <summary>A 3D text display: a TextMesh with its renderer.</summary>
-	static Transform Text(string name, GameObject parent, float x, float y)
+	static Transform ScoreText(string name, GameObject parent, float x, float y)
 	{
 		GameObject go = Obj(name, parent, x, y);
 		Add<TextMesh>(go);
@@ -59,8 +59,8 @@ public static partial class Scenes
 		Add<AudioSource>(goldNumber, a => { a.clip = Sound("Coins"); a.playOnAwake = false; });
 		GameObject goldX = Obj("GoldX", board, -3, -3); Look(goldX);
 		GameObject goldCoin = Obj("GoldCoin", board, -4, -3); Look(goldCoin);
-		GameObject submitText = Text("Text_SUBMIT", board, 3, -2).gameObject; Clips(submitText, "Pulse");
-		GameObject leaderText = Text("Text_LEADER", board, 6, -2).gameObject, boardText = Text("Text_BOARDS", board, 6, -3).gameObject;
+		GameObject submitText = ScoreText("Text_SUBMIT", board, 3, -2).gameObject; Clips(submitText, "Pulse");
+		GameObject leaderText = ScoreText("Text_LEADER", board, 6, -2).gameObject, boardText = ScoreText("Text_BOARDS", board, 6, -3).gameObject;
 		Look(Obj("Local_Submit", board, 3, -2));
 		Look(Obj("Local_Leaderboards", board, 6, -2));
 		GameObject submit = LeaderButton("SubmitButton", gui, 3, -2, b => b.isHighScore = true);
@@ -72,10 +72,10 @@ public static partial class Scenes
 
 		// Both scripts take the same inspector fields for what they share.
 		dynamic s = park == null ? Add<LevelEnd_Score>(board) : (MonoBehaviour)Add<LevelEnd_ScorePark>(board, park);
-		s.guiPoints = Text("Points", board, 0, 4); s.guiTotalPoints = Text("TotalPoints", board, 0, -1);
-		s.guiTimeMin = Text("TimeMin", board, 0, 3); s.guiTimeSec = Text("TimeSec", board, 1, 3);
-		s.guiTimeMinBest = Text("TimeMinBest", board, 2, 3); s.guiTimeSecBest = Text("TimeSecBest", board, 3, 3);
-		s.guiLevelPoints = Text("LevelPoints", board, 0, 0); s.guiLevelPointsBest = Text("LevelPointsBest", board, 2, 0);
+		s.guiPoints = ScoreText("Points", board, 0, 4); s.guiTotalPoints = ScoreText("TotalPoints", board, 0, -1);
+		s.guiTimeMin = ScoreText("TimeMin", board, 0, 3); s.guiTimeSec = ScoreText("TimeSec", board, 1, 3);
+		s.guiTimeMinBest = ScoreText("TimeMinBest", board, 2, 3); s.guiTimeSecBest = ScoreText("TimeSecBest", board, 3, 3);
+		s.guiLevelPoints = ScoreText("LevelPoints", board, 0, 0); s.guiLevelPointsBest = ScoreText("LevelPointsBest", board, 2, 0);
 		s.CoinObject = coin; s.RobotoHeadObject = head; s.RobotoEyeObject = eye;
 		s.OutlineMaterial = Mat("Outline"); s.BronzeMaterial = Mat("Bronze"); s.SilverMaterial = Mat("Silver"); s.GoldMaterial = Mat("Gold");
 		s.FaceMaterialID = 1; s.EyeMaterialID = 0;
@@ -86,8 +86,8 @@ public static partial class Scenes
 		s.TallySound = Sound("Tally", 0.3f); s.RewardSound = Sound("Reward");
 		s.GoldNumber = goldNumber; s.GoldTextNumber = goldNumber.GetComponent<TextMesh>(); s.GoldX = goldX; s.GoldCoin = goldCoin;
 		if (park != null) return;
-		s.guiEnergy = Text("Energy", board, 0, 2); s.guiEnemy = Text("Enemies", board, 0, 1.5f); s.guiGears = Text("Gears", board, 0, 1);
-		s.guiEnergyBest = Text("EnergyBest", board, 2, 2); s.guiEnemyBest = Text("EnemiesBest", board, 2, 1.5f); s.guiGearsBest = Text("GearsBest", board, 2, 1);
+		s.guiEnergy = ScoreText("Energy", board, 0, 2); s.guiEnemy = ScoreText("Enemies", board, 0, 1.5f); s.guiGears = ScoreText("Gears", board, 0, 1);
+		s.guiEnergyBest = ScoreText("EnergyBest", board, 2, 2); s.guiEnemyBest = ScoreText("EnemiesBest", board, 2, 1.5f); s.guiGearsBest = ScoreText("GearsBest", board, 2, 1);
 		s.GoldTextMaterial = Mat("GoldText");
 	}
 }
