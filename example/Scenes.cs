@@ -13,6 +13,10 @@ public static partial class Scenes
 		Engine.AddScene("SKATE SHOP", Shop);
 		Engine.AddScene("Level1-1", Level1_1);
 		Engine.AddScene("LevelEnd", LevelEnd);
+		Engine.AddScene("LevelEnd_Invaders", LevelEnd_Invaders);
+		Engine.AddScene("LevelEnd_Rings", LevelEnd_Rings);
+		Engine.AddScene("LevelEnd_Range", LevelEnd_Range);
+		Engine.AddScene("OFTest", OFTest);
 	}
 
 	/// <summary>A scene object, optionally under a parent, at a local position, with a tag.</summary>
