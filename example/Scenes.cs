@@ -10,6 +10,12 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Engine.AddScene("TitleMenu", TitleMenu);
+		Engine.AddScene("Options", Options);
+		Engine.AddScene("Stats", Stats);
+		Engine.AddScene("HowToPlay", HowToPlay);
+		Engine.AddScene("Credits", Credits);
+		Engine.AddScene("LevelSelect", LevelSelect);
+		Engine.AddScene("LevelSplash", LevelSplash);
 	}
 
 	/// <summary>A scene object, optionally under a parent, at a local position, with a tag.</summary>

@@ -53,9 +53,21 @@ public static partial class Scenes
 			b.buttonName = "New Game"; b.levelToLoad = "LevelSelect_W"; b.percentageX = 10; b.percentageY = 40; b.size = new Vector2(250, 60);
 			b.ID = 0; b.customBarBG = Style("NewGame");
 		});
-		Nav("Continue", "LevelSelect_W", 10, 55);
-		Nav("Options", "Options", 10, 70);
-		Nav("Stats", "Stats", 10, 85);
-		Nav("Intro", "", 60, 85, b => b.PlayIntroVideo = true);
+		NavButton[] menu =
+		{
+			Nav("Continue", "LevelSelect_W", 10, 55), Nav("Options", "Options", 10, 70), Nav("Stats", "Stats", 10, 85),
+			Nav("How To Play", "HowToPlay", 60, 55), Nav("Credits", "Credits", 60, 70), Nav("Intro", "", 60, 85, b => b.PlayIntroVideo = true),
+		};
+		Add<StartGame>(Obj("StartGame"));
+
+		// The Xperia Play keypad's menu focus: the d-pad moves the highlight, Jump or Return enters.
+		GameObject keys = Obj("ButtonController");
+		Add<AudioSource>(keys, a => a.playOnAwake = false);
+		Add<ButtonController>(keys, c =>
+		{
+			c.ButtonSound = Sound("Click", 0.2f);
+			c.Button = System.Array.ConvertAll(menu, b => b.gameObject);
+			c.ButtonHighlight = System.Array.ConvertAll(menu, b => { GameObject h = Obj("Highlight_" + b.buttonName, b.gameObject); Look(h); return h; });
+		});
 	}
 }

@@ -437,8 +437,8 @@ public class DevicePrefs : MonoBehaviour
 					if (Mathf.Abs(dpadValue) >= 0.1f && !(Time.time <= nextFire))
 					{
 						nextFire = Time.time + 0.25f;
-						// The d-pad passes ±1 as a float, while the shift keys pass ±1 as an int.
-						PauseButton.SendMessage("KeyboardWeaponSelect", Mathf.Sign(dpadValue));
+						// The d-pad passes ±1 as an int, as the shift keys do.
+						PauseButton.SendMessage("KeyboardWeaponSelect", (int)Mathf.Sign(dpadValue));
 					}
 					if (Mathf.Abs(dpadValue) == 0.3f)
 					{

@@ -10,9 +10,9 @@ public class LevelEnd_PlayAgain : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		// Reloads the level whose name is stored in SelectLevel.currentLevel, so that name must
+		// Reloads the level whose name is stored in LevelLoadDoor.currentLevel, so that name must
 		// match a scene in the build.
 		if (GUI.Button (new Rect (pos.x,pos.y,size.x,size.y), "Try Again"))
-			Application.LoadLevel(SelectLevel.currentLevel);
+			Application.LoadLevel(LevelLoadDoor.currentLevel);
 	}
 }

@@ -1,7 +1,7 @@
 /*
  * Draws one IMGUI button labelled with selectedLevel at pos with size. A click stores that name in
- * the static currentLevel, which remains set after the scene change, and then loads the
- * "LevelSplash" scene.
+ * the static LevelLoadDoor.currentLevel, which remains set after the scene change and which the
+ * splash loads, and then loads the "LevelSplash" scene.
  */
 using System;
 
@@ -30,7 +30,7 @@ public class SelectLevel : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(pos.x, pos.y, size.x, size.y), selectedLevel, customBarBG))
         {
-            currentLevel = selectedLevel;
+            LevelLoadDoor.currentLevel = selectedLevel;
             UnityEngine.Application.LoadLevel("LevelSplash");
         }
     }
