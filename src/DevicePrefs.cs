@@ -512,29 +512,30 @@ public class DevicePrefs : MonoBehaviour
 		}
 		else
 		{
+			// The 0 is boxed: a bare 0 would choose the SendMessageOptions overload and send no value.
 			if (GameplayLevel)
 			{
 				if (ActionTouchPad != null)
 				{
-					ActionTouchPad.SendMessage("XperiaPlayKeypad", 0);
+					ActionTouchPad.SendMessage("XperiaPlayKeypad", (object)0);
 				}
 				if (JumpTouchPad != null)
 				{
-					JumpTouchPad.SendMessage("XperiaPlayKeypad", 0);
+					JumpTouchPad.SendMessage("XperiaPlayKeypad", (object)0);
 				}
 				if (ThumbStick != null)
 				{
-					ThumbStick.SendMessage("XperiaPlayKeypad", 0);
+					ThumbStick.SendMessage("XperiaPlayKeypad", (object)0);
 				}
 				if (ThumbPadR != null)
 				{
-					ThumbPadR.SendMessage("XperiaPlayKeypad", 0);
+					ThumbPadR.SendMessage("XperiaPlayKeypad", (object)0);
 				}
 				if (ThumbPadL != null)
 				{
-					ThumbPadL.SendMessage("XperiaPlayKeypad", 0);
+					ThumbPadL.SendMessage("XperiaPlayKeypad", (object)0);
 				}
-				LevelManager.player.SendMessage("XperiaPlaySetup", 0);
+				LevelManager.player.SendMessage("XperiaPlaySetup", (object)0);
 				if (PauseButton != null)
 				{
 					PauseButton.SendMessage("KeyboardClosed");
