@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string Help = "commands: run N | press KEY | release KEY | tap KEY | click X Y | hold X Y | letgo | touch ID X Y | untouch ID | gui | load SCENE | quit";
+	const string Help = "commands: run N | press KEY | release KEY | tap KEY | click X Y | hold X Y | letgo | touch ID X Y | untouch ID | keypad 1|0 | gui | load SCENE | quit";
 
 	public static void Main(string[] args)
 	{
@@ -39,6 +39,7 @@ public static class Program
 				case "letgo": Input.mouseHeld = false; break;
 				case "touch": Touch(int.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3])); break;
 				case "untouch": Untouch(int.Parse(w[1])); break;
+				case "keypad": Keypad(int.Parse(w[1])); break;
 				case "gui": shown = ""; break;
 				case "load": Engine.LoadLevelNow(w[1]); break;
 				case "quit": return;
@@ -57,6 +58,13 @@ public static class Program
 		int i = Input.Touches.FindIndex(t => t.fingerId == id);
 		var touch = new Touch { fingerId = id, position = new Vector2(x, y), phase = i < 0 ? TouchPhase.Began : TouchPhase.Moved };
 		if (i < 0) Input.Touches.Add(touch); else Input.Touches[i] = touch;
+	}
+
+	/// <summary>The Xperia Play's keypad slid open (1) or shut (0), as the device's plugin reports it to the scene's DevicePrefs.</summary>
+	static void Keypad(int open)
+	{
+		PlayerPrefs.SetInt("SonyEricssonDevice", 1);
+		GameObject.Find("RunTimeScripts")?.SendMessage("XperiaPlayInputDetect", (object)open);
 	}
 
 	static void Untouch(int id)
