@@ -63,4 +63,15 @@ public class KeypadTest : GameTest
 		Tap(KeyCode.Menu);
 		Assert.Equal("Options", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void BackKeyQuitsExceptOnTheTitle()
+	{
+		Load("TitleMenu");
+		Tap(KeyCode.Escape);
+		Assert.DoesNotContain("Application.Quit", Debug.Logged);
+		Load("Options");
+		Tap(KeyCode.Escape);
+		Assert.Contains("Application.Quit", Debug.Logged);
+	}
 }
