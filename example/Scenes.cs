@@ -17,6 +17,12 @@ public static partial class Scenes
 		Engine.AddScene("LevelEnd_Rings", LevelEnd_Rings);
 		Engine.AddScene("LevelEnd_Range", LevelEnd_Range);
 		Engine.AddScene("OFTest", OFTest);
+		Engine.AddScene("Options", Options);
+		Engine.AddScene("Stats", Stats);
+		Engine.AddScene("HowToPlay", HowToPlay);
+		Engine.AddScene("Credits", Credits);
+		Engine.AddScene("LevelSelect", LevelSelect);
+		Engine.AddScene("LevelSplash", LevelSplash);
 	}
 
 	/// <summary>A scene object, optionally under a parent, at a local position, with a tag.</summary>
