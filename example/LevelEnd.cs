@@ -7,11 +7,24 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static void LevelEnd() { ScoreScreen(null); }
+	static void LevelEnd() { ScoreScreen(null); LevelEndButtons(); }
 	static void LevelEnd_Invaders() { ScoreScreen(p => p.Invaders = true); }
 	static void LevelEnd_Rings() { ScoreScreen(p => p.Rings = true); }
 	static void LevelEnd_Range() { ScoreScreen(p => p.Range = true); }
 	static void OFTest() { Add<OFTest>(Obj("OFTest")); }
+
+	/// <summary>The plain level-end buttons along the top (map, submit, try again, menu) and the attempts count.</summary>
+	static void LevelEndButtons()
+	{
+		GameObject go = Obj("LevelEndButtons");
+		Add<LevelEnd_Next>(go, b => b.pos = new Vector2(10, 10));
+		Add<LevelEnd_Submit>(go, b => b.pos = new Vector2(80, 10));
+		Add<LevelEnd_PlayAgain>(go, b => b.pos = new Vector2(150, 10));
+		Add<LevelEnd_Menu>(go, b => { b.pos = new Vector2(220, 10); b.buttonName = "Menu"; b.levelToLoad = "TitleMenu"; b.customBarBG = Style("Menu"); });
+		GameObject tries = Obj("Text_Tries", null, 0, -4);
+		Add<GUIText>(tries);
+		Add<LevelEnd_Tries>(tries);
+	}
 
 	/// <summary>A 3D text display: a TextMesh with its renderer.</summary>
 	static Transform ScoreText(string name, GameObject parent, float x, float y)

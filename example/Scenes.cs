@@ -10,6 +10,9 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Engine.AddScene("TitleMenu", TitleMenu);
+		Engine.AddScene("LevelSelect_W1", LevelSelect_W1);
+		Engine.AddScene("LevelSelect_W2", LevelSelect_W2);
+		Engine.AddScene("LevelSelect_W3", LevelSelect_W3);
 		Engine.AddScene("SKATE SHOP", Shop);
 		Engine.AddScene("Level1-1", Level1_1);
 		Engine.AddScene("LevelEnd", LevelEnd);
