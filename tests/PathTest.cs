@@ -121,6 +121,7 @@ public class PathTest : GameTest
 		Assert.Equal("Level1-1", MapButton.currentLevel);
 		Assert.Equal("LEVEL 1-1", Get<TextMesh>("MapLabel").text);
 		Assert.Equal(Find("MapButton_Level1-1").transform.position.x, Find("MapRoboto").transform.position.x);
+		Assert.Empty(Errors);
 	}
 
 	[Fact]
@@ -166,5 +167,6 @@ public class PathTest : GameTest
 		Click(button);
 		Run(0.1f);
 		Assert.Equal(scene, Application.loadedLevelName);
+		Assert.Empty(Errors);
 	}
 }
