@@ -23,6 +23,9 @@ public static partial class Scenes
 		Engine.AddScene("Credits", Credits);
 		Engine.AddScene("LevelSelect", LevelSelect);
 		Engine.AddScene("LevelSplash", LevelSplash);
+		Engine.AddScene("Level1-10", Level1_10);
+		Engine.AddScene("Level2-10", Level2_10);
+		Engine.AddScene("Level3-10", Level3_10);
 	}
 
 	/// <summary>A scene object, optionally under a parent, at a local position, with a tag.</summary>

@@ -20,12 +20,12 @@ public class EndBoss3_Events : MonoBehaviour
 	
 	void GetGarbage()
 	{	
-		EndBoss.SendMessage("GetGarbage");
+		EndBoss.SendMessage("GetJunk");
 	}
 	
 	void ThrowGarbage()
 	{
-		EndBoss.SendMessage("ThrowGarbage");
+		EndBoss.SendMessage("ThrowJunk");
 	}
 	
 	void Idle()

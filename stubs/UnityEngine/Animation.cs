@@ -124,7 +124,7 @@ namespace UnityEngine
 			foreach (Component c in gameObject.components.ToArray())
 			{
 				if (!(c is MonoBehaviour)) continue;
-				System.Reflection.MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == e.functionName);
+				System.Reflection.MethodInfo m = c.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).FirstOrDefault(x => x.Name == e.functionName);
 				if (m == null) continue;
 				System.Type p = m.GetParameters().Length == 1 ? m.GetParameters()[0].ParameterType : null;
 				object value = p == typeof(int) ? e.intParameter : p == typeof(float) ? e.floatParameter : p == typeof(string) ? e.stringParameter

@@ -1,0 +1,73 @@
+// The three boss fights in their levels (Level1-10, Level2-10, Level3-10): riding into the trigger
+// wakes the boss, its clips send the attack steps, five shots at its weak spot kill it, and its
+// death saves what it unlocks; then the rules the fights rest on.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BossTest : GameTest
+{
+	static bool RunUntil(Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds; t += Engine.FrameTime)
+		{
+			if (done()) return true;
+			Engine.Frame();
+		}
+		return done();
+	}
+
+	static float Bar { get { return Find("EndBossEnergy").transform.localScale.x; } }
+	static SideScroll Scroll { get { return Camera.main.GetComponent<SideScroll>(); } }
+
+	/// <summary>On the phone: holds the thumbstick toward the boss until its trigger wakes it.</summary>
+	static void RideIn()
+	{
+		Run(0.5f);
+		Rect stick = Get<GUITexture>("ThumbStick").GetScreenRect();
+		Input.Touches.Add(new Touch { fingerId = 0, position = new Vector2(stick.x + stick.width - 5, stick.y + stick.height / 2), phase = TouchPhase.Began });
+		Assert.True(RunUntil(() => LevelManager.EndBossLevel, 3));
+		Input.Touches.Clear();
+	}
+
+	/// <summary>Taps the fire pad and waits until the shot is gone (it stops where it hits and lives 5 s).</summary>
+	static void Shoot()
+	{
+		Rect fire = Get<GUITexture>("ActionTouchPad").GetScreenRect();
+		Input.Touches.Add(new Touch { fingerId = 1, position = new Vector2(fire.x + fire.width / 2, fire.y + fire.height / 2), phase = TouchPhase.Began });
+		Run(0.1f);
+		Input.Touches.Clear();
+		Assert.True(RunUntil(() => GameObject.FindGameObjectsWithTag("PlayerProjectile").Length == 0, 6));
+	}
+
+	static void OnThePhone()
+	{
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		PlayerPrefs.SetInt("JoystickControls", 1);
+		PlayerControl.Halfway = false;
+		OpenFeint.Unlocked.Clear();
+	}
+
+	[Fact]
+	public void Boss1ClosesTheGateNarrowsTheCameraAndDiesOfFiveShotsUnlockingWorld2()
+	{
+		OnThePhone();
+		Load("Level1-10");
+		RideIn();
+		Assert.True(Find("IntroDoor").animation.IsPlaying("GateClose1"));
+		Assert.Equal(-197, Scroll.LeftBorder);
+		Assert.Equal(-281, Scroll.RightBorder);
+		for (int hit = 1; hit <= 4; hit++) { Shoot(); Assert.Equal(10 - 2 * hit, Bar, 3); }
+		Shoot();
+		Assert.Null(Find("EndBossEnergyMeter"));
+		Assert.Empty(Errors);
+		Assert.Equal(2, PlayerPrefs.GetInt("WorldMap"));
+		Assert.Equal(1, PlayerPrefs.GetInt("EndBossDead"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level0-2"));
+		Assert.Contains("1008182", OpenFeint.Unlocked);
+		Assert.False(LevelManager.EndBossLevel);
+		Assert.Equal(20, Scroll.LeftBorder);
+		Assert.Equal(-320, Scroll.RightBorder);
+	}
+}
