@@ -86,6 +86,16 @@ public static partial class Scenes
 		return Prefab(cube);
 	}
 
+	/// <summary>A spark prefab: a falling piece whose trigger box pushes nothing.</summary>
+	static Transform Spark(string name)
+	{
+		GameObject go = Obj(name);
+		Look(go);
+		Add<Rigidbody>(go);
+		Box(go, 0.5f, 0.5f, 0.5f, true);
+		return Prefab(go);
+	}
+
 	/// <summary>An enemy shot prefab that hurts the player it hits.</summary>
 	static Transform Shot(string name, float damage)
 	{
@@ -93,7 +103,7 @@ public static partial class Scenes
 		Look(go);
 		Add<Rigidbody>(go, r => r.useGravity = false);
 		Box(go, 1, 1, 1);
-		Add<Projectile>(go, p => { p.DamageAmount = damage; p.SparkFX = Piece(name + "Spark"); });
+		Add<Projectile>(go, p => { p.DamageAmount = damage; p.SparkFX = Spark(name + "Spark"); });
 		return Prefab(go);
 	}
 
@@ -111,7 +121,7 @@ public static partial class Scenes
 		Clip(turret, "TurretFire", 2, WrapMode.Loop, (1f, "BossShoot"));
 		Add<Turret>(turret, t =>
 		{
-			t.Boss = true; t.Root = holder; t.Projectile = Shot("TurretShot", 1); t.SparkFX = Piece("TurretSpark");
+			t.Boss = true; t.Root = holder; t.Projectile = Shot("TurretShot", 1); t.SparkFX = Spark("TurretSpark");
 			t.DeathFX = Prefab(Obj("TurretDeathFX")); t.DeathObject = new[] { Piece("TurretPart") }; t.PickUp = cube; t.HitSound = Sound("TurretHit");
 		});
 		return turret;
@@ -189,7 +199,7 @@ public static partial class Scenes
 			b.VulnerableObject = weak; b.BossMesh = mesh; b.EnergyMeter = meter; b.Energy = energy; b.Turret = turrets; b.IntroDoor = gate;
 			b.Projectile = Shot("EyeLaser", 1); b.ProjectileHuge = Shot("HugeLaser", 3);
 			b.ProjectileStart = Obj("ProjectileStart", boss, 6, 3).transform; b.EyeStart = Obj("EyeStart", boss, 20, 3).transform;
-			b.EnergyCube = cube; b.EnergyCubeStart = Obj("EnergyCubeStart", boss, 15, 20).transform;
+			b.EnergyCube = cube; b.EnergyCubeStart = Obj("EnergyCubeStart", boss, -15, 20).transform;
 			b.HitSplashEmitter = Emitter("HitSplashEmitter", boss, 0, 3); b.DeathFX = Prefab(Obj("EndBoss2DeathFX"));
 			b.DeathObject = new[] { Piece("EndBoss2Part0"), Piece("EndBoss2Part1") };
 			b.IntroSound = Sound("BossIntro"); b.FlightSound = Sound("BossFlight"); b.ShootSound = Sound("BossShoot"); b.GatherSound = Sound("BossGather");

@@ -28,6 +28,10 @@ public class BossTest : GameTest
 		Rect stick = Get<GUITexture>("ThumbStick").GetScreenRect();
 		Input.Touches.Add(new Touch { fingerId = 0, position = new Vector2(stick.x + stick.width - 5, stick.y + stick.height / 2), phase = TouchPhase.Began });
 		Assert.True(RunUntil(() => LevelManager.EndBossLevel, 3));
+		Input.Touches[0] = new Touch { fingerId = 0, position = new Vector2(stick.x + 5, stick.y + stick.height / 2), phase = TouchPhase.Began };
+		Run(0.5f);
+		Input.Touches[0] = new Touch { fingerId = 0, position = new Vector2(stick.x + stick.width - 5, stick.y + stick.height / 2), phase = TouchPhase.Began };
+		Run(0.1f);
 		Input.Touches.Clear();
 	}
 
@@ -69,5 +73,57 @@ public class BossTest : GameTest
 		Assert.False(LevelManager.EndBossLevel);
 		Assert.Equal(20, Scroll.LeftBorder);
 		Assert.Equal(-320, Scroll.RightBorder);
+	}
+
+	[Fact]
+	public void Boss2DiesOfFiveShotsTakingItsTurretsAndUnlocksWorld3AndTheShield()
+	{
+		OnThePhone();
+		PlayerPrefs.SetInt("HasShield", 0);
+		PlayerPrefs.SetInt("TotalEnemiesDestroyed", 0);
+		Load("Level2-10");
+		RideIn();
+		Assert.Equal(-217, Scroll.LeftBorder);
+		Run(2f);
+		Assert.True(Find("EndBoss2_Mesh").animation.IsPlaying("EndBoss2_FullAttack_copy"));
+		// The eye's lasers fly at the player and can meet a shot on the way; a shot that misses is fired again.
+		for (int hit = 1; hit <= 4; hit++)
+		{
+			for (int tries = 0; tries < 3 && Bar > 10 - 2 * hit + 0.1f; tries++) Shoot();
+			Assert.Equal(10 - 2 * hit, Bar, 3);
+		}
+		for (int tries = 0; tries < 3 && Find("EndBoss2") != null; tries++) Shoot();
+		Assert.Empty(Errors);
+		Assert.Null(Find("EndBoss2"));
+		Assert.Null(Find("TurretHolder"));
+		Assert.Equal(3, PlayerPrefs.GetInt("WorldMap"));
+		Assert.Equal(1, PlayerPrefs.GetInt("HasShield"));
+		Assert.Equal(1, PlayerPrefs.GetInt("ShieldTutorial"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level0-3"));
+		Assert.Equal(3, PlayerPrefs.GetInt("TotalEnemiesDestroyed"));
+		Assert.Contains("1008192", OpenFeint.Unlocked);
+		Assert.Equal(20, Scroll.LeftBorder);
+	}
+
+	[Fact]
+	public void Boss3SinksAtEachHitAndDiesOfFiveShots()
+	{
+		OnThePhone();
+		PlayerPrefs.SetInt("TotalAttempts", 1);
+		Load("Level3-10");
+		RideIn();
+		Assert.Equal(-210, Scroll.LeftBorder);
+		Run(1.5f);
+		for (int hit = 1; hit <= 5; hit++)
+		{
+			Assert.True(RunUntil(() => !EndBoss3.isHit, 6));
+			Shoot();
+			if (hit < 5) Assert.Equal(10 - 2 * hit, Bar, 3);
+		}
+		Assert.Empty(Errors);
+		Assert.Null(Find("EndBossEnergyMeter"));
+		Assert.Null(Find("TurretHolder"));
+		Assert.False(LevelManager.EndBossLevel);
+		Assert.Equal(new[] { "1008202", "1008222" }, OpenFeint.Unlocked.Where(a => a == "1008202" || a == "1008222"));
 	}
 }
