@@ -35,9 +35,10 @@ public class BossTest : GameTest
 		Input.Touches.Clear();
 	}
 
-	/// <summary>Taps the fire pad and waits until the shot is gone (it stops where it hits and lives 5 s).</summary>
+	/// <summary>Taps the fire pad from the ground and waits until the shot is gone (it stops where it hits and lives 5 s).</summary>
 	static void Shoot()
 	{
+		Assert.True(RunUntil(() => PlayerControl.onGround, 3));
 		Rect fire = Get<GUITexture>("ActionTouchPad").GetScreenRect();
 		Input.Touches.Add(new Touch { fingerId = 1, position = new Vector2(fire.x + fire.width / 2, fire.y + fire.height / 2), phase = TouchPhase.Began });
 		Run(0.1f);
