@@ -127,4 +127,57 @@ public class BossTest : GameTest
 		Assert.False(LevelManager.EndBossLevel);
 		Assert.Equal(new[] { "1008202", "1008222" }, OpenFeint.Unlocked.Where(a => a == "1008202" || a == "1008222"));
 	}
+
+	[Fact]
+	public void Boss1AttacksFourTimesThenLiftsThePlatformWhichAHitBringsDown()
+	{
+		PlayerControl.Halfway = false;
+		Load("Level1-10");
+		Run(0.1f);
+		GameObject boss = Find("EndBoss1");
+		Animation platform = Find("EndBoss1_Platform").animation;
+		for (int i = 0; i < 4; i++)
+		{
+			boss.SendMessage("RandomAttack");
+			Assert.Contains(new[] { "EndBoss1_AttackL_copy", "EndBoss1_AttackR_copy", "EndBoss1_LaserAttack_copy" }, c => boss.animation.IsPlaying(c));
+		}
+		boss.SendMessage("RandomAttack");
+		Assert.True(boss.animation.IsPlaying("EndBoss1_Grab_copy"));
+		Assert.True(platform.IsPlaying("EndBoss1_Platform1"));
+		Run(1f);
+		Assert.Equal(90f, SideScroll.offsetY);
+		Run(1.5f);
+		Assert.Equal(40f, SideScroll.offsetY);
+		boss.SendMessage("TakeDamage");
+		Assert.True(platform.IsPlaying("EndBoss1_Platform2"));
+		Assert.Equal(8f, Bar);
+		// An arm slam hurts the player within 40 of where it lands.
+		Find("Player").transform.position = new Vector3(-240, 2, 0);
+		boss.SendMessage("AttackLeft");
+		Run(0.5f);
+		Assert.True(Find("PlayerEnergy").transform.localScale.x < 5);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void BelowAQuarterOfTheBarBoss1OnlyPlaysItsFullAttackAndTheNextShotKills()
+	{
+		OnThePhone();
+		Load("Level1-10");
+		Find("Player").transform.position = new Vector3(-205, 2, 0);
+		Run(1f);
+		Find("EndBoss1").SendMessage("TriggerCenter");
+		Find("EndBossEnergy").transform.localScale = new Vector3(2.6f, 1, 1);
+		Find("EndBoss1").SendMessage("RandomAttack");
+		Assert.True(Find("EndBoss1").animation.IsPlaying("EndBoss1_AttackL_copy") || Find("EndBoss1").animation.IsPlaying("EndBoss1_AttackR_copy") || Find("EndBoss1").animation.IsPlaying("EndBoss1_LaserAttack_copy"));
+		Shoot();
+		Assert.Equal(0.6f, Bar, 3);
+		Find("EndBoss1").SendMessage("RandomAttack");
+		Assert.True(Find("EndBoss1").animation.IsPlaying("EndBoss1_FullAttack_copy"));
+		Shoot();
+		Assert.Null(Find("EndBoss1_Vulnerable"));
+		Assert.Null(Find("EndBossEnergyMeter"));
+		Assert.Equal(1, PlayerPrefs.GetInt("EndBossDead"));
+		Assert.Empty(Errors);
+	}
 }
