@@ -163,6 +163,7 @@ public static partial class Scenes
 		{
 			b.VulnerableObject = weak; b.BossMesh = boss; b.EnergyMeter = meter; b.Energy = energy; b.IntroDoor = gate;
 			b.DamageTriggerCenter = Box(Obj("DamageTriggerCenter", boss, 10, 0), 10, 10, 10, true);
+			Add<EndBossWeapon>(b.DamageTriggerCenter.gameObject);
 			b.DamageTriggerLeft = Obj("DamageTriggerLeft", boss, 20, 0); b.DamageTriggerRight = Obj("DamageTriggerRight", boss, -20, 0);
 			b.Laser = laser; b.LaserEnd = laserEnd; b.IbeamToBreak = ibeam; b.PlatformObject = platform;
 			b.HitSplashLeft = Emitter("HitSplashLeft", boss, 20); b.HitSplashRight = Emitter("HitSplashRight", boss, -20);

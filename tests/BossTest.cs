@@ -51,6 +51,7 @@ public class BossTest : GameTest
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		PlayerPrefs.SetInt("JoystickControls", 1);
 		PlayerControl.Halfway = false;
+		PlayerControl.PlayerHit = false;
 		OpenFeint.Unlocked.Clear();
 	}
 
@@ -63,6 +64,9 @@ public class BossTest : GameTest
 		Assert.True(Find("IntroDoor").animation.IsPlaying("GateClose1"));
 		Assert.Equal(-197, Scroll.LeftBorder);
 		Assert.Equal(-281, Scroll.RightBorder);
+		Run(1.5f);
+		Assert.Null(Find("Ibeam"));
+		Assert.Equal("BossMusic", Camera.main.audio.clip.name);
 		for (int hit = 1; hit <= 4; hit++) { Shoot(); Assert.Equal(10 - 2 * hit, Bar, 3); }
 		Shoot();
 		Assert.Null(Find("EndBossEnergyMeter"));
@@ -132,6 +136,7 @@ public class BossTest : GameTest
 	public void Boss1AttacksFourTimesThenLiftsThePlatformWhichAHitBringsDown()
 	{
 		PlayerControl.Halfway = false;
+		PlayerControl.PlayerHit = false;
 		Load("Level1-10");
 		Run(0.1f);
 		GameObject boss = Find("EndBoss1");
@@ -151,11 +156,16 @@ public class BossTest : GameTest
 		boss.SendMessage("TakeDamage");
 		Assert.True(platform.IsPlaying("EndBoss1_Platform2"));
 		Assert.Equal(8f, Bar);
-		// An arm slam hurts the player within 40 of where it lands.
-		Find("Player").transform.position = new Vector3(-240, 2, 0);
+		// An arm slam hurts the player within 40 of where it lands; the laser stretches to its end.
+		Find("Player").transform.position = new Vector3(-220, 2, 0);
 		boss.SendMessage("AttackLeft");
 		Run(0.5f);
 		Assert.True(Find("PlayerEnergy").transform.localScale.x < 5);
+		boss.SendMessage("LaserAttack");
+		Run(0.1f);
+		Assert.Equal(Vector3.Distance(Find("Laser").transform.position, Find("LaserEnd").transform.position), Find("Laser").transform.localScale.z, 3);
+		boss.SendMessage("LaserAttackOff");
+		Assert.Equal(1f, Find("Laser").transform.localScale.z);
 		Assert.Empty(Errors);
 	}
 
@@ -178,6 +188,59 @@ public class BossTest : GameTest
 		Assert.Null(Find("EndBoss1_Vulnerable"));
 		Assert.Null(Find("EndBossEnergyMeter"));
 		Assert.Equal(1, PlayerPrefs.GetInt("EndBossDead"));
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void Boss2AimsItsEyeLaserAtThePlayerFiresTheHugeLaserAheadAndDropsEnergy()
+	{
+		PlayerControl.Halfway = false;
+		Load("Level2-10");
+		Run(0.1f);
+		Find("EndBoss2").SendMessage("TriggerCenter");
+		Assert.True(RunUntil(() => Find("EyeLaser(Clone)") != null, 4));
+		Assert.True(Find("EyeLaser(Clone)").rigidbody.velocity.x > 50);
+		Assert.True(RunUntil(() => Find("HugeLaser(Clone)") != null, 2));
+		Assert.Equal(new Vector3(0, 0, 100), Find("HugeLaser(Clone)").rigidbody.velocity);
+		Assert.True(RunUntil(() => Find("EnergyCube(Clone)") != null, 1));
+		Assert.NotNull(Find("TurretShot(Clone)"));
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void EveryThirdIdleBoss3PicksClawsOrALaserAndItsThrowPicksUpJunkAndDropsEnergy()
+	{
+		PlayerControl.Halfway = false;
+		PlayerControl.PlayerHit = false;
+		UnityEngine.Random.seed = 7;
+		Load("Level3-10");
+		Run(0.1f);
+		GameObject mesh = Find("EndBoss3_Mesh");
+		int lasers = 0, claws = 0;
+		for (int i = 0; i < 50; i++)
+		{
+			mesh.SendMessage("Idle");
+			mesh.SendMessage("Idle");
+			Assert.True(mesh.animation.IsPlaying("EndBoss3_Idle_copy"));
+			mesh.SendMessage("Idle");
+			if (mesh.animation.IsPlaying("EndBoss3_Claws_copy")) claws++;
+			else if (mesh.animation.IsPlaying("EndBoss3_LaserLeft_copy") || mesh.animation.IsPlaying("EndBoss3_LaserRight_copy")) lasers++;
+		}
+		Assert.Equal(50, lasers + claws);
+		Assert.InRange(lasers, 10, 32);
+		mesh.SendMessage("GetJunk");
+		Assert.True(Find("JunkProxie0").renderer.enabled);
+		mesh.SendMessage("ThrowJunk");
+		Assert.False(Find("JunkProxie0").renderer.enabled);
+		Assert.NotNull(Find("Junk1(Clone)"));
+		Assert.NotNull(Find("EnergyCube(Clone)"));
+		Run(5.1f);
+		Assert.Null(Find("Junk1(Clone)"));
+		// The claw on the boss's left slams for 6 within 25; the events call it the right.
+		Find("Player").transform.position = new Vector3(-245, 2, 0);
+		mesh.SendMessage("AttackRight");
+		Run(0.1f);
+		Assert.True(Find("PlayerEnergy").transform.localScale.x < 5);
 		Assert.Empty(Errors);
 	}
 }
