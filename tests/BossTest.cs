@@ -21,7 +21,7 @@ public class BossTest : GameTest
 	static float Bar { get { return Find("EndBossEnergy").transform.localScale.x; } }
 	static SideScroll Scroll { get { return Camera.main.GetComponent<SideScroll>(); } }
 
-	/// <summary>On the phone: holds the thumbstick toward the boss until its trigger wakes it.</summary>
+	/// <summary>On the phone: holds the thumbstick toward the boss until its trigger wakes it, then brakes and faces it again.</summary>
 	static void RideIn()
 	{
 		Run(0.5f);
