@@ -15,8 +15,8 @@ private int CurrentFrequency = 0;
 
 public void Start ()
 {
-	LeftBorder = LevelManager.LeftBorder + 10;
-	RightBorder = LevelManager.RightBorder - 10;
+	LeftBorder = LevelManager.RightBorder + 10;
+	RightBorder = LevelManager.LeftBorder - 10;
 
 	// Randomised start spreads shots so invaders do not all fire on the same frame.
 	CurrentFrequency = Random.Range(0, ShootingFrequency);

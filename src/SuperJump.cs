@@ -43,7 +43,7 @@ public class SuperJump : MonoBehaviour {
       
       // Enemies get the modifier signed by the ramp direction; the message is ignored by enemies
       // without a receiver.
-      collision.gameObject.SendMessage("EnterSuperJump",SuperJumpModifier * -Mathf.Sign(ObjectParent.localScale.x),SendMessageOptions.DontRequireReceiver);
+      collision.gameObject.SendMessage("EnterSuperJump",(int)(SuperJumpModifier * -Mathf.Sign(ObjectParent.localScale.x)),SendMessageOptions.DontRequireReceiver);
     }
   }
 

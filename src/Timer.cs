@@ -41,11 +41,14 @@ public static float totalTime;
          displayMinutes = Mathf.FloorToInt(timeLeft/60);
 
          // Once the count down goes below zero the next level loads; the gun range level first
-         // sets the saved gun back to the default.
+         // sets the saved gun back to the default. The time is saved at zero left, so the results
+         // read this run and not the last level's.
          if(timeLeft < 0){
          
            //Load next level automatically when timer hits 0
            if(LevelManager.GunRangeLevel)PlayerPrefs.SetInt("CurrentGun",GunRangeController.defaultGun);
+           timeLeft = 0;
+           GameObject.Find("RunTimeScripts").SendMessage("CalculateTime");
            Application.LoadLevel(LevelToLoad);
         }
     }
