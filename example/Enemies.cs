@@ -84,7 +84,7 @@ public static partial class Scenes
 		Add<EnemyAI_Trigger>(wake);
 		return Add<Turret>(turret, t =>
 		{
-			t.AutoFire = autoFire; t.Projectile = shot; t.PickUp = coin; t.Root = post; t.HitSound = Sound("TurretHit");
+			t.AutoFire = autoFire; t.ProjectileSpeed = autoFire ? 80 : 30; t.Projectile = shot; t.PickUp = coin; t.Root = post; t.HitSound = Sound("TurretHit");
 			t.SparkFX = Piece("TurretSpark"); t.DeathFX = Prefab(Obj("TurretDeathFX")); t.DeathObject = new[] { Piece("TurretPart") };
 		});
 	}
@@ -143,7 +143,7 @@ public static partial class Scenes
 		Box(ramp, 40, 2, 10);
 		Add<AudioSource>(ramp, a => { a.clip = Sound("Ramp"); a.playOnAwake = false; });
 		Add<SuperJump>(ramp, s => s.SuperJumpModifier = 40);
-		Enemy<EnemyAI_Officer>("Officer", -230, 0, o => { o.Patroller = true; o.Shooter = true; o.PatrolDistance = 20; o.ShootSound = Sound("Shoot"); o.JumpSound = Sound("Jump"); o.Projectile = Shot("BlastShot", blast: true); });
+		Enemy<EnemyAI_Officer>("Officer", -230, 0, o => { o.Patroller = true; o.Shooter = true; o.PatrolDistance = 40; o.ShootSound = Sound("Shoot"); o.JumpSound = Sound("Jump"); o.Projectile = Shot("BlastShot", blast: true); });
 		Enemy<EnemyAI_Welder>("Welder", -280, 0, w => w.JumpSound = Sound("Jump"));
 		TurretAt(-330, false, Shot("TurretShot"), coin);
 		GameObject wall = Obj("Wall", null, -346, 6, 0, "Ground");
@@ -151,8 +151,8 @@ public static partial class Scenes
 		Look(wall);
 		TurretAt(-380, true, Shot("SpinShot"), coin);
 
-		GameObject spawn = Obj("EnemySpawnPoint", null, -420, 5);
-		Box(spawn, 4, 10, 10, true);
+		GameObject spawn = Obj("EnemySpawnPoint", null, -420, 12);
+		Box(spawn, 12, 30, 10, true);
 		Transform spawned = Enemy<EnemyAI_Jumper>("SpawnedJumper", 0, 0, j => j.Speed = 20).transform;
 		Add<EnemySpawnPoint>(spawn, s => s.prefab = Prefab(spawned.gameObject));
 		Alien(-470);

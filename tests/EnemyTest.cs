@@ -26,13 +26,15 @@ public class EnemyTest : GameTest
 		Vector3 at = Find(name).transform.position;
 		Rigidbody body = Find(name).GetComponent<Rigidbody>();
 		Put(at.x + (body != null ? body.velocity.x * 0.2f : 0), at.y + 7);
-		Run(1.2f);
+		Run(0.5f);
 	}
 
-	/// <summary>Stands the robot with its muzzle at the point and fires one shot.</summary>
-	static void FireAt(Vector3 at)
+	/// <summary>Stands the robot with its muzzle a shot's step from the object's +x side, level with it, and fires once.</summary>
+	static void FireAt(string name)
 	{
-		Put(at.x + 3.5f, at.y - 0.5f);
+		Bounds b = Find(name).collider.bounds;
+		Put(b.max.x + 4.5f, b.center.y - 0.5f);
+		Player.transform.position += new Vector3(b.max.x + 1, b.center.y, 0) - Find("ProjectileTarget").transform.position;
 		Input.Press(KeyCode.Mouse0);
 		Run(0.04f);
 		Input.Release(KeyCode.Mouse0);
@@ -41,6 +43,7 @@ public class EnemyTest : GameTest
 
 	static void Start()
 	{
+		Random.seed = 3;
 		PlayerControl.Halfway = false;
 		Load("Level1-2");
 		Run(0.5f);
@@ -66,5 +69,133 @@ public class EnemyTest : GameTest
 		Assert.Equal(2, Count("WelderPart(Clone)"));
 		Assert.True(Count("PickUpRigidBody(Clone)") + PlayerControl.TotalCoins >= 1);
 		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void StompingHurtsTheEnemyButItsSideHurtsTheRobot()
+	{
+		Start();
+		float energy = Energy;
+		Put(-274, 2);
+		Run(1.5f);
+		Assert.True(PlayerControl.PlayerHit);
+		Assert.True(Energy < energy);
+		Assert.False(Find("Welder").transform.Find("EnemyHitSplash").particleEmitter.emit);
+		Run(1.5f);
+		energy = Energy;
+		Stomp("Welder");
+		Assert.Equal(energy, Energy);
+		Assert.True(Find("Welder").transform.Find("EnemyHitSplash").particleEmitter.emit);
+		Assert.True(Player.rigidbody.velocity.y > 0);
+	}
+
+	[Fact]
+	public void TheLastHitKillsOnceAndAShotCanDealIt()
+	{
+		Start();
+		Stomp("Officer");
+		Assert.NotNull(Find("Officer"));
+		FireAt("Officer");
+		Assert.Null(Find("Officer"));
+		Assert.Equal(1f, LevelManager.EnemiesKilled);
+		Assert.Equal(2, Count("OfficerPart(Clone)"));
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void ARampBoostsAnOfficerWalkingItsWay()
+	{
+		Start();
+		Put(-245, 2);
+		Run(1);
+		Assert.True(Find("Officer").rigidbody.velocity.x > 20);
+	}
+
+	[Fact]
+	public void TurretsAimOrSpinAndShootAndTwoStompsDestroyOne()
+	{
+		Start();
+		float energy = Energy;
+		Put(-318, 2);
+		Run(0.1f);
+		Assert.Equal(7.5f, Find("Turret_Laser").transform.localScale.z, 1);
+		Run(0.5f);
+		Assert.True(Energy < energy);
+		Stomp("Turret");
+		Assert.NotNull(Find("TurretBase"));
+		Stomp("Turret");
+		Assert.Null(Find("TurretBase"));
+		Assert.Equal(1f, LevelManager.EnemiesKilled);
+		Run(0.6f);
+		Assert.True(Count("PickUpRigidBody(Clone)") + PlayerControl.TotalCoins >= 3);
+		// The spinner wakes firing and fires again each 101 steps, turning 50 degrees a second.
+		Put(-366, 2);
+		Run(2.2f);
+		Assert.True(Count("SpinShot(Clone)") + Count("SpinShotSpark(Clone)") > 0);
+		Assert.InRange(Find("SpinTurret").transform.eulerAngles.z, 245f, 255f);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void AWallStopsTheTurretsLaserAndShot()
+	{
+		Start();
+		float energy = Energy;
+		Put(-349, 2);
+		Run(1);
+		Assert.Equal(12f, Find("Turret_Laser").transform.localScale.z, 1);
+		Assert.Equal(energy, Energy);
+		Assert.True(Count("TurretShotSpark(Clone)") > 0);
+		Assert.Equal(0, Count("TurretShot(Clone)"));
+	}
+
+	[Fact]
+	public void EnemyShotsHitBombsBlowUpAndTheCameraShakes()
+	{
+		Start();
+		float energy = Energy;
+		Put(-245, 2);
+		Run(3.5f);
+		Assert.True(Energy < energy);
+		Assert.Equal(1, Count("BlastShotBlast(Clone)"));
+		Assert.NotEqual(Vector3.zero, Find("NoiseNode").transform.position);
+		Put(-510, 2);
+		Run(6.5f);
+		Assert.Equal(1, Count("Explosion(Clone)"));
+		Assert.True(Count("BlastPart(Clone)") > 0);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void TheAlienWakesFiresAndFallsToFourShotsOnItsEye()
+	{
+		Start();
+		Put(-455, 2);
+		Run(1.5f);
+		Assert.True(Get<Animation>("Alien").IsPlaying("AlienFlight"));
+		Assert.True(Get<AudioSource>("Alien").oneShots > 1);
+		for (int i = 0; i < 3; i++) FireAt("AlienEye");
+		Assert.NotNull(Find("Alien"));
+		float energy = Energy;
+		Run(1.5f);
+		Assert.True(Energy < energy);
+		Run(2);
+		FireAt("AlienEye");
+		Assert.Null(Find("Alien"));
+		Assert.Equal(1f, LevelManager.EnemiesKilled);
+		Assert.Equal(3f, Engine.Objects.First(g => g.name == "AlienPart(Clone)").transform.localScale.x);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void ASpawnPointSpawnsItsEnemyOnce()
+	{
+		Start();
+		Put(-415, 2);
+		Run(0.5f);
+		Assert.Null(Find("EnemySpawnPoint"));
+		Put(-415, 2);
+		Run(0.5f);
+		Assert.Equal(1, Count("SpawnedJumper(Clone)"));
 	}
 }
