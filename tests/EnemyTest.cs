@@ -7,11 +7,11 @@ using Xunit;
 
 public class EnemyTest : GameTest
 {
-	static GameObject Player { get { return Find("Player"); } }
+	internal static GameObject Player { get { return Find("Player"); } }
 	static float Energy { get { return Find("PlayerEnergy").transform.localScale.x; } }
-	static int Count(string name) { return Engine.Objects.Count(g => g.name == name); }
+	internal static int Count(string name) { return Engine.Objects.Count(g => g.name == name); }
 
-	static void Put(float x, float y)
+	internal static void Put(float x, float y)
 	{
 		// The camera follows at once, so the robot is not held inside the borders it left.
 		Camera.main.transform.position = new Vector3(x - 15, 10, 40);
@@ -30,9 +30,9 @@ public class EnemyTest : GameTest
 	}
 
 	/// <summary>Stands the robot with its muzzle a shot's step from the object's +x side, level with it, and fires once.</summary>
-	static void FireAt(string name)
+	internal static void FireAt(GameObject target)
 	{
-		Bounds b = Find(name).collider.bounds;
+		Bounds b = target.collider.bounds;
 		Put(b.max.x + 4.5f, b.center.y - 0.5f);
 		Player.transform.position += new Vector3(b.max.x + 1, b.center.y, 0) - Find("ProjectileTarget").transform.position;
 		Input.Press(KeyCode.Mouse0);
@@ -95,7 +95,7 @@ public class EnemyTest : GameTest
 		Start();
 		Stomp("Officer");
 		Assert.NotNull(Find("Officer"));
-		FireAt("Officer");
+		FireAt(Find("Officer"));
 		Assert.Null(Find("Officer"));
 		Assert.Equal(1f, LevelManager.EnemiesKilled);
 		Assert.Equal(2, Count("OfficerPart(Clone)"));
@@ -174,13 +174,13 @@ public class EnemyTest : GameTest
 		Run(1.5f);
 		Assert.True(Get<Animation>("Alien").IsPlaying("AlienFlight"));
 		Assert.True(Get<AudioSource>("Alien").oneShots > 1);
-		for (int i = 0; i < 3; i++) FireAt("AlienEye");
+		for (int i = 0; i < 3; i++) FireAt(Find("AlienEye"));
 		Assert.NotNull(Find("Alien"));
 		float energy = Energy;
 		Run(1.5f);
 		Assert.True(Energy < energy);
 		Run(2);
-		FireAt("AlienEye");
+		FireAt(Find("AlienEye"));
 		Assert.Null(Find("Alien"));
 		Assert.Equal(1f, LevelManager.EnemiesKilled);
 		Assert.Equal(3f, Engine.Objects.First(g => g.name == "AlienPart(Clone)").transform.localScale.x);

@@ -1,0 +1,90 @@
+// The mini-game levels as a player meets them: space invaders (Level0-1), ring toss (Level0-2)
+// and the gun range (Level0-3), each to its results screen; and the timer running out.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MiniGameTest : GameTest
+{
+	static GameObject[] Invaders { get { return Engine.Objects.Where(g => g.name == "Invader").ToArray(); } }
+	/// <summary>The bottom row's invader with the largest x: the robot can stand past it, clear of the row.</summary>
+	static GameObject Lead { get { return Invaders.Where(g => g.transform.position.y < 9).OrderBy(g => g.transform.position.x).Last(); } }
+
+	static void Start(string level, float seconds)
+	{
+		Random.seed = 3;
+		Load(level);
+		Get<Timer>("Timer").countDownSeconds = seconds;
+	}
+
+	[Fact]
+	public void InvadersMarchWrapFireAndTheLevelEndsWhenTheScoreRunsOut()
+	{
+		Start("Level0-1", 60);
+		GameObject first = Invaders[0], lead = Invaders[9];
+		Run(1);
+		Assert.Equal(-25f, first.transform.position.x, 1);
+		// The lead crossed the larger-x border and came back in at the other side.
+		Assert.InRange(lead.transform.position.x, LevelManager.RightBorder + 10, -30);
+		Assert.True(Enumerable.Range(0, 400).Any(i => { Engine.Frame(); return EnemyTest.Count("InvaderShot(Clone)") > 0; }));
+		EnemyTest.FireAt(Lead);
+		Assert.Equal(29, SpaceInvaders.Score);
+		Assert.Equal(2.5f, SpaceInvaders.Speed);
+		Assert.Equal("29", Get<TextMesh>("SpaceInvaders").text);
+		SpaceInvaders.Score = 1;
+		EnemyTest.FireAt(Lead);
+		Assert.Equal("LevelEnd_Invaders", Application.loadedLevelName);
+		Assert.Equal(Timer.timeLeft * 100, PlayerPrefs.GetFloat("levelTime"), 1);
+		Assert.True(Timer.timeLeft > 50);
+	}
+
+	[Fact]
+	public void WhenTheTimerRunsOutTheResultsReadThisRunAtZero()
+	{
+		PlayerPrefs.SetFloat("levelTime", 600);
+		PlayerPrefs.SetString("displayTimeSec", "06");
+		Start("Level0-1", 1);
+		Run(1.5f);
+		Assert.Equal("LevelEnd_Invaders", Application.loadedLevelName);
+		Assert.Equal(0f, PlayerPrefs.GetFloat("levelTime"));
+		Run(3);
+		Assert.Equal("00", Get<TextMesh>("TimeSec").text);
+		Assert.Equal("0", Get<TextMesh>("LevelPoints").text);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void RingsFlyUpAndEachOneShotScores()
+	{
+		Start("Level0-2", 4);
+		GameObject ring = Find("Ring");
+		Run(2);
+		Assert.InRange(ring.transform.position.y, 190, 200);
+		EnemyTest.FireAt(ring);
+		Assert.Equal(1, RingTossController.Points);
+		Assert.Equal("1", Get<TextMesh>("RingTossController").text);
+		Run(2);
+		Assert.Equal("LevelEnd_Rings", Application.loadedLevelName);
+		Assert.Equal(1, PlayerPrefs.GetInt("RingsHit"));
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void TheGunRangeFiresTheBazookaAndGivesTheGunBack()
+	{
+		PlayerPrefs.SetInt("CurrentGun", 1);
+		Start("Level0-3", 3);
+		Run(1.1f);
+		Assert.Equal(4, PlayerControl.CurrentGun);
+		Assert.Equal(4f, PlayerControl.GunDamageAmount);
+		EnemyTest.FireAt(Find("Target"));
+		Assert.Equal(1, GunRangeController.Points);
+		Assert.Equal("1", Get<TextMesh>("GunRangeController").text);
+		Assert.True(Find("Target").transform.position.y < -90);
+		Run(2);
+		Assert.Equal("LevelEnd_Range", Application.loadedLevelName);
+		Assert.Equal(1, PlayerPrefs.GetInt("CurrentGun"));
+		Assert.Equal(1, PlayerPrefs.GetInt("RangeHit"));
+		Assert.Empty(Errors);
+	}
+}
