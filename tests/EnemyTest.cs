@@ -174,12 +174,13 @@ public class EnemyTest : GameTest
 		Run(1.5f);
 		Assert.True(Get<Animation>("Alien").IsPlaying("AlienFlight"));
 		Assert.True(Get<AudioSource>("Alien").oneShots > 1);
+		// Its eye fires every 201 steps, the first 4 seconds after waking.
+		float energy = Energy;
+		Run(3);
+		Assert.True(Energy < energy);
+		Run(0.6f);
 		for (int i = 0; i < 3; i++) FireAt(Find("AlienEye"));
 		Assert.NotNull(Find("Alien"));
-		float energy = Energy;
-		Run(1.5f);
-		Assert.True(Energy < energy);
-		Run(2);
 		FireAt(Find("AlienEye"));
 		Assert.Null(Find("Alien"));
 		Assert.Equal(1f, LevelManager.EnemiesKilled);

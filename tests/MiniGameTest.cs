@@ -28,9 +28,12 @@ public class MiniGameTest : GameTest
 		Assert.InRange(lead.transform.position.x, LevelManager.RightBorder + 10, -30);
 		Assert.True(Enumerable.Range(0, 400).Any(i => { Engine.Frame(); return EnemyTest.Count("InvaderShot(Clone)") > 0; }));
 		EnemyTest.FireAt(Lead);
-		Assert.Equal(29, SpaceInvaders.Score);
-		Assert.Equal(2.5f, SpaceInvaders.Speed);
-		Assert.Equal("29", Get<TextMesh>("SpaceInvaders").text);
+		// Each invader the shot hits on its way costs a point and speeds the rest up.
+		int kills = 30 - SpaceInvaders.Score;
+		Assert.True(kills >= 1);
+		Assert.Equal(30 - kills, Invaders.Length);
+		Assert.Equal(1 + 1.5f * kills, SpaceInvaders.Speed);
+		Assert.Equal(SpaceInvaders.Score.ToString(), Get<TextMesh>("SpaceInvaders").text);
 		SpaceInvaders.Score = 1;
 		EnemyTest.FireAt(Lead);
 		Assert.Equal("LevelEnd_Invaders", Application.loadedLevelName);
@@ -77,14 +80,17 @@ public class MiniGameTest : GameTest
 		Run(1.1f);
 		Assert.Equal(4, PlayerControl.CurrentGun);
 		Assert.Equal(4f, PlayerControl.GunDamageAmount);
-		EnemyTest.FireAt(Find("Target"));
-		Assert.Equal(1, GunRangeController.Points);
-		Assert.Equal("1", Get<TextMesh>("GunRangeController").text);
-		Assert.True(Find("Target").transform.position.y < -90);
+		GameObject target = Find("Target");
+		EnemyTest.FireAt(target);
+		// A target is a trigger: a shot that lives on may score the targets behind it too.
+		int points = GunRangeController.Points;
+		Assert.InRange(points, 1, 4);
+		Assert.Equal(points.ToString(), Get<TextMesh>("GunRangeController").text);
+		Assert.True(target.transform.position.y < -90);
 		Run(2);
 		Assert.Equal("LevelEnd_Range", Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("CurrentGun"));
-		Assert.Equal(1, PlayerPrefs.GetInt("RangeHit"));
+		Assert.Equal(points, PlayerPrefs.GetInt("RangeHit"));
 		Assert.Empty(Errors);
 	}
 }
