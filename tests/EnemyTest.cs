@@ -1,6 +1,7 @@
 // The enemies level (Level1-2) as a player meets it: enemies woken by riding in, stomped from
-// above, shot at point blank (the muzzle 3.5 ahead of the robot), turrets, shots and blasts, the
-// alien and the spawn point; then the branches: stomp or side contact, the last hit, a wall.
+// above, shot from a step away (the shot lands on its first physics step), turrets, shots and
+// blasts, the alien and the spawn point; then the branches: stomp or side contact, the last hit,
+// a wall in a turret's way.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -54,6 +55,7 @@ public class EnemyTest : GameTest
 	{
 		PlayerPrefs.SetInt("TotalEnemiesDestroyed", 6);
 		Start();
+		// Keyboard controls as loaded; the achievements then go to the iPhone's service.
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		OpenFeint.Unlocked.Clear();
 		// Riding into the dozer's trigger wakes it; it backs off, then charges into the robot.
