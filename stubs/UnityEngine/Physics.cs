@@ -205,7 +205,8 @@ namespace UnityEngine
 					tmax = Mathf.Min(tmax, t2);
 					miss = tmin > tmax;
 				}
-				if (miss || tmin >= best) continue;
+				// A ray that starts inside a box does not hit it, as in the engine.
+				if (miss || hitAxis < 0 || tmin >= best) continue;
 				best = tmin;
 				Vector3 normal = Vector3.zero;
 				if (hitAxis >= 0) normal[hitAxis] = -Mathf.Sign(d[hitAxis]);
