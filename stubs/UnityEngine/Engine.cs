@@ -51,7 +51,6 @@ namespace UnityEngine
 			foreach (GameObject go in Objects.ToArray()) if (!go.keep && go.transform.root.gameObject.keep == false) DestroyNow(go);
 			coroutines.RemoveAll(c => c.owner.destroyed); invokes.RemoveAll(i => i.owner.destroyed);
 			Application.loadedLevel = index; Application.loadedLevelName = name; Application.isLoadingLevel = false;
-			Time.timeSinceLevelLoadStart = Time.time;
 			LevelLoading?.Invoke(name);
 			Build(Scenes[index].Value);
 			foreach (GameObject go in Objects.ToArray()) if (go.keep) Send(go, "OnLevelWasLoaded", index, false);
@@ -199,11 +198,6 @@ namespace UnityEngine
 			co.frame = Time.frameCount;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, string name)
-		{
-			foreach (Coroutine co in coroutines.Where(c => c.owner == owner && (name == null || c.name == name)).ToArray()) { co.done = true; coroutines.Remove(co); }
-		}
-
 		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
 		{
 			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
@@ -312,7 +306,6 @@ namespace UnityEngine
 		static void OneFrame()
 		{
 			Time.frameCount++;
-			Time.unscaledTime += FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			foreach (Component c in Scripts()) if (Runs(c) && started.Add(c)) Call(c, "Start");
 			fixedAccumulator += Time.deltaTime;

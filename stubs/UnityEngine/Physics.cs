@@ -33,7 +33,6 @@ namespace UnityEngine
 			AddForce((d.normalized * (1f - d.magnitude / radius) + Vector3.up * upwardsModifier * 0.1f) * force, ForceMode.Impulse);
 		}
 		public void Sleep() { v = Vector3.zero; angularVelocity = Vector3.zero; sleeping = true; }
-		public void WakeUp() { sleeping = false; }
 	}
 
 	public class Collider : Component

@@ -31,7 +31,6 @@ namespace UnityEngine
 		public void SetTexture(string prop, Texture t) { textures[prop] = t; }
 		public Vector2 GetTextureOffset(string prop) { return offsets.TryGetValue(prop, out Vector2 v) ? v : Vector2.zero; }
 		public void SetTextureOffset(string prop, Vector2 offset) { offsets[prop] = offset; }
-		public Vector2 GetTextureScale(string prop) { return scales.TryGetValue(prop, out Vector2 v) ? v : new Vector2(1, 1); }
 		public void SetTextureScale(string prop, Vector2 scale) { scales[prop] = scale; }
 	}
 
@@ -130,7 +129,6 @@ namespace UnityEngine
 		public int particleCount { get { return emitted; } }
 		public void Emit() { emitted += (int)Random.Range(minEmission, maxEmission); }
 		public void Emit(int count) { emitted += count; }
-		public void ClearParticles() { emitted = 0; }
 		float owed;
 		internal override void Tick(float deltaTime) { if (!emit) return; owed += maxEmission * deltaTime; emitted += (int)owed; owed -= (int)owed; }
 	}

@@ -9,12 +9,9 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time, deltaTime, timeScale = 1f, fixedDeltaTime = 0.02f, unscaledTime;
+		public static float time, deltaTime, timeScale = 1f, fixedDeltaTime = 0.02f;
 		public static int frameCount;
-		internal static float timeSinceLevelLoadStart;
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time - timeSinceLevelLoadStart; } }
-		internal static void Reset() { time = deltaTime = unscaledTime = timeSinceLevelLoadStart = 0f; timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; }
+		internal static void Reset() { time = deltaTime = 0f; timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; }
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
@@ -34,7 +31,6 @@ namespace UnityEngine
 		public static string loadedLevelName = "";
 		public static bool isLoadingLevel;
 		public static readonly List<string> OpenedURLs = new List<string>();
-		public static bool quitRequested;
 
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
 		public static void LoadLevel(int index)
@@ -44,7 +40,7 @@ namespace UnityEngine
 		}
 		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
 		public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("OpenURL " + url); }
-		public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); Engine.SendToAll("OnApplicationQuit"); }
+		public static void Quit() { Debug.Log("Application.Quit"); Engine.SendToAll("OnApplicationQuit"); }
 	}
 
 	public static class Debug
@@ -73,9 +69,7 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	/// <summary>Hands out what the host registered under each path; null for anything else.</summary>
@@ -96,9 +90,8 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public int fingerId;
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	/// <summary>Keys, buttons, axes, mouse and touches as the host sets them for the frame.</summary>
@@ -109,7 +102,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		public static bool mouseHeld, mouseClicked;
 		public static DeviceOrientation deviceOrientation = DeviceOrientation.LandscapeLeft;
-		public static Vector3 acceleration;
 
 		public static void Press(KeyCode key) { if (held.Add(key)) down.Add(key); }
 		public static void Release(KeyCode key) { if (held.Remove(key)) up.Add(key); }
@@ -122,7 +114,7 @@ namespace UnityEngine
 			{
 				Touch t = Touches[i];
 				if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) Touches.RemoveAt(i);
-				else { t.phase = TouchPhase.Stationary; t.deltaPosition = Vector2.zero; Touches[i] = t; }
+				else { t.phase = TouchPhase.Stationary; Touches[i] = t; }
 			}
 		}
 		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); Touches.Clear(); mouseHeld = mouseClicked = false; mousePosition = Vector3.zero; deviceOrientation = DeviceOrientation.LandscapeLeft; }
@@ -132,7 +124,6 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		static KeyCode Button(string name) { return name == "Jump" ? KeyCode.Space : name == "Button1" ? KeyCode.Mouse0 : KeyCode.None; }
 		public static bool GetButton(string name) { return GetKey(Button(name)); }
-		public static bool GetButtonDown(string name) { return GetKeyDown(Button(name)); }
 		public static bool GetButtonUp(string name) { return GetKeyUp(Button(name)); }
 		public static float GetAxis(string name)
 		{
@@ -160,8 +151,7 @@ namespace UnityEngine
 	/// <summary>The movie player plays nothing: it logs the movie's name.</summary>
 	public static class iPhoneUtils
 	{
-		public static readonly List<string> PlayedMovies = new List<string>();
-		public static void PlayMovie(string path, Color bgColor, iPhoneMovieControlMode controlMode) { PlayedMovies.Add(path); Debug.Log("PlayMovie " + path); }
+		public static void PlayMovie(string path, Color bgColor, iPhoneMovieControlMode controlMode) { Debug.Log("PlayMovie " + path); }
 	}
 
 	public static class Gizmos { public static void DrawIcon(Vector3 center, string name) { } }

@@ -28,7 +28,6 @@ namespace UnityEngine
 		}
 		internal void SetParentLocal(Transform value) { parentT?.children.Remove(this); parentT = value; value?.children.Add(this); }
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
-		public int childCount { get { return children.Count; } }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public Vector3 lossyScale
