@@ -1,4 +1,4 @@
-// The enemies level. The code names no scene for it; Level1-1's door unlocks "Level1-2", so it
+// The enemies level. The code names no scene for it; Level1-2's door unlocks "Level1-3", so it
 // takes that name. The robot starts at x 0 and rides toward -x past each enemy, every one asleep
 // until it rides into its EnemyAI_Trigger: a walker (EnemyAI, awake near the robot), a dozer, a
 // jumper, an officer on a boost ramp firing blast shots, a welder, an aiming turret behind a wall
@@ -117,7 +117,7 @@ public static partial class Scenes
 		});
 	}
 
-	static void Level1_2()
+	static void Level1_3()
 	{
 		GameObject player = Player(0, 2);
 		RunTimeScripts();
@@ -157,6 +157,6 @@ public static partial class Scenes
 		Add<EnemySpawnPoint>(spawn, s => s.prefab = Prefab(spawned.gameObject));
 		Alien(-470);
 		Enemy<EnemyAI_Jumper>("Flyer", -520, 10, f => { f.Flyer = true; f.FlyingSound = Sound("Fly"); f.Projectile = Shot("Bomb", bomb: true, blastFX: Blast()); }, -6.4f);
-		ExitDoor(-560, 0, "LevelEnd", "Level1-3");
+		ExitDoor(-560, 0, "LevelEnd", "Level1-4");
 	}
 }

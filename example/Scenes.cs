@@ -15,7 +15,7 @@ public static partial class Scenes
 		Engine.AddScene("LevelSelect_W3", LevelSelect_W3);
 		Engine.AddScene("SKATE SHOP", Shop);
 		Engine.AddScene("Level1-1", Level1_1);
-		Engine.AddScene("Level1-2", Level1_2);
+		Engine.AddScene("Level1-3", Level1_3);
 		Engine.AddScene("Level0-1", Level0_1);
 		Engine.AddScene("Level0-2", Level0_2);
 		Engine.AddScene("Level0-3", Level0_3);

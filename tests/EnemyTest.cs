@@ -1,4 +1,4 @@
-// The enemies level (Level1-2) as a player meets it: enemies woken by riding in, stomped from
+// The enemies level (Level1-3) as a player meets it: enemies woken by riding in, stomped from
 // above, shot from a step away (the shot lands on its first physics step), turrets, shots and
 // blasts, the alien and the spawn point; then the branches: stomp or side contact, the last hit,
 // a wall in a turret's way.
@@ -46,7 +46,7 @@ public class EnemyTest : GameTest
 	{
 		Random.seed = 3;
 		PlayerControl.Halfway = false;
-		Load("Level1-2");
+		Load("Level1-3");
 		Run(0.5f);
 	}
 
