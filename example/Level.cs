@@ -107,8 +107,9 @@ public static partial class Scenes
 
 	static void Level1_1()
 	{
-		GameObject player = Player(0, 2);
+		// LevelManager wakes before the player, so a halfway restart's penalty outlasts its reset.
 		RunTimeScripts();
+		GameObject player = Player(0, 2);
 		GameObject cam = LevelCamera(player.transform.position.x, -220, 20);
 		PauseButton(cam.GetComponent<Camera>());
 

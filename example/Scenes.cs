@@ -12,6 +12,7 @@ public static partial class Scenes
 		Engine.AddScene("TitleMenu", TitleMenu);
 		Engine.AddScene("SKATE SHOP", Shop);
 		Engine.AddScene("Level1-1", Level1_1);
+		Engine.AddScene("Level1-2", Level1_2);
 		Engine.AddScene("LevelEnd", LevelEnd);
 		Engine.AddScene("LevelEnd_Invaders", LevelEnd_Invaders);
 		Engine.AddScene("LevelEnd_Rings", LevelEnd_Rings);

@@ -52,10 +52,10 @@ public class Explosion : MonoBehaviour {
 		other.gameObject.rigidbody.AddExplosionForce(100, transform.position, 10, 3);
 		if (other.gameObject.tag == "Player")
 		{					
-			int HitDirection = -1;
-			if (LevelManager.playerTransform.position.x < transform.position.x) HitDirection = 1;
+			PlayerControl.HitDirection = -1;
+			if (LevelManager.playerTransform.position.x < transform.position.x) PlayerControl.HitDirection = 1;
 			// Damage is sent negated, the same convention the enemy uses when it hurts the player.
-			LevelManager.player.SendMessage("TakeDamage", 0 - DamageAmount);
+			LevelManager.player.SendMessage("TakeDamage", (float)(0 - DamageAmount));
 		}
 	}	
 	

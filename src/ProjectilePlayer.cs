@@ -29,11 +29,12 @@ public class ProjectilePlayer : MonoBehaviour
   }
 
   /// <summary>
-  /// The shot is removed once it is within 50 units of either level border.
+  /// The shot is removed once it is more than 50 units past either level border; the camera
+  /// looks down -z, so LeftBorder is the larger x.
   /// </summary>
   public virtual void Update()
   {
-    if ((double) this.transform.position.x < (double) (LevelManager.RightBorder - 50) && (double) this.transform.position.x > (double) (LevelManager.LeftBorder + 50))
+    if ((double) this.transform.position.x < (double) (LevelManager.LeftBorder + 50) && (double) this.transform.position.x > (double) (LevelManager.RightBorder - 50))
       return;
     UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
   }

@@ -30,7 +30,7 @@ public class WreckingBall : MonoBehaviour
 				HitDirection = 1;
 			}
 			PlayerControl.HitDirection = (int)Mathf.Sign(HitDirection);
-			LevelManager.player.SendMessage("TakeDamage", 0 - DamageAmount);
+			LevelManager.player.SendMessage("TakeDamage", (float)(0 - DamageAmount));
 		}
 		if (other.gameObject.tag == "PlayerProjectile")
 		{

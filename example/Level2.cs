@@ -1,0 +1,193 @@
+// The second gameplay level, the one Level1-1's exit unlocks: the robot starts at x 0 and rides
+// toward -x past a camera node, a tutorial pop-up, each kind of pickup, the hazards (a sensor, a
+// shocking block, a wrecking ball, an explosion that a culling trigger wakes, the ramp lights),
+// the halfway marker and a pit over the kill zone, then the level's mechanics (trampoline, boost
+// ramp, gravity switch under a ceiling, conveyer, falling and cloud platforms, bullet and power-up
+// blocks, a door that opens when its dozer is gone, an animation trigger) to the exit door.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>A dropped pickup prefab: a rigidbody holding its collectable trigger child.</summary>
+	static GameObject Drop<T>(string name, string child, string path, System.Action<T, GameObject, ParticleEmitter, Renderer> set) where T : Component
+	{
+		GameObject body = Obj(name);
+		Add<Rigidbody>(body);
+		Box(body, 1, 1, 1);
+		Look(body);
+		Add<AudioSource>(body, a => { a.clip = Sound(name + "Drop"); a.playOnAwake = false; });
+		GameObject trigger = Obj(child, body, 0, 1.1f);
+		Box(trigger, 2, 1, 2, true);
+		Renderer look = Look(trigger);
+		ParticleEmitter fx = Emitter("CollectFX", trigger);
+		Add<T>(trigger, t => set(t, body, fx, look));
+		Prefab(body, path);
+		return body;
+	}
+
+	/// <summary>A block the player bumps from below or shoots: a solid box with its "VisualBox".</summary>
+	static GameObject Block(string name, float x, float y)
+	{
+		GameObject block = Obj(name, null, x, y);
+		Box(block, 4, 4, 4);
+		Add<AudioSource>(block, a => a.playOnAwake = false);
+		GameObject visual = Obj("VisualBox", block);
+		Look(visual, 2);
+		Clips(visual, "BlockHit");
+		return block;
+	}
+
+	/// <summary>A trigger box with a component, as the level's zones are.</summary>
+	static T Zone<T>(string name, float x, float y, float w, float h, System.Action<T> set = null) where T : Component
+	{
+		GameObject go = Obj(name, null, x, y);
+		Box(go, w, h, 10, true);
+		Add<AudioSource>(go, a => { a.clip = Sound(name); a.playOnAwake = false; });
+		return Add<T>(go, set);
+	}
+
+	static void Level1_2()
+	{
+		RunTimeScripts();
+		GameObject player = Player(0, 2);
+		GameObject cam = LevelCamera(player.transform.position.x, -420, 20);
+		Add<BlackOverlayInGame>(cam, b => b.OverlayTexture = Tex("Black"));
+		Pause pause = PauseButton(cam.GetComponent<Camera>());
+
+		Box(Obj("Ground", null, -60, -5, 0, "Ground"), 180, 10, 20);
+		Box(Obj("Ground", null, -300, -5, 0, "Ground"), 240, 10, 20);
+		GameObject killZone = Obj("KillZone", null, -200, -60);
+		Box(killZone, 500, 10, 20, true);
+		Add<KillZone>(killZone);
+
+		// A cut-scene robot spawned at its point, dressed in the saved suit.
+		GameObject cinematic = Obj("RobotoCinematic");
+		Look(cinematic);
+		Add<PlayerCinematic>(cinematic, c => c.BodyTextures = new[] { Tex("CinematicSuit0"), Tex("CinematicSuit1"), Tex("CinematicSuit2") });
+		Transform cinematicPrefab = Prefab(cinematic);
+		Add<PlayerSpawnPoint>(Obj("PlayerSpawnPoint", null, 10, 30), s => s.prefab = cinematicPrefab);
+
+		Zone<CameraNode>("CameraNode", -10, 10, 2, 30, c => { c.distance = 60; c.offsetY = 15; c.offsetX = 20; });
+
+		// The hover tutorial: its trigger, and the screen it fills, parented to the camera.
+		GameObject screen = Obj("TutorialScreen");
+		Look(screen);
+		TextMesh[] texts = new TextMesh[3];
+		for (int i = 0; i < 3; i++) texts[i] = Add<TextMesh>(Obj("TutorialText" + i, screen));
+		GameObject[] backs = { Obj("TutorialBG", screen), Obj("TutorialBGTop", screen), Obj("TutorialBGBottom", screen) };
+		foreach (GameObject b in backs) Look(b);
+		Add<TutorialPopUpScreen>(screen, s =>
+		{
+			s.TitleText = texts[0]; s.DescriptionText1 = texts[1]; s.DescriptionText2 = texts[2];
+			s.TutorialBG = backs[0]; s.TutorialBGTop = backs[1]; s.TutorialBGBottom = backs[2];
+		});
+		Zone<TutorialPopUp>("TutorialPopUp", -20, 10, 2, 30, t =>
+		{
+			t.TutorialNumber = 3; t.PauseButton = pause.gameObject; t.TutorialScreen = screen;
+			t.TutorialBG = backs[0]; t.TutorialBGTop = backs[1]; t.TutorialBGBottom = backs[2];
+			t.TitleText = texts[0]; t.DescriptionText1 = texts[1]; t.DescriptionText2 = texts[2];
+			t.TutorialMaterial = Mat("TutorialHover"); t.fadeOutTexture = Tex("Fade"); t.customResume = Style("TutorialResume"); t.customActive = Style("TutorialActive");
+		});
+
+		// Pickups of each kind: a mega bolt, an energy ball, a gear and an energy cube, each under
+		// a parent as PickUp reads it, and a gear and an energy ball of their own scripts.
+		GameObject collectFX = Prefab(Obj("CollectFX")).gameObject;
+		GameObject gearFX = Prefab(Obj("GearUpEffect")).gameObject;
+		GameObject pickups = Obj("PickUps");
+		PickUpType[] kinds = { PickUpType.MegaBolt, PickUpType.EnergyBall, PickUpType.Gear, PickUpType.Energy };
+		string[] names = { "MegaBolt", "PickUp", "Gear", "EnergyCube" };
+		for (int i = 0; i < kinds.Length; i++)
+		{
+			GameObject go = Pickup(names[i], pickups, -30 - 4 * i, 2);
+			if (kinds[i] == PickUpType.Gear) Add<Rotate>(go, r => r.Direction = Vector3.up);
+			PickUpType kind = kinds[i];
+			Add<PickUp>(go, p => { p.type = kind; p.collectFX = collectFX; p.GearUpEffect = gearFX; });
+		}
+		Add<PickUp_Gear>(Pickup("PickUpGear", null, -48, 2), g => g.points = 500);
+		GameObject energy = Pickup("EnergyBall", null, -52, 2);
+		ParticleEmitter energyFX = Emitter("CollectFX", energy);
+		Add<PickUp_Energy>(energy, p => { p.CollectFXEmitter = energyFX; p.points = 50; });
+
+		// Hazards: a sensor, a block that shocks in turns, a wrecking ball, an explosion woken by
+		// a culling trigger, and the ramp lights that shield the robot.
+		Zone<DetectPlayer>("DetectPlayer", -65, 2, 3, 4);
+		GameObject shock = Obj("ShockingObject", null, -80, 1);
+		Box(shock, 4, 2, 10);
+		Add<AudioSource>(shock, a => { a.clip = Sound("Shock"); a.loop = true; a.playOnAwake = false; });
+		Look(Obj("Zapper1", shock)); Look(Obj("Zapper2", shock));
+		Add<ShockingObject>(shock);
+		GameObject ball = Obj("WreckingBallMesh");
+		Clips(ball, "Swing");
+		Zone<WreckingBall>("WreckingBall", -95, 2, 3, 4, w => w.AnimatedObject = ball);
+		CullingTriggerNoExit culled = Zone<CullingTriggerNoExit>("CullingTriggerNoExit", -105, 5, 6, 10);
+		GameObject blast = Obj("Explosion", culled.gameObject, -5, -3);
+		Box(blast, 6, 6, 10, true);
+		Add<Explosion>(blast, e => { e.DeathObject = new[] { Piece("BlastDebris") }; e.SparkFX = Piece("BlastSpark"); });
+		Look(Zone<SuperJumpLights>("SuperJumpLights", -125, 3, 10, 6).gameObject).sharedMaterial.SetColor("_TintColor", new Color(0.3f, 0.6f, 1f));
+
+		// The checkpoint, then the pit over the kill zone (x -150 to -180).
+		GameObject halfway = Obj("HalfwayMarker", null, -140, 5);
+		Box(halfway, 4, 10, 10, true);
+		Look(halfway);
+		Add<AudioSource>(halfway, a => { a.clip = Sound("Checkpoint"); a.playOnAwake = false; });
+		Clips(halfway, "HalfwayFlag");
+		Add<ScrollUVs>(halfway);
+		GameObject start = Obj("StartPoint", halfway, 0, -3);
+		Add<HalfwayMarker>(halfway, h => h.StartPoint = start.transform);
+
+		// Mechanics past the pit.
+		GameObject pad = Obj("Trampoline", null, -200, 0.5f);
+		Box(pad, 4, 1, 10);
+		Add<AudioSource>(pad, a => { a.clip = Sound("Boing"); a.playOnAwake = false; });
+		GameObject spring = Obj("TrampolineSpring", pad);
+		Clips(spring, "Bounce");
+		Add<Trampoline>(pad, t => { t.AnimatedObject = spring; t.TrampolineAmount = 3000; });
+		GameObject ramp = Obj("BoostRamp", null, -220, 0.25f);
+		GameObject boost = Obj("SuperJump", ramp);
+		Box(boost, 8, 0.5f, 10);
+		Add<AudioSource>(boost, a => { a.clip = Sound("Boost"); a.playOnAwake = false; });
+		Add<SuperJump>(boost, s => s.SuperJumpModifier = 30);
+		Zone<GravityReverse>("GravityUp", -240, 20, 2, 40);
+		Box(Obj("Ceiling", null, -250, 45), 40, 10, 20);
+		Zone<GravityReverse>("GravityDown", -262, 20, 2, 40, g => g.Up = false);
+		GameObject belt = Obj("Conveyer", null, -280, 0.25f);
+		Box(belt, 10, 0.5f, 10);
+		Add<Conveyer>(belt);
+		GameObject falling = Obj("FallingPlatform", null, -300, 10);
+		Box(falling, 8, 1, 10);
+		Add<Rigidbody>(falling, r => { r.drag = 10000; r.mass = 20; });
+		Add<FallingPlatform>(falling);
+		GameObject cloud = Obj("CloudPlatform", null, -315, 10);
+		Box(cloud, 8, 1, 10);
+		Add<CloudPlatform>(cloud);
+		GameObject scenery = Add<CullingTrigger>(Obj("CullingTrigger", null, -325, 10)).gameObject;
+		Box(scenery, 20, 20, 10, true);
+		Look(Obj("Scenery", scenery));
+		GameObject bullet = Obj("BlockBolt");
+		Add<Rigidbody>(bullet, r => r.useGravity = false);
+		Box(bullet, 1, 1, 1);
+		Transform bulletPrefab = Prefab(bullet);
+		GameObject bulletBlock = Block("BulletBlock", -335, 8);
+		Add<BulletBlock>(bulletBlock, b => { b.Projectile = bulletPrefab; b.type = BulletType.Double; b.VisualObject = bulletBlock.transform.Find("VisualBox"); b.HitSound = Sound("BlockHit"); });
+		Drop<PickUp_EnergyCube>("PickUpEnergy", "EnergyCube", "Objects/EnergyCube", (c, body, fx, look) => { c.parentObject = body; c.CollectFXEmitter = fx; c.CubeRenderer = look; c.points = 100; });
+		Drop<PickUp_Coin>("PickUpMegaRigidBody", "CoinMega", "Objects/CoinMega", (c, body, fx, look) => { c.parentObject = body; c.CollectFXEmitter = fx; c.CoinRenderer = look; c.points = 2000; c.amount = 50; c.lifetimeAmount = 4; });
+		// The multi-bolt block hands out the dozer's "Objects/Coin".
+		PowerUpType[] powers = { PowerUpType.Energy, PowerUpType.MultiBolt, PowerUpType.MegaBolt };
+		for (int i = 0; i < powers.Length; i++)
+		{
+			PowerUpType power = powers[i];
+			Add<PowerUpBlock>(Block("PowerUpBlock" + power, -345 - 10 * i, 8), p => { p.type = power; p.HitSound = Sound("BlockHit"); p.OffMap = Tex("BlockOff"); });
+		}
+		GameObject dozer = Dozer(-380, 0);
+		GameObject gate = Obj("Gate", null, -390, 5);
+		Look(gate);
+		Add<AudioSource>(gate, a => { a.clip = Sound("GateOpen"); a.playOnAwake = false; });
+		Add<DoorTrigger>(gate, d => { d.Enemies = new[] { dozer }; d.DoorAnimation = Clips(gate, "GateOpen")["GateOpen"].clip; });
+		GameObject crane = Obj("Crane", null, -400, 20);
+		Clips(crane, "CraneDrop");
+		Add<AudioSource>(crane, a => { a.clip = Sound("Crane"); a.playOnAwake = false; });
+		Zone<AnimationTrigger>("AnimationTrigger", -398, 5, 2, 10, t => t.AnimatedObject = crane);
+
+		ExitDoor(-410, 0, "LevelEnd", "Level1-3");
+	}
+}

@@ -1,0 +1,101 @@
+// Playing Level1-2 as a player would: moving, jumping and hovering, shooting each gun, collecting,
+// getting hurt and dying, the level's mechanics, the tutorial pop-up, pause and the music; then
+// the rules these rest on.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PlayTest : GameTest
+{
+	static bool RunUntil(Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds && !done(); t += Engine.FrameTime) Engine.Frame();
+		return done();
+	}
+
+	static GameObject Robot { get { return Find("Player"); } }
+	static float Energy { get { return Find("PlayerEnergy").transform.localScale.x; } }
+	static int Count(string name) { return Engine.Objects.Count(o => o.name == name); }
+
+	/// <summary>Loads Level1-2 from its start, with the robot put down at x when given.</summary>
+	static void Start(float x = 0, float y = 2)
+	{
+		PlayerControl.Halfway = false;
+		Load("Level1-2");
+		Run(0.2f);
+		if (x != 0) Put(x, y);
+		Run(0.1f);
+	}
+
+	/// <summary>Puts the robot down at x, y, with the camera and its borders there.</summary>
+	static void Put(float x, float y = 2)
+	{
+		Robot.transform.position = new Vector3(x, y, 0);
+		Camera.main.transform.position = new Vector3(x - 15, 10, 40);
+		LevelManager.LeftBorder = x + 30; LevelManager.RightBorder = x - 50;
+	}
+
+	static void Ride(KeyCode key, float seconds) { Input.Press(key); Run(seconds); Input.Release(key); }
+
+	[Fact]
+	public void RidingAndJumpingMoveTheRobotAndTheCamera()
+	{
+		PlayerPrefs.SetInt("CurrentSuit", 2);
+		Start();
+		Assert.Equal("CinematicSuit2", Find("HoverBoard").renderer.sharedMaterials[0].mainTexture.name);
+		Assert.Equal(new Vector3(10, 30, 0), Find("RobotoCinematic(Clone)").transform.position);
+		Camera cam = Camera.main;
+		float camX = cam.transform.position.x;
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => Robot.transform.position.x < -20, 2));
+		Assert.True(cam.transform.position.x < camX - 10);
+		Assert.Equal(60, SideScroll.distance);
+		Input.Release(KeyCode.RightArrow);
+		Ride(KeyCode.Space, 0.2f);
+		Assert.True(Robot.transform.position.y > 8);
+		Assert.True(RunUntil(() => PlayerControl.onGround, 3));
+		// Riding back, the camera stops at the level's left border and the robot at the screen's.
+		Ride(KeyCode.LeftArrow, 4);
+		Assert.Equal("EyesRight", PlayerControl.EyeTexture.name);
+		Assert.Equal(20f, cam.transform.position.x, 0);
+		Assert.InRange(Robot.transform.position.x, LevelManager.LeftBorder - 3, LevelManager.LeftBorder + 1);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void OnTheIPhoneThePadsRideAndJump()
+	{
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		PlayerPrefs.SetInt("JoystickControls", 0);
+		Start();
+		Rect right = Get<GUITexture>("ThumbPadR").GetScreenRect(), jump = Get<GUITexture>("JumpTouchPad").GetScreenRect();
+		Input.Touches.Add(new Touch { fingerId = 0, position = new Vector2(right.x + 5, right.y + 5), phase = TouchPhase.Began });
+		Run(1f);
+		Assert.True(Robot.transform.position.x < -10);
+		Input.Touches.Add(new Touch { fingerId = 1, position = new Vector2(jump.x + 5, jump.y + 5), phase = TouchPhase.Began });
+		Run(0.2f);
+		Assert.True(Robot.transform.position.y > 8);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void HoldingJumpHoversForItsTimeOnEnergy()
+	{
+		Start();
+		Input.Press(KeyCode.Space);
+		Run(1.2f);
+		// 21 hover steps, each taking a five-hundredth of the meter's full width of 5.
+		Assert.Equal(3.79f, Energy, 3);
+		Input.Release(KeyCode.Space);
+		Assert.True(RunUntil(() => PlayerControl.onGround, 3));
+		LevelManager.NoEnergyDrain = true;
+		Ride(KeyCode.Space, 1.2f);
+		Assert.Equal(3.79f, Energy, 3);
+		// The energy ball fills a twentieth of the meter back.
+		Put(-52);
+		Run(0.3f);
+		Assert.Equal(4.04f, Energy, 3);
+		Assert.Empty(Errors);
+	}
+}
