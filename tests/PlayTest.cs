@@ -98,4 +98,54 @@ public class PlayTest : GameTest
 		Assert.Equal(4.04f, Energy, 3);
 		Assert.Empty(Errors);
 	}
+
+	[Fact]
+	public void EachGunFiresItsShotsForItsEnergy()
+	{
+		float[] cost = { 0.1f, 0.125f, 0.15f, 0.2f, 0.5f };
+		int[] shots = { 1, 1, 3, 2, 1 };
+		for (int gun = 0; gun < 5; gun++)
+		{
+			PlayerPrefs.SetInt("CurrentGun", gun);
+			Start();
+			Ride(KeyCode.Mouse0, 0.1f);
+			string shot = "PlayerProjectile " + gun + "(Clone)";
+			Assert.Equal(shots[gun], Count(shot));
+			Assert.Equal(4f - cost[gun], Energy, 3);
+			Assert.True(Find(shot).rigidbody.velocity.x < 0);
+			// The shot flies on inside the borders, and dies 50 past the right one or on its timer.
+			Run(0.3f);
+			Assert.Equal(shots[gun], Count(shot));
+			Run(5f);
+			Assert.Equal(0, Count(shot));
+		}
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void AnEmptyMeterFiresBlanksNoHoverAndAHitKills()
+	{
+		PlayerPrefs.SetInt("CurrentGun", 0);
+		Start();
+		Transform meter = Find("PlayerEnergy").transform;
+		meter.localScale = new Vector3(0.1f, 1, 1);
+		// Facing +x, away from the pickups a shot would take.
+		Ride(KeyCode.LeftArrow, 0.1f);
+		Ride(KeyCode.Mouse0, 0.1f);
+		Assert.Equal(0f, Energy);
+		Run(0.5f);
+		Ride(KeyCode.Mouse0, 0.1f);
+		Assert.Equal(1, Count("PlayerProjectile 0(Clone)"));
+		Assert.Equal(10, Find("ShootBlankFX").particleEmitter.emitted);
+		Input.Press(KeyCode.Space);
+		Assert.False(RunUntil(() => Find("ExhaustHover").renderer.enabled, 1.5f));
+		Input.Release(KeyCode.Space);
+		Run(1.5f);
+		meter.localScale = Vector3.zero;
+		Put(-65);
+		Assert.True(RunUntil(() => PlayerControl.PlayerDead, 0.5f));
+		Assert.Equal(1, PlayerPrefs.GetInt("TotalAttempts"));
+		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 2.5f));
+		Assert.Empty(Errors);
+	}
 }
