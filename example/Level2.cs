@@ -120,7 +120,7 @@ public static partial class Scenes
 		Clips(ball, "Swing");
 		Zone<WreckingBall>("WreckingBall", -95, 2, 3, 4, w => w.AnimatedObject = ball);
 		CullingTriggerNoExit culled = Zone<CullingTriggerNoExit>("CullingTriggerNoExit", -105, 5, 6, 10);
-		GameObject blast = Obj("Explosion", culled.gameObject, -5, -3);
+		GameObject blast = Obj("Explosion", culled.gameObject, 0, -3);
 		Box(blast, 6, 6, 10, true);
 		Add<Explosion>(blast, e => { e.DeathObject = new[] { Piece("BlastDebris") }; e.SparkFX = Piece("BlastSpark"); });
 		Look(Zone<SuperJumpLights>("SuperJumpLights", -125, 3, 10, 6).gameObject).sharedMaterial.SetColor("_TintColor", new Color(0.3f, 0.6f, 1f));
@@ -141,7 +141,7 @@ public static partial class Scenes
 		Add<AudioSource>(pad, a => { a.clip = Sound("Boing"); a.playOnAwake = false; });
 		GameObject spring = Obj("TrampolineSpring", pad);
 		Clips(spring, "Bounce");
-		Add<Trampoline>(pad, t => { t.AnimatedObject = spring; t.TrampolineAmount = 3000; });
+		Add<Trampoline>(pad, t => { t.AnimatedObject = spring; t.TrampolineAmount = 400; });
 		GameObject ramp = Obj("BoostRamp", null, -220, 0.25f);
 		GameObject boost = Obj("SuperJump", ramp);
 		Box(boost, 8, 0.5f, 10);

@@ -22,6 +22,7 @@ public class PlayTest : GameTest
 	static void Start(float x = 0, float y = 2)
 	{
 		PlayerControl.Halfway = false;
+		PlayerControl.PlayerHit = false;
 		Load("Level1-2");
 		Run(0.2f);
 		if (x != 0) Put(x, y);
@@ -144,6 +145,80 @@ public class PlayTest : GameTest
 		meter.localScale = Vector3.zero;
 		Put(-65);
 		Assert.True(RunUntil(() => PlayerControl.PlayerDead, 0.5f));
+		Assert.Equal(1, PlayerPrefs.GetInt("TotalAttempts"));
+		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 2.5f));
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void RidingThroughThePickupsCollectsEachKind()
+	{
+		Start();
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => Robot.transform.position.x < -54, 3));
+		Input.Release(KeyCode.RightArrow);
+		Assert.Equal(5f, Energy);
+		Assert.Equal(2f, LevelManager.EnergyCollected);
+		Assert.Equal(1, PlayerControl.TotalGears);
+		Assert.Equal(3200, PlayerControl.CurrentLevelPoints);
+		Run(0.5f);
+		Assert.Equal(50, PlayerControl.TotalCoins);
+		Assert.Equal("50", Get<TextMesh>("CoinCounter").text);
+		Assert.Equal(0, Count("MegaBolt") + Count("PickUp") + Count("Gear") + Count("EnergyCube") + Count("PickUpGear") + Count("EnergyBall"));
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void EachHazardHurtsAndKnocksTheRobotBack()
+	{
+		// Where each hazard is, what it costs, how long it may take to strike, and the knockback's
+		// side (the shocking block, touched from above, throws toward -x).
+		float[][] hazards = { new[] { -65f, 2, 0.5f, 0.2f, 1 }, new[] { -80f, 4, 0.25f, 2.5f, -1 }, new[] { -95f, 2, 1, 0.2f, 1 }, new[] { -105f, 2, 1, 0.2f, 1 } };
+		foreach (float[] h in hazards)
+		{
+			Start(h[0], h[1]);
+			Assert.True(RunUntil(() => PlayerControl.PlayerHit, h[3]));
+			Assert.Equal(4f - h[2], Energy, 3);
+			Assert.Equal(h[4], Mathf.Sign(Robot.rigidbody.velocity.x));
+			Assert.True(RunUntil(() => !PlayerControl.PlayerHit, 1));
+		}
+		Assert.True(Find("WreckingBallMesh").animation.isPlaying);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void TheShieldAndTheRampLightsGuardTheRobot()
+	{
+		PlayerPrefs.SetInt("HasShield", 1);
+		Start();
+		Input.Press(KeyCode.Mouse0);
+		Run(0.7f);
+		Assert.True(Find("PlayerEnergyBall").renderer.enabled);
+		float energy = Energy;
+		Put(-65);
+		Run(0.2f);
+		Assert.False(PlayerControl.PlayerHit);
+		Assert.InRange(Energy, energy - 0.1f, energy);
+		Input.Release(KeyCode.Mouse0);
+		Run(0.1f);
+		Assert.False(Find("PlayerEnergyBall").renderer.enabled);
+		Put(-125, 3);
+		Run(0.5f);
+		Assert.True(Find("RampShield").renderer.enabled);
+		Assert.True(Find("SuperJumpLights").renderer.enabled);
+		Put(-140, 3);
+		Run(3f);
+		Assert.False(Find("RampShield").renderer.enabled);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void FallingIntoThePitEndsTheLevel()
+	{
+		Start(-145);
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => PlayerControl.PlayerDead, 3));
+		Assert.False(Find("HoverBoard").renderer.enabled);
 		Assert.Equal(1, PlayerPrefs.GetInt("TotalAttempts"));
 		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 2.5f));
 		Assert.Empty(Errors);
