@@ -50,7 +50,7 @@ public static partial class Scenes
 	{
 		RunTimeScripts();
 		GameObject player = Player(0, 2);
-		GameObject cam = LevelCamera(player.transform.position.x, -420, 20);
+		GameObject cam = LevelCamera(player.transform.position.x, -430, 20);
 		Add<BlackOverlayInGame>(cam, b => b.OverlayTexture = Tex("Black"));
 		Pause pause = PauseButton(cam.GetComponent<Camera>());
 
@@ -176,18 +176,18 @@ public static partial class Scenes
 		for (int i = 0; i < powers.Length; i++)
 		{
 			PowerUpType power = powers[i];
-			Add<PowerUpBlock>(Block("PowerUpBlock" + power, -345 - 10 * i, 8), p => { p.type = power; p.HitSound = Sound("BlockHit"); p.OffMap = Tex("BlockOff"); });
+			Add<PowerUpBlock>(Block("PowerUpBlock" + power, -343 - 7 * i, 8), p => { p.type = power; p.HitSound = Sound("BlockHit"); p.OffMap = Tex("BlockOff"); });
 		}
-		GameObject dozer = Dozer(-380, 0);
-		GameObject gate = Obj("Gate", null, -390, 5);
+		GameObject dozer = Dozer(-390, 0);
+		GameObject gate = Obj("Gate", null, -400, 5);
 		Look(gate);
 		Add<AudioSource>(gate, a => { a.clip = Sound("GateOpen"); a.playOnAwake = false; });
 		Add<DoorTrigger>(gate, d => { d.Enemies = new[] { dozer }; d.DoorAnimation = Clips(gate, "GateOpen")["GateOpen"].clip; });
-		GameObject crane = Obj("Crane", null, -400, 20);
+		GameObject crane = Obj("Crane", null, -405, 40);
 		Clips(crane, "CraneDrop");
 		Add<AudioSource>(crane, a => { a.clip = Sound("Crane"); a.playOnAwake = false; });
-		Zone<AnimationTrigger>("AnimationTrigger", -398, 5, 2, 10, t => t.AnimatedObject = crane);
+		Zone<AnimationTrigger>("AnimationTrigger", -405, 30, 4, 10, t => t.AnimatedObject = crane);
 
-		ExitDoor(-410, 0, "LevelEnd", "Level1-3");
+		ExitDoor(-415, 0, "LevelEnd", "Level1-3");
 	}
 }

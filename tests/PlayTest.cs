@@ -2,6 +2,7 @@
 // getting hurt and dying, the level's mechanics, the tutorial pop-up, pause and the music; then
 // the rules these rest on.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -26,15 +27,25 @@ public class PlayTest : GameTest
 		Load("Level1-2");
 		Run(0.2f);
 		if (x != 0) Put(x, y);
-		Run(0.1f);
 	}
 
-	/// <summary>Puts the robot down at x, y, with the camera and its borders there.</summary>
+	/// <summary>Puts the robot down at rest at x, y, with the camera and its borders there, and runs a moment.</summary>
 	static void Put(float x, float y = 2)
 	{
 		Robot.transform.position = new Vector3(x, y, 0);
+		Robot.rigidbody.velocity = Vector3.zero;
 		Camera.main.transform.position = new Vector3(x - 15, 10, 40);
 		LevelManager.LeftBorder = x + 30; LevelManager.RightBorder = x - 50;
+		Run(0.1f);
+	}
+
+	/// <summary>Waits for a dropped pickup to come down and puts the robot on it, unless it fell on the robot.</summary>
+	static void Collect(string drop)
+	{
+		Run(1.5f);
+		if (Find(drop) != null) { Vector3 at = Find(drop).transform.position; Put(at.x, at.y + 2); }
+		Run(0.6f);
+		Assert.Equal(0, Count(drop));
 	}
 
 	static void Ride(KeyCode key, float seconds) { Input.Press(key); Run(seconds); Input.Release(key); }
@@ -179,7 +190,7 @@ public class PlayTest : GameTest
 			Start(h[0], h[1]);
 			Assert.True(RunUntil(() => PlayerControl.PlayerHit, h[3]));
 			Assert.Equal(4f - h[2], Energy, 3);
-			Assert.Equal(h[4], Mathf.Sign(Robot.rigidbody.velocity.x));
+			Assert.True(h[4] == Mathf.Sign(Robot.rigidbody.velocity.x), h[0] + " " + Robot.rigidbody.velocity);
 			Assert.True(RunUntil(() => !PlayerControl.PlayerHit, 1));
 		}
 		Assert.True(Find("WreckingBallMesh").animation.isPlaying);
@@ -222,5 +233,96 @@ public class PlayTest : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("TotalAttempts"));
 		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 2.5f));
 		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void TheLevelsMechanicsMoveTheRobot()
+	{
+		Start(-200, 8);
+		Assert.True(RunUntil(() => Robot.rigidbody.velocity.y > 40, 1));
+		Assert.True(Find("TrampolineSpring").animation.isPlaying);
+		Put(-222, 2.5f);
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => PlayerControl.SuperJumpSpeedModifier == 30, 0.5f));
+		Input.Release(KeyCode.RightArrow);
+		Put(-280, 2.5f);
+		Run(0.5f);
+		Assert.True(Robot.rigidbody.velocity.x > 3);
+		Put(-300, 13);
+		Run(1f);
+		Assert.Equal(0f, Find("FallingPlatform").rigidbody.drag);
+		Assert.True(Find("FallingPlatform").transform.position.y < 5);
+		// The cloud lets the robot jump up through it and then holds it.
+		Put(-315);
+		Ride(KeyCode.Space, 0.2f);
+		Run(1.5f);
+		Assert.True(PlayerControl.onGround);
+		Assert.InRange(Robot.transform.position.y, 12, 13);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void GravityReversedTheRobotRidesTheCeilingAndJumpsDown()
+	{
+		Start(-238);
+		Put(-240);
+		Run(1.5f);
+		Assert.Equal(150f, Physics.gravity.y);
+		Assert.Equal(-1, PlayerControl.GravityDirection);
+		Assert.InRange(Robot.transform.position.y, 37, 39);
+		Ride(KeyCode.Space, 0.2f);
+		Assert.True(Robot.transform.position.y < 34);
+		// A second switch met while the first holds only opens the latch again.
+		Put(-262, 38);
+		Run(0.2f);
+		Put(-270, 38);
+		Run(0.2f);
+		Assert.Equal(150f, Physics.gravity.y);
+		Assert.True(PlayerControl.CanSwitchGravity);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void BlocksTriggersAndTheDoorAnswerThePlayer()
+	{
+		Start(-325, 10);
+		Assert.True(Find("Scenery") != null);
+		Put(-300);
+		Run(0.1f);
+		Assert.Null(Find("Scenery"));
+		// Jumping into the blocks from below.
+		Put(-335);
+		Ride(KeyCode.Space, 0.3f);
+		Assert.Equal(2, Count("BlockBolt(Clone)"));
+		Run(1f);
+		// The power-up blocks throw out an energy cube, five bolts and a mega bolt, each
+		// collected where it lands.
+		int coins = PlayerControl.TotalCoins;
+		Put(-343);
+		Ride(KeyCode.Space, 0.3f);
+		Assert.Equal(1, Count("PickUpEnergy(Clone)"));
+		Collect("PickUpEnergy(Clone)");
+		Assert.True(Energy > 4.5f);
+		Put(-350);
+		Ride(KeyCode.Space, 0.3f);
+		Run(1.5f);
+		Assert.Equal(5, Count("PickUpRigidBody(Clone)") + PlayerControl.TotalCoins - coins);
+		Put(-357);
+		Ride(KeyCode.Space, 0.3f);
+		coins = PlayerControl.TotalCoins;
+		Collect("PickUpMegaRigidBody(Clone)");
+		Assert.Equal(coins + 50, PlayerControl.TotalCoins);
+		// The gate opens once its dozer is gone, here knocked into the pit's kill zone; riding in
+		// drops the crane.
+		Find("Dozer").transform.position = new Vector3(-165, 10, 0);
+		Assert.True(RunUntil(() => Find("Dozer") == null, 3));
+		Run(0.1f);
+		Assert.True(Find("Gate").animation.IsPlaying("GateOpen"));
+		Put(-405, 30);
+		Run(0.1f);
+		Assert.True(Find("Crane").animation.isPlaying);
+		Assert.Null(Find("AnimationTrigger"));
+		// The multi-bolt block's wait ends on a bolt already gone: the engine reports it.
+		Assert.All(Errors, e => Assert.Contains("Ignore collision failed", e));
 	}
 }
