@@ -325,4 +325,133 @@ public class PlayTest : GameTest
 		// The multi-bolt block's wait ends on a bolt already gone: the engine reports it.
 		Assert.All(Errors, e => Assert.Contains("Ignore collision failed", e));
 	}
+
+	[Fact]
+	public void TheTutorialPopUpFreezesShowsItsPageAndResumes()
+	{
+		PlayerPrefs.SetInt("Tutorial", 1);
+		Start();
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => Time.timeScale == 0, 2));
+		Input.Release(KeyCode.RightArrow);
+		Assert.Equal(Language.Get("HOVERPLAY"), Get<TextMesh>("TutorialText0").text);
+		Assert.Equal(Language.Get("HOLDDOWNJUMP"), Get<TextMesh>("TutorialText1").text);
+		Assert.True(Find("TutorialScreen").renderer.enabled);
+		Assert.Null(Find("PauseButton"));
+		Run(0.1f);
+		Click("[TutorialResume]");
+		Run(0.5f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal("", Get<TextMesh>("TutorialText0").text);
+		Assert.NotNull(Find("PauseButton"));
+		Assert.Null(Find("TutorialPopUp"));
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void OnTheXperiaPlayTheKeypadRidesResumesThePopUpAndPicksWeapons()
+	{
+		Application.platform = RuntimePlatform.Android;
+		PlayerPrefs.SetInt("SonyEricssonDevice", 1);
+		PlayerPrefs.SetInt("KeyPadVisible", 1);
+		PlayerPrefs.SetInt("Tutorial", 1);
+		PlayerPrefs.SetInt("Laser", 1);
+		PlayerControl.CurrentGun = 0;
+		Start();
+		Assert.False(Find("ThumbStick").guiTexture.enabled);
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => Time.timeScale == 0, 2));
+		Input.Release(KeyCode.RightArrow);
+		// Return resumes the pop-up (the pause button, hidden meanwhile, takes no key); then it
+		// pauses, the d-pad picks the next gun owned, and Return resumes.
+		Tap(KeyCode.Return);
+		Run(0.5f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Null(Find("TutorialPopUp"));
+		Tap(KeyCode.Return);
+		Assert.Equal(0f, Time.timeScale);
+		Input.Press(KeyCode.RightArrow);
+		Run(0.1f);
+		Input.Release(KeyCode.RightArrow);
+		Assert.Equal(1, PlayerControl.CurrentGun);
+		Tap(KeyCode.Return);
+		Run(0.5f);
+		Assert.Equal(1f, Time.timeScale);
+		// The keypad slid shut shows the touch pads again.
+		Find("RunTimeScripts").SendMessage("XperiaPlayInputDetect", (object)0);
+		Assert.True(Find("ThumbStick").guiTexture.enabled);
+		Assert.Empty(Errors);
+	}
+
+	static void Tap(KeyCode key) { Input.Press(key); Run(0.02f); Input.Release(key); Run(0.02f); }
+
+	[Fact]
+	public void PausePicksAWeaponResumesAndGoesToTheMap()
+	{
+		Engine.AddScene("LevelSelect_W1", () => { });
+		PlayerPrefs.SetInt("WorldMap", 1);
+		PlayerPrefs.SetInt("Shotgun", 1);
+		PlayerPrefs.SetFloat("MusicVolume", 0.5f);
+		PlayerControl.CurrentGun = 0;
+		Start();
+		Click("[Pause]");
+		Run(0.02f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(0.1f, Camera.main.audio.volume, 3);
+		Click("\"Weapon2\"");
+		Assert.Equal(2, PlayerControl.CurrentGun);
+		Assert.Equal(2, PlayerPrefs.GetInt("CurrentGun"));
+		Click("[Resume]");
+		Run(0.3f);
+		Assert.Equal(1f, Time.timeScale);
+		Ride(KeyCode.Mouse0, 0.1f);
+		Assert.Equal(3, Count("PlayerProjectile 2(Clone)"));
+		Engine.SendToAll("OnApplicationPause", true);
+		Assert.Equal(0f, Time.timeScale);
+		Run(0.02f);
+		PlayerControl.Halfway = true;
+		Click("[Map]");
+		Assert.Equal("LevelSelect_W1", Application.loadedLevelName);
+		Assert.False(PlayerControl.Halfway);
+		Assert.Equal(1, PlayerPrefs.GetInt("TotalAttempts"));
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void MusicStartsAtTheSavedVolumeAndPosition()
+	{
+		PlayerPrefs.SetFloat("MusicVolume", 0.5f);
+		PlayerPrefs.SetInt("MusicStartTime", 44100 * 30);
+		Start();
+		AudioSource music = Camera.main.audio;
+		Assert.True(music.isPlaying);
+		Assert.Equal(0.5f, music.volume);
+		Assert.InRange(music.timeSamples, 44100 * 30, 44100 * 31);
+		Assert.Null(Camera.main.GetComponent<BlackOverlayInGame>());
+		Run(1f);
+		Camera.main.SendMessage("GetAudioTime");
+		Assert.InRange(PlayerPrefs.GetInt("MusicStartTime"), 44100 * 31, 44100 * 32);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void ARestartFromTheHalfwayMarkerStartsThereAndAddsAMinute()
+	{
+		Start(-138);
+		Assert.True(PlayerControl.Halfway);
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 5));
+		Input.Release(KeyCode.RightArrow);
+		Run(6f);
+		Click("Try Again");
+		Assert.Equal("Level1-2", Application.loadedLevelName);
+		Assert.Equal(new Vector3(-140, 2, 0), Robot.transform.position);
+		Assert.Equal(60f, LevelManager.levelTime);
+		Run(0.2f);
+		Assert.Equal(-140f, Camera.main.transform.position.x, 0);
+		Put(-412);
+		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 3));
+		Assert.InRange(PlayerPrefs.GetFloat("Level1-2Time"), 60f, 62f);
+		Assert.Empty(Errors);
+	}
 }
