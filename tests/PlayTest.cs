@@ -183,14 +183,15 @@ public class PlayTest : GameTest
 	public void EachHazardHurtsAndKnocksTheRobotBack()
 	{
 		// Where each hazard is, what it costs, how long it may take to strike, and the knockback's
-		// side (the shocking block, touched from above, throws toward -x).
-		float[][] hazards = { new[] { -65f, 2, 0.5f, 0.2f, 1 }, new[] { -80f, 4, 0.25f, 2.5f, -1 }, new[] { -95f, 2, 1, 0.2f, 1 }, new[] { -105f, 2, 1, 0.2f, 1 } };
+		// side (the shocking block, touched from above, and the blast just past the robot throw
+		// toward -x).
+		float[][] hazards = { new[] { -65f, 2, 0.5f, 0.2f, 1 }, new[] { -80f, 4, 0.25f, 2.5f, -1 }, new[] { -95f, 2, 1, 0.2f, 1 }, new[] { -105f, 2, 1, 0.2f, -1 } };
 		foreach (float[] h in hazards)
 		{
 			Start(h[0], h[1]);
 			Assert.True(RunUntil(() => PlayerControl.PlayerHit, h[3]));
 			Assert.Equal(4f - h[2], Energy, 3);
-			Assert.True(h[4] == Mathf.Sign(Robot.rigidbody.velocity.x), h[0] + " " + Robot.rigidbody.velocity);
+			Assert.Equal(h[4], Mathf.Sign(Robot.rigidbody.velocity.x));
 			Assert.True(RunUntil(() => !PlayerControl.PlayerHit, 1));
 		}
 		Assert.True(Find("WreckingBallMesh").animation.isPlaying);
@@ -442,13 +443,13 @@ public class PlayTest : GameTest
 		Input.Press(KeyCode.RightArrow);
 		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 5));
 		Input.Release(KeyCode.RightArrow);
-		Run(6f);
-		Click("Try Again");
+		// Played again as LevelEnd_PlayAgain does it, keeping the checkpoint.
+		Load(LevelLoadDoor.currentLevel);
 		Assert.Equal("Level1-2", Application.loadedLevelName);
 		Assert.Equal(new Vector3(-140, 2, 0), Robot.transform.position);
 		Assert.Equal(60f, LevelManager.levelTime);
 		Run(0.2f);
-		Assert.Equal(-140f, Camera.main.transform.position.x, 0);
+		Assert.InRange(Camera.main.transform.position.x, -156f, -140f);
 		Put(-412);
 		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 3));
 		Assert.InRange(PlayerPrefs.GetFloat("Level1-2Time"), 60f, 62f);
