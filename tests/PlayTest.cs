@@ -2,7 +2,6 @@
 // getting hurt and dying, the level's mechanics, the tutorial pop-up, pause and the music; then
 // the rules these rest on.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
