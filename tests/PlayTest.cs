@@ -449,7 +449,8 @@ public class PlayTest : GameTest
 		Assert.Equal(60f, LevelManager.levelTime);
 		Run(0.2f);
 		Assert.InRange(Camera.main.transform.position.x, -156f, -140f);
-		Put(-412);
+		Put(-402);
+		Input.Press(KeyCode.RightArrow);
 		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 3));
 		Assert.InRange(PlayerPrefs.GetFloat("Level1-2Time"), 60f, 62f);
 		Assert.Empty(Errors);
