@@ -146,5 +146,7 @@ public static partial class Scenes
 		Add<HalfwayMarker>(halfway, h => h.StartPoint = start.transform);
 
 		ExitDoor(-190, 0, "LevelEnd", "Level1-2");
+		// The thumbstick's backdrop follows the saved joystick-or-buttons choice and visibility.
+		Add<PositionGUI>(GameObject.Find("ThumbStickBG"), g => { g.UsePlayerPrefs = true; g.smallScreenPercentageX = 2; g.smallScreenPercentageY = 4; });
 	}
 }

@@ -58,6 +58,7 @@ public class LevelTest : GameTest
 		PlayerControl.Halfway = false;
 		PlayerPrefs.SetFloat("Level1-1Time", 1.5f);
 		Load("Level1-1");
+		Assert.Null(Find("ThumbStickBG"));
 		Find("Player").transform.position = new Vector3(-160, 2, 0);
 		Run(2f);
 		Input.Press(KeyCode.RightArrow);
@@ -73,9 +74,11 @@ public class LevelTest : GameTest
 	{
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		PlayerPrefs.SetInt("JoystickControls", 1);
+		PlayerPrefs.SetFloat("ButtonVisible", 0.5f);
 		PlayerControl.Halfway = false;
 		Load("Level1-1");
 		Run(0.5f);
+		Assert.Equal(1f, Get<GUITexture>("ThumbStickBG").color.a);
 		Rect pad = Get<GUITexture>("ThumbStick").GetScreenRect();
 		Input.Touches.Add(new Touch { fingerId = 0, position = new Vector2(pad.x + pad.width - 5, pad.y + pad.height / 2), phase = TouchPhase.Began });
 		Run(1f);
