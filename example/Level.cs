@@ -75,6 +75,7 @@ public static partial class Scenes
 		Box(coin, 1, 1, 1);
 		Add<AudioSource>(coin, a => { a.clip = Sound("CoinDrop"); a.playOnAwake = false; });
 		GameObject coinTrigger = Obj("Coin", coin, 0, 1.1f);
+		coin.layer = coinTrigger.layer = CoinLayer;
 		Box(coinTrigger, 2, 1, 2, true);
 		Renderer coinLook = Look(coinTrigger);
 		ParticleEmitter coinFX = Emitter("CollectFX", coinTrigger);

@@ -9,6 +9,8 @@ public static partial class Scenes
 	/// <summary>Registers every loader; the order is the build's level index.</summary>
 	public static void Register()
 	{
+		// The project's layer matrix: dropped coins do not meet each other.
+		Physics.IgnoreLayerCollision(CoinLayer, CoinLayer);
 		Engine.AddScene("TitleMenu", TitleMenu);
 		Engine.AddScene("LevelSelect_W1", LevelSelect_W1);
 		Engine.AddScene("LevelSelect_W2", LevelSelect_W2);
@@ -35,6 +37,8 @@ public static partial class Scenes
 		Engine.AddScene("Level2-10", Level2_10);
 		Engine.AddScene("Level3-10", Level3_10);
 	}
+
+	public const int CoinLayer = 9;
 
 	/// <summary>A scene object, optionally under a parent, at a local position, with a tag.</summary>
 	public static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, string tag = null)

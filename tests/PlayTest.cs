@@ -322,8 +322,7 @@ public class PlayTest : GameTest
 		Run(0.1f);
 		Assert.True(Find("Crane").animation.isPlaying);
 		Assert.Null(Find("AnimationTrigger"));
-		// The multi-bolt block's wait ends on a bolt already gone: the engine reports it.
-		Assert.All(Errors, e => Assert.Contains("Ignore collision failed", e));
+		Assert.Empty(Errors);
 	}
 
 	[Fact]

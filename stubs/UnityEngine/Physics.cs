@@ -86,9 +86,10 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
+		static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
 		static Dictionary<(Collider, Collider), bool> touching = new Dictionary<(Collider, Collider), bool>();
 
-		internal static void Reset() { gravity = new Vector3(0, -9.81f, 0); ignored.Clear(); touching.Clear(); }
+		internal static void Reset() { gravity = new Vector3(0, -9.81f, 0); ignored.Clear(); ignoredLayers.Clear(); touching.Clear(); }
 		internal static void Forget(Component c)
 		{
 			if (!(c is Collider col)) return;
@@ -101,6 +102,9 @@ namespace UnityEngine
 			if (a == null || b == null) { Debug.LogError("Ignore collision failed. Both colliders need to be activated when calling this IgnoreCollision"); return; }
 			if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); } else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
 		}
+
+		/// <summary>The project's layer collision matrix, which the host sets: two layers that never meet.</summary>
+		public static void IgnoreLayerCollision(int a, int b) { ignoredLayers.Add((a, b)); ignoredLayers.Add((b, a)); }
 
 		static bool Dynamic(Rigidbody r) { return r != null && !r.isKinematic; }
 
@@ -123,7 +127,7 @@ namespace UnityEngine
 				{
 					Collider a = all[i], b = all[j];
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if ((ra == null && rb == null) || ra == rb || ignored.Contains((a, b))) continue;
+					if ((ra == null && rb == null) || ra == rb || ignored.Contains((a, b)) || ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer))) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
 					if (!trigger && !Dynamic(ra) && !Dynamic(rb)) continue;
 					Bounds A = a.bounds, B = b.bounds;
