@@ -70,6 +70,25 @@ public class LevelTest : GameTest
 	}
 
 	[Fact]
+	public void ADroppedCoinCannotBeTakenInItsFirstHalfSecond()
+	{
+		PlayerControl.Halfway = false;
+		Load("Level1-1");
+		Run(1f);
+		int coins = PlayerControl.TotalCoins;
+		Vector3 at = Find("Player").transform.position;
+		UnityEngine.Object.Instantiate(Resources.Load("Objects/Coin"), new Vector3(at.x - 2, 0.5f, 0), Quaternion.identity);
+		Run(0.4f);
+		Assert.Equal(coins, PlayerControl.TotalCoins);
+		Assert.NotNull(Find("PickUpRigidBody(Clone)"));
+		Run(0.3f);
+		Assert.Null(Find("PickUpRigidBody(Clone)"));
+		// The first coin counts once the coin holder has slid in.
+		Run(0.6f);
+		Assert.Equal(coins + 1, PlayerControl.TotalCoins);
+	}
+
+	[Fact]
 	public void OnTheIPhoneTheThumbStickRidesTowardTheExit()
 	{
 		Application.platform = RuntimePlatform.IPhonePlayer;
