@@ -106,6 +106,19 @@ public static partial class Scenes
 		return enemy;
 	}
 
+	/// <summary>The checkpoint at x: a trigger with its flag and scrolling look, and the start point a restart puts the robot on.</summary>
+	static void Halfway(float x)
+	{
+		GameObject halfway = Obj("HalfwayMarker", null, x, 5);
+		Box(halfway, 4, 10, 10, true);
+		Look(halfway);
+		Add<AudioSource>(halfway, a => { a.clip = Sound("Checkpoint"); a.playOnAwake = false; });
+		Clips(halfway, "HalfwayFlag");
+		Add<ScrollUVs>(halfway);
+		GameObject start = Obj("StartPoint", halfway, 0, -3);
+		Add<HalfwayMarker>(halfway, h => h.StartPoint = start.transform);
+	}
+
 	static void Level1_1()
 	{
 		// LevelManager wakes before the player, so a halfway restart's penalty outlasts its reset.
@@ -137,14 +150,7 @@ public static partial class Scenes
 		}
 		Dozer(-95, 0);
 
-		GameObject halfway = Obj("HalfwayMarker", null, -150, 5);
-		Box(halfway, 4, 10, 10, true);
-		Look(halfway);
-		Add<AudioSource>(halfway, a => { a.clip = Sound("Checkpoint"); a.playOnAwake = false; });
-		Clips(halfway, "HalfwayFlag");
-		Add<ScrollUVs>(halfway);
-		GameObject start = Obj("StartPoint", halfway, 0, -3);
-		Add<HalfwayMarker>(halfway, h => h.StartPoint = start.transform);
+		Halfway(-150);
 
 		ExitDoor(-190, 0, "LevelEnd", "Level1-2");
 		// The thumbstick's backdrop follows the saved joystick-or-buttons choice and visibility.

@@ -126,14 +126,7 @@ public static partial class Scenes
 		Look(Zone<SuperJumpLights>("SuperJumpLights", -125, 3, 10, 6).gameObject).sharedMaterial.SetColor("_TintColor", new Color(0.3f, 0.6f, 1f));
 
 		// The checkpoint, then the pit over the kill zone (x -150 to -180).
-		GameObject halfway = Obj("HalfwayMarker", null, -140, 5);
-		Box(halfway, 4, 10, 10, true);
-		Look(halfway);
-		Add<AudioSource>(halfway, a => { a.clip = Sound("Checkpoint"); a.playOnAwake = false; });
-		Clips(halfway, "HalfwayFlag");
-		Add<ScrollUVs>(halfway);
-		GameObject start = Obj("StartPoint", halfway, 0, -3);
-		Add<HalfwayMarker>(halfway, h => h.StartPoint = start.transform);
+		Halfway(-140);
 
 		// Mechanics past the pit.
 		GameObject pad = Obj("Trampoline", null, -200, 0.5f);

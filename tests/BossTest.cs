@@ -8,16 +8,6 @@ using Xunit;
 
 public class BossTest : GameTest
 {
-	static bool RunUntil(Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds; t += Engine.FrameTime)
-		{
-			if (done()) return true;
-			Engine.Frame();
-		}
-		return done();
-	}
-
 	static float Bar { get { return Find("EndBossEnergy").transform.localScale.x; } }
 	static SideScroll Scroll { get { return Camera.main.GetComponent<SideScroll>(); } }
 

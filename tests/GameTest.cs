@@ -21,6 +21,12 @@ public abstract class GameTest
 
 	protected static void Load(string scene) { Engine.LoadLevelNow(scene); }
 	protected static void Run(float seconds) { Engine.Frame(Math.Max(1, (int)Math.Round(seconds / Engine.FrameTime))); }
+	/// <summary>Runs frames until the condition holds or the seconds run out; true when it held.</summary>
+	protected static bool RunUntil(Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds && !done(); t += Engine.FrameTime) Engine.Frame();
+		return done();
+	}
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 	protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 	protected static IEnumerable<string> Errors { get { return Debug.Logged.Where(l => l.StartsWith("Error") || l.StartsWith("Exception")); } }

@@ -7,17 +7,6 @@ using Xunit;
 
 public class LevelTest : GameTest
 {
-	/// <summary>Runs frames until the condition holds or the seconds run out; true when it held.</summary>
-	static bool RunUntil(Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds; t += Engine.FrameTime)
-		{
-			if (done()) return true;
-			Engine.Frame();
-		}
-		return done();
-	}
-
 	static float PlayerX { get { return Find("Player").transform.position.x; } }
 
 	[Fact]

@@ -17,12 +17,6 @@ public class PathTest : GameTest
 		PlayerControl.Halfway = false;
 	}
 
-	static bool RunUntil(Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds && !done(); t += Engine.FrameTime) Engine.Frame();
-		return done();
-	}
-
 	static Transform Player { get { return Find("Player").transform; } }
 	static bool Shown(string label) { return GUI.Drawn.Any(l => l.Contains(label)); }
 

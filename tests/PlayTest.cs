@@ -8,12 +8,6 @@ using Xunit;
 
 public class PlayTest : GameTest
 {
-	static bool RunUntil(Func<bool> done, float seconds)
-	{
-		for (float t = 0; t < seconds && !done(); t += Engine.FrameTime) Engine.Frame();
-		return done();
-	}
-
 	static GameObject Robot { get { return Find("Player"); } }
 	static float Energy { get { return Find("PlayerEnergy").transform.localScale.x; } }
 	static int Count(string name) { return Engine.Objects.Count(o => o.name == name); }
