@@ -44,14 +44,11 @@ public static partial class Scenes
 		return Add<Camera>(cam);
 	}
 
-	/// <summary>An ImageButton seen by the GUI camera, with its click sound; its style is its name.</summary>
+	/// <summary>A wide ImageButton (Scenes.Img) seen by the GUI camera.</summary>
 	public static GameObject LeaderButton(string name, Camera gui, float x, float y, System.Action<ImageButton> set)
 	{
-		GameObject go = Obj(name, null, x, y);
-		Look(go);
+		GameObject go = Img(name, gui, x, y, set).gameObject;
 		go.transform.localScale = new Vector3(2, 1, 1);
-		Add<AudioSource>(go, a => { a.clip = Sound("Click", 0.2f); a.playOnAwake = false; });
-		Add<ImageButton>(go, b => { b.GUIcamera = gui; b.IsLevelLoadButton = false; b.customButton = Style(name); set(b); });
 		return go;
 	}
 
