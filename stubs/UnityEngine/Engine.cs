@@ -48,8 +48,7 @@ namespace UnityEngine
 		{
 			int index = Scenes.FindIndex(s => s.Key == name);
 			if (index < 0) { Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings."); return; }
-			foreach (GameObject go in Objects.ToArray()) if (!go.keep && go.transform.root.gameObject.keep == false) DestroyNow(go);
-			coroutines.RemoveAll(c => c.owner.destroyed); invokes.RemoveAll(i => i.owner.destroyed);
+			foreach (GameObject go in Objects.ToArray()) if (!go.transform.root.gameObject.keep) DestroyNow(go);
 			Application.loadedLevel = index; Application.loadedLevelName = name; Application.isLoadingLevel = false;
 			LevelLoading?.Invoke(name);
 			Build(Scenes[index].Value);
