@@ -119,7 +119,8 @@ public class EndBoss3 : MonoBehaviour
 		if (!Active)
 		{
 			Active = true;
-			BossMesh.animation.Play("EndBoss3_Throw_copy");
+			AnimationName = "EndBoss3_Throw_copy";
+			BossMesh.animation.Play(AnimationName);
 			IntroDoor.animation.Play("GateClose1");
 			
 			RegularMove();
@@ -172,8 +173,7 @@ public class EndBoss3 : MonoBehaviour
 		// Hits during the 5 s window are ignored, so one hit costs one step of the bar.
 		if(!isHit){
 			isHit = true;
-			// AnimationName is set only by Idle and the attack methods; a hit before any of them
-			// runs would index with null.
+			// AnimationName is set by the opening throw, Idle and the attack methods.
 			BossMesh.animation[AnimationName].speed = 0;
 			BossMesh.animation.Play("EndBoss3_Hit_copy");
 			

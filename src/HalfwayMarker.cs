@@ -17,7 +17,8 @@ public class HalfwayMarker : MonoBehaviour
 	{
 		if (Active)
 		{
-			// Removing ScrollUVs first stops it overwriting the fixed offset set below.
+			// Switching ScrollUVs off as it is removed stops it overwriting the fixed offset set below.
+			(GetComponent(typeof(ScrollUVs)) as ScrollUVs).enabled = false;
 			Destroy(GetComponent(typeof(ScrollUVs)));
 			Material thisMaterial = renderer.material;
 			thisMaterial.SetTextureScale("_MainTex", new Vector2((float) 1, (float) 1));

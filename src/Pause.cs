@@ -389,6 +389,7 @@ public class Pause : UnityEngine.MonoBehaviour
 			// counter throw.
 			int num = UnityEngine.PlayerPrefs.GetInt("TotalAttempts") + 1;
 			UnityEngine.PlayerPrefs.SetInt("TotalAttempts", num);
+			StartGame.PlayerTotalTries++;
 			// Scene name is built from the saved world number, e.g. world 2 loads
 			// "LevelSelect_W2"; a missing key gives world 0.
 			UnityEngine.Application.LoadLevel(Boo.Lang.Runtime.RuntimeServices.op_Addition("LevelSelect_W", (object)UnityEngine.PlayerPrefs.GetInt("WorldMap")));

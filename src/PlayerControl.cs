@@ -1270,6 +1270,7 @@ public class PlayerControl : MonoBehaviour
 				int TotalAttempts = PlayerPrefs.GetInt( "TotalAttempts" );
 				TotalAttempts = ( TotalAttempts + 1 );
 				PlayerPrefs.SetInt( "TotalAttempts", TotalAttempts );
+				StartGame.PlayerTotalTries++;
 				PlayDeathSound();
 				yield return new WaitForSeconds( 2f );
 				Application.LoadLevel("LevelEnd");

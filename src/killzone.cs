@@ -37,6 +37,7 @@ public class KillZone : MonoBehaviour
 				int TotalAttempts = PlayerPrefs.GetInt("TotalAttempts");
 				TotalAttempts++;
 				PlayerPrefs.SetInt("TotalAttempts",TotalAttempts);
+				StartGame.PlayerTotalTries++;
 				yield return new WaitForSeconds(2);
 				Application.LoadLevel("LevelEnd");
 			}

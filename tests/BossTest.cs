@@ -108,7 +108,6 @@ public class BossTest : GameTest
 		Load("Level3-10");
 		RideIn();
 		Assert.Equal(-210, Scroll.LeftBorder);
-		Run(1.5f);
 		for (int hit = 1; hit <= 5; hit++)
 		{
 			Assert.True(RunUntil(() => !EndBoss3.isHit, 6));

@@ -386,6 +386,7 @@ public class PlayTest : GameTest
 		PlayerPrefs.SetInt("Shotgun", 1);
 		PlayerPrefs.SetFloat("MusicVolume", 0.5f);
 		PlayerControl.CurrentGun = 0;
+		StartGame.PlayerTotalTries = 1;
 		Start();
 		Click("[Pause]");
 		Run(0.02f);
@@ -407,6 +408,7 @@ public class PlayTest : GameTest
 		Assert.Equal("LevelSelect_W1", Application.loadedLevelName);
 		Assert.False(PlayerControl.Halfway);
 		Assert.Equal(1, PlayerPrefs.GetInt("TotalAttempts"));
+		Assert.Equal(2, StartGame.PlayerTotalTries);
 		Assert.Empty(Errors);
 	}
 
@@ -432,6 +434,7 @@ public class PlayTest : GameTest
 	{
 		Start(-138);
 		Assert.True(PlayerControl.Halfway);
+		Assert.Equal(new Vector2(0, 0.9f), Find("HalfwayMarker").renderer.material.mainTextureOffset);
 		Input.Press(KeyCode.RightArrow);
 		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 5));
 		Input.Release(KeyCode.RightArrow);
