@@ -15,6 +15,7 @@ private int CurrentFrequency = 0;
 
 public void Start ()
 {
+	// The level's left border is the larger x, so the sides are taken the other way round, 10 units inside.
 	LeftBorder = LevelManager.RightBorder + 10;
 	RightBorder = LevelManager.LeftBorder - 10;
 

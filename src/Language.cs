@@ -1,7 +1,7 @@
 /*
  * The game's language and its strings. useLang follows the system's UI culture. Get looks an id up
  * in Language.txt beside the assembly: tab-separated, a header row "ID" followed by language codes,
- * then one row per id. An empty cell falls back to English, an unknown id returns the id itself.
+ * then one row per id.
  */
 using System;
 using System.Collections.Generic;
@@ -76,24 +76,6 @@ public static class Language
 
 	public static string Get(string id)
 	{
-		string[] cells;
-		if (id == null || !strings.TryGetValue(id, out cells))
-		{
-			return id;
-		}
-		string english = string.Empty;
-		string text = string.Empty;
-		for (int i = 1; i < cells.Length && i < columns.Length; i++)
-		{
-			if (columns[i] == LanguageCode.EN)
-			{
-				english = cells[i];
-			}
-			if (columns[i] == useLang)
-			{
-				text = cells[i];
-			}
-		}
-		return text.Length > 0 ? text : english;
+		return strings[id][Array.IndexOf(columns, useLang, 1)];
 	}
 }

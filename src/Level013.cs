@@ -1,8 +1,8 @@
+/*
+ * Level 13's bonus outcomes, read by LevelEnd_ScorePark.
+ */
 using UnityEngine;
 
-/// <summary>
-/// Level 13's bonus outcomes, read by LevelEnd_ScorePark.
-/// </summary>
 [System.Serializable]
 public class Level013 : MonoBehaviour
 {

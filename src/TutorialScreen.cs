@@ -12,9 +12,6 @@ public class TutorialScreen : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (Screens != null && ScreenPosition >= 0 && ScreenPosition < Screens.Length)
-		{
-			renderer.material.mainTexture = Screens[ScreenPosition];
-		}
+		renderer.material.mainTexture = Screens[ScreenPosition];
 	}
 }

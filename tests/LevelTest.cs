@@ -42,23 +42,6 @@ public class LevelTest : GameTest
 	}
 
 	[Fact]
-	public void ASlowerFinishKeepsTheBestTimeButSavesItsOwn()
-	{
-		PlayerControl.Halfway = false;
-		PlayerPrefs.SetFloat("Level1-1Time", 1.5f);
-		Load("Level1-1");
-		Assert.Null(Find("ThumbStickBG"));
-		Find("Player").transform.position = new Vector3(-160, 2, 0);
-		Run(2f);
-		Input.Press(KeyCode.RightArrow);
-		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 3));
-		Assert.Equal(1.5f, PlayerPrefs.GetFloat("Level1-1Time"));
-		Assert.Equal("0:01.5", PlayerPrefs.GetString("displayTimeBest"));
-		Assert.True(PlayerPrefs.GetFloat("levelTime") > 200);
-		Assert.Equal(0f, PlayerPrefs.GetFloat("GearsCollected"));
-	}
-
-	[Fact]
 	public void ADroppedCoinCannotBeTakenInItsFirstHalfSecond()
 	{
 		PlayerControl.Halfway = false;

@@ -1,5 +1,6 @@
 // The main path as a new user plays it: New Game on the title, the first world map's doors, the
-// splash, Level1-1, the tally on LevelEnd and on to the map; the map's buttons (job 9) and the
+// splash, Level1-1, the tally on LevelEnd and on to the map; the map's buttons (medals, Back, the
+// worlds) and the
 // plain level-end buttons.
 using System;
 using System.Collections.Generic;

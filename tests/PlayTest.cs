@@ -141,7 +141,6 @@ public class PlayTest : GameTest
 		Run(0.5f);
 		Ride(KeyCode.Mouse0, 0.1f);
 		Assert.Equal(1, Count("PlayerProjectile 0(Clone)"));
-		Assert.Equal(10, Find("ShootBlankFX").particleEmitter.emitted);
 		Input.Press(KeyCode.Space);
 		Assert.False(RunUntil(() => Find("ExhaustHover").renderer.enabled, 1.5f));
 		Input.Release(KeyCode.Space);

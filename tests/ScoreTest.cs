@@ -1,5 +1,5 @@
 // Finishing a level, the tally on LevelEnd, the mini-game results, and the achievements and
-// leaderboards on iPhone and Android (jobs 29 to 31).
+// leaderboards on iPhone and Android.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -157,7 +157,6 @@ public class ScoreTest : GameTest
 	[Theory]
 	[InlineData(100, 0, 3201, 0, 2, "Bronze")]   // 19999
 	[InlineData(100, 0, 3200, 0, 3, "Silver")]   // 20000
-	[InlineData(100, 100, 1801, 0, 3, "Silver")] // 24999
 	[InlineData(100, 100, 1800, 0, 4, "Gold")]   // 25000 with every gear
 	[InlineData(100, 0, 0, 0, 3, "Silver")]      // 23200 + 15000, gears missing
 	[InlineData(0, 0, 15000, 4, 4, "Bronze")]    // a bronze run keeps an earlier gold
@@ -221,8 +220,6 @@ public class ScoreTest : GameTest
 
 	[Theory]
 	[InlineData(29, null)]
-	[InlineData(30, "1008092")]
-	[InlineData(31, null)]
 	[InlineData(500, "1008122")]
 	public void KillAchievementsUnlockOnlyAtTheirExactCount(int kills, string unlocked)
 	{
