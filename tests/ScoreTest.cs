@@ -28,11 +28,11 @@ public class ScoreTest : GameTest
 	static string Text(string name) { return Get<TextMesh>(name).text; }
 	static bool Shown(string label) { return GUI.Drawn.Any(l => l.Contains(label)); }
 
-	/// <summary>A small level: RunTimeScripts with LevelManager, as the exit door finds it.</summary>
+	/// <summary>Level1-1, whose RunTimeScripts' LevelManager the exit door calls.</summary>
 	static void LoadExitScene()
 	{
-		Engine.AddScene("ExitTest", () => { Scenes.Obj("Player"); Scenes.Add<LevelManager>(Scenes.Obj("RunTimeScripts")); });
-		Load("ExitTest");
+		PlayerControl.Halfway = false;
+		Load("Level1-1");
 	}
 
 	[Fact]
@@ -46,7 +46,6 @@ public class ScoreTest : GameTest
 		Assert.Equal("1:23.9", PlayerPrefs.GetString("displayTime"));
 		Assert.Equal("1:23.9", PlayerPrefs.GetString("displayTimeBest"));
 		PlayerPrefs.SetInt("PlayerPoints", 1000); PlayerPrefs.SetInt("PlayerCoins", 10);
-		LevelLoadDoor.currentLevel = "ExitTest";
 		Load("LevelEnd");
 		Run(0.1f);
 		Assert.False(Shown("Next") || Shown("Retry"));
@@ -56,9 +55,9 @@ public class ScoreTest : GameTest
 			new[] { "TimeMin", "TimeSec", "Energy", "Enemies", "Gears", "LevelPoints", "TotalPoints" }.Select(Text));
 		Assert.Equal(22868, PlayerPrefs.GetInt("PlayerPoints"));
 		Assert.Equal(35, PlayerPrefs.GetInt("PlayerCoins"));
-		Assert.Equal(3, PlayerPrefs.GetInt("ExitTest"));
+		Assert.Equal(3, PlayerPrefs.GetInt("Level1-1"));
 		Assert.Equal("Silver", Get<Renderer>("Coin").material.name);
-		Assert.Equal(new[] { 77, 50, 100, 22368 }, new[] { "Energy", "Enemies", "Gears", "Points" }.Select(k => PlayerPrefs.GetInt("ExitTest" + k)));
+		Assert.Equal(new[] { 77, 50, 100, 22368 }, new[] { "Energy", "Enemies", "Gears", "Points" }.Select(k => PlayerPrefs.GetInt("Level1-1" + k)));
 		Assert.True(Shown("Next") && Shown("Retry"));
 		Assert.Empty(Errors);
 	}
@@ -197,7 +196,7 @@ public class ScoreTest : GameTest
 			Timer.timeLeft = t;
 			Find("RunTimeScripts").SendMessage("CalculateTime");
 		}
-		Assert.Equal(first, PlayerPrefs.GetFloat("ExitTestTime"));
+		Assert.Equal(first, PlayerPrefs.GetFloat("Level1-1Time"));
 		Assert.Equal(best, PlayerPrefs.GetString("displayTimeBest"));
 		Assert.Equal(shown, PlayerPrefs.GetString("displayTime"));
 	}
