@@ -14,10 +14,9 @@ namespace UnityEngine
 
 	public class AnimationEvent
 	{
-		public float time, floatParameter;
+		public float time;
 		public int intParameter;
 		public string functionName, stringParameter = "";
-		public Object objectReferenceParameter;
 	}
 
 	public class AnimationClip : Object
@@ -127,8 +126,7 @@ namespace UnityEngine
 				System.Reflection.MethodInfo m = c.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).FirstOrDefault(x => x.Name == e.functionName);
 				if (m == null) continue;
 				System.Type p = m.GetParameters().Length == 1 ? m.GetParameters()[0].ParameterType : null;
-				object value = p == typeof(int) ? e.intParameter : p == typeof(float) ? e.floatParameter : p == typeof(string) ? e.stringParameter
-					: p == typeof(AnimationEvent) ? e : (object)e.objectReferenceParameter;
+				object value = p == typeof(int) ? e.intParameter : p == typeof(string) ? (object)e.stringParameter : e;
 				Engine.Call(c, e.functionName, value);
 			}
 		}

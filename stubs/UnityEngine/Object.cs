@@ -37,18 +37,6 @@ namespace UnityEngine
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
 			if (go != null) go.transform.root.gameObject.keep = true;
 		}
-		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			var all = new List<Object>();
-			foreach (GameObject go in Engine.Objects.ToArray())
-				if (go.activeInHierarchy)
-				{
-					if (type.IsAssignableFrom(typeof(GameObject))) all.Add(go);
-					all.AddRange(go.components.Where(c => type.IsInstanceOfType(c)));
-				}
-			return all.ToArray();
-		}
 	}
 
 	public class GameObject : Object
@@ -75,11 +63,6 @@ namespace UnityEngine
 		{
 			get { return activeSelf; }
 			set { if (value == activeSelf) return; activeSelf = value; Engine.ActiveChanged(this); }
-		}
-		public void SetActiveRecursively(bool state)
-		{
-			active = state;
-			foreach (Transform child in transform.children.ToArray()) child.gameObject.SetActiveRecursively(state);
 		}
 		public bool CompareTag(string t) { return tag == t; }
 
@@ -123,14 +106,11 @@ namespace UnityEngine
 			if (!Engine.Send(this, methodName, value, true) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
+		public void BroadcastMessage(string methodName)
 		{
 			bool any = false;
-			foreach (GameObject go in Engine.Tree(this).ToArray()) if (go.activeInHierarchy) any |= Engine.Send(go, methodName, value, true);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+			foreach (GameObject go in Engine.Tree(this).ToArray()) if (go.activeInHierarchy) any |= Engine.Send(go, methodName, null, true);
+			if (!any) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
 
 		public static GameObject Find(string name)
@@ -181,9 +161,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
 		public void BroadcastMessage(string methodName) { gameObject.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { gameObject.BroadcastMessage(methodName, value); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -202,18 +179,6 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo m = Engine.FindMethod(GetType(), methodName, value);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }), methodName);
-		}
-		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 	}
 
 	public class Coroutine { internal IEnumerator routine; internal string name; internal MonoBehaviour owner; internal Coroutine waitingOn; internal float resumeAt; internal bool done; internal int frame; }

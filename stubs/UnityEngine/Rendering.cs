@@ -69,7 +69,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		static Camera mainCamera;
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
+		public float fieldOfView = 60f;
 		internal static void ResetMain() { mainCamera = null; }
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
 		public static Camera main
