@@ -8,12 +8,13 @@ using Xunit;
 public class LanguageTest : GameTest
 {
 	[Theory]
-	[InlineData("en-US", "EN", "HOW TO PLAY", 1f, "LEVEL 1-2")]
-	[InlineData("de-DE", "DE", "SO WIRD GESPIELT", 0.8f, "LEVEL 1-2")]
-	[InlineData("fr-FR", "FR", "COMMENT JOUER", 0.9f, "LEVEL 1-2")]
-	[InlineData("ja-JP", "JA", "", 1f, "")]
-	[InlineData("zh-CN", "SC", "", 1f, "")]
-	public void ScreensShowTheSystemLanguage(string culture, string lang, string title, float scale, string levelName)
+	[InlineData("en-US", "EN", "HOW TO PLAY", 1f, "LEVEL 1-2", "English")]
+	[InlineData("de-DE", "DE", "SO WIRD GESPIELT", 0.8f, "LEVEL 1-2", "German")]
+	[InlineData("fr-FR", "FR", "COMMENT JOUER", 0.9f, "LEVEL 1-2", "French")]
+	[InlineData("ja-JP", "JA", "", 1f, "", "Japanese")]
+	[InlineData("zh-CN", "SC", "", 1f, "", "Chinese")]
+	[InlineData("nl-NL", "EN", "HOW TO PLAY", 1f, "LEVEL 1-2", "Unknown")]
+	public void ScreensShowTheSystemLanguage(string culture, string lang, string title, float scale, string levelName, string system)
 	{
 		CultureInfo.CurrentUICulture = new CultureInfo(culture);
 		Language.Init();
@@ -38,6 +39,7 @@ public class LanguageTest : GameTest
 
 			Load("Credits");
 			Run(0.02f);
+			Assert.Contains(GUI.Drawn, l => l.Contains("\"" + system + "\""));
 			Assert.Contains(GUI.Drawn, l => l.Contains("\"" + lang + "\""));
 			Assert.Contains(GUI.Drawn, l => l.Contains("\"" + culture + "\""));
 		}

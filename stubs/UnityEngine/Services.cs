@@ -3,6 +3,7 @@
 // plain state that the host sets and the scripts read. Not Unity.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace UnityEngine
@@ -26,7 +27,17 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
-		public static SystemLanguage systemLanguage = SystemLanguage.English;
+		/// <summary>The language of the current UI culture; Unknown for one the enum lacks.</summary>
+		public static SystemLanguage systemLanguage
+		{
+			get
+			{
+				int i = Array.IndexOf(SystemLanguageCodes, CultureInfo.CurrentUICulture.TwoLetterISOLanguageName);
+				return i < 0 ? SystemLanguage.Unknown : (SystemLanguage)i;
+			}
+		}
+		/// <summary>The ISO codes of SystemLanguage's members, in its order.</summary>
+		static readonly string[] SystemLanguageCodes = { "en", "de", "fr", "es", "it", "pt", "ja", "ko", "zh" };
 		public static int loadedLevel = -1;
 		public static string loadedLevelName = "";
 		public static bool isLoadingLevel;
