@@ -1,7 +1,8 @@
 // The start: does the host's part that Unity plays for the game. It registers the scene loaders,
 // loads the first scene, then runs frames while it feeds Input from lines typed on standard
-// input, and prints what the game logs, each level it loads and what OnGUI drew.
+// input, and prints what the game logs, each level it loads, what OnGUI drew and the texts on screen.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -22,7 +23,7 @@ public static class Program
 		Engine.LevelLoading = name => Console.WriteLine("== level " + name);
 		Engine.LoadLevelNow(scene);
 		Console.WriteLine(Help);
-		string shown = "";
+		string shown = "", written = "";
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -40,13 +41,28 @@ public static class Program
 				case "touch": Touch(int.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3])); break;
 				case "untouch": Untouch(int.Parse(w[1])); break;
 				case "keypad": Keypad(int.Parse(w[1])); break;
-				case "gui": shown = ""; break;
+				case "gui": shown = written = ""; break;
 				case "load": Engine.LoadLevelNow(w[1]); break;
 				case "quit": return;
 				default: Console.WriteLine(Help); continue;
 			}
 			string drawn = string.Join("\n", GUI.Drawn);
 			if (drawn != shown) { Console.WriteLine("-- gui (x, y from the top left):\n" + drawn); shown = drawn; }
+			string texts = string.Join("\n", Texts());
+			if (texts != written) { Console.WriteLine("-- texts (object: text):\n" + texts); written = texts; }
+		}
+	}
+
+	/// <summary>The texts a screen would show: each active object's TextMesh (when its renderer, if any, is on) or enabled GUIText.</summary>
+	static IEnumerable<string> Texts()
+	{
+		foreach (GameObject go in Engine.Objects)
+		{
+			if (!go.active) continue;
+			TextMesh mesh = go.GetComponent<TextMesh>();
+			GUIText gui = go.GetComponent<GUIText>();
+			string text = mesh != null && (go.renderer == null || go.renderer.enabled) ? mesh.text : gui != null && gui.enabled ? gui.text : "";
+			if (text != "") yield return go.name + ": " + text.Replace("\n", "\\n");
 		}
 	}
 
