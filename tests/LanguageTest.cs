@@ -35,6 +35,7 @@ public class LanguageTest : GameTest
 			Run(0.02f);
 			Assert.Equal(levelName, name.text);
 			Assert.Equal(lang == "EN", tip.text != "TIP");
+			Run(0.5f);
 			Assert.Equal("Level1-2", Application.loadedLevelName);
 
 			Load("Credits");

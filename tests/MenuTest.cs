@@ -65,6 +65,8 @@ public class MenuTest : GameTest
 		Run(0.02f);
 		Click("Level1-2");
 		Assert.Equal("LevelSplash", Application.loadedLevelName);
+		Run(0.4f);
+		Assert.Equal("LevelSplash", Application.loadedLevelName);
 		Run(0.1f);
 		Assert.Equal("Level1-2", Application.loadedLevelName);
 		Assert.Equal("Level1-2", LevelLoadDoor.currentLevel);
@@ -142,7 +144,7 @@ public class MenuTest : GameTest
 			Load("HowToPlay");
 			Run(0.1f);
 			Click("Button_Play]");
-			Run(0.3f);
+			Run(0.8f);
 			Assert.Equal("Level1-1", Application.loadedLevelName);
 		}
 		Assert.Equal(1, Movies("Final_Intro.mp4"));

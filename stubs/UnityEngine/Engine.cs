@@ -18,6 +18,8 @@ namespace UnityEngine
 		/// <summary>Called with each scene name just before its loader runs.</summary>
 		public static Action<string> LevelLoading;
 		public static float FrameTime = 0.02f;
+		/// <summary>How many frames a LoadLevelAsync takes, the one that asks included, as a load takes time on the device.</summary>
+		public const int AsyncLoadFrames = 25;
 
 		static readonly HashSet<Component> started = new HashSet<Component>(), awoken = new HashSet<Component>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -26,6 +28,7 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
 		static List<Component> building;
 		static string pendingLevel;
+		static int pendingFrames;
 		static float fixedAccumulator;
 
 		class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
@@ -69,7 +72,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void RequestLevel(string name) { pendingLevel = name; Application.isLoadingLevel = true; }
+		internal static void RequestLevel(string name, int frames = 0) { pendingLevel = name; pendingFrames = frames; Application.isLoadingLevel = true; }
 
 		internal static void Register(GameObject go) { Objects.Add(go); }
 
@@ -339,7 +342,7 @@ namespace UnityEngine
 			foreach (var d in destroys.ToArray())
 				if (d.Value <= Time.time) { destroys.Remove(d); if (!d.Key.destroyed) DestroyNow(d.Key); }
 			Input.EndFrame();
-			if (pendingLevel != null) { string level = pendingLevel; pendingLevel = null; LoadLevelNow(level); }
+			if (pendingLevel != null && --pendingFrames <= 0) { string level = pendingLevel; pendingLevel = null; LoadLevelNow(level); }
 		}
 	}
 }

@@ -49,7 +49,8 @@ namespace UnityEngine
 			if (index < 0 || index >= Engine.Scenes.Count) Debug.LogError("Level " + index + " couldn't be loaded because it has not been added to the build settings.");
 			else Engine.RequestLevel(Engine.Scenes[index].Key);
 		}
-		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
+		/// <summary>Loads the level after Engine.AsyncLoadFrames frames.</summary>
+		public static AsyncOperation LoadLevelAsync(string name) { Engine.RequestLevel(name, Engine.AsyncLoadFrames); return new AsyncOperation(); }
 		public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("OpenURL " + url); }
 		public static void Quit() { Debug.Log("Application.Quit"); Engine.SendToAll("OnApplicationQuit"); }
 	}
