@@ -21,6 +21,7 @@ public static class Program
 		}
 		Scenes.Register();
 		Engine.LevelLoading = name => Console.WriteLine("== level " + name);
+		Engine.Build(Scenes.GameStart);
 		Engine.LoadLevelNow(scene);
 		Console.WriteLine(Help);
 		string shown = "", written = "";

@@ -1,5 +1,5 @@
 // The title menu scene: the wipe whose clip events turn the menu's GUI on, the new game and
-// menu buttons, and the scene's settings objects.
+// menu buttons, and the scene's settings objects; and the settings that run once as the game starts.
 using UnityEngine;
 
 public static partial class Scenes
@@ -27,16 +27,25 @@ public static partial class Scenes
 		});
 	}
 
+	/// <summary>The once-at-start settings, kept across loads: GamePrefs (the default music volume, the
+	/// frame-rate flag), then FrameRate, which reads the flag in its Awake.</summary>
+	public static void GameStart()
+	{
+		GameObject settings = Obj("GamePrefs");
+		Add<GamePrefs>(settings, g => { g.MusicVolume = 0.8f; g.FPS = false; });
+		GameObject fps = Obj("FPS");
+		Add<FrameRate>(fps, f => f.Display = Add<TextMesh>(fps));
+		Object.DontDestroyOnLoad(settings);
+		Object.DontDestroyOnLoad(fps);
+	}
+
 	static void TitleMenu()
 	{
 		GameObject cam = MainCamera(0, 0, -10, false);
 		Add<BlackOverlay>(cam, b => b.OverlayTexture = Tex("Black"));
 		GameObject settings = Obj("RunTimeScripts");
-		Add<GamePrefs>(settings, g => { g.MusicVolume = 0.8f; g.FPS = false; });
 		Add<ResetPlayerData>(settings);
 		Add<DevicePrefs>(settings, d => { d.TitleScreen = true; d.GameplayLevel = false; });
-		GameObject fps = Obj("FPS");
-		Add<FrameRate>(fps, f => f.Display = Add<TextMesh>(fps));
 		// The Android leaderboard bridge keeps itself across loads; a copy from a later visit removes itself.
 		Add<OpenFeintAndroid>(Obj("AndroidOpenFeint"));
 
