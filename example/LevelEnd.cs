@@ -13,7 +13,8 @@ public static partial class Scenes
 	static void LevelEnd_Range() { ScoreScreen(p => p.Range = true); }
 	static void OFTest() { Add<OFTest>(Obj("OFTest")); }
 
-	/// <summary>The plain level-end buttons along the top (map, submit, try again, menu) and the attempts count.</summary>
+	/// <summary>The plain level-end buttons along the top (map, submit, try again, menu), the attempts count and
+	/// the running total, which each finished level adds its points to.</summary>
 	static void LevelEndButtons()
 	{
 		GameObject go = Obj("LevelEndButtons");
@@ -24,6 +25,9 @@ public static partial class Scenes
 		GameObject tries = Obj("Text_Tries", null, 0, -4);
 		Add<GUIText>(tries);
 		Add<LevelEnd_Tries>(tries);
+		GameObject total = Obj("Text_TotalScore", null, 0, -5);
+		Add<GUIText>(total);
+		Add<cc>(total);
 	}
 
 	/// <summary>A 3D text display: a TextMesh with its renderer.</summary>

@@ -104,9 +104,7 @@ public static partial class Scenes
 		Add<TextPrefsAssign>(Text("Text_TimePlayed").gameObject, t => { t.GuiText = t.GetComponent<TextMesh>(); t.PrefName = "TotalTimePlayed"; t.DisplayAsTime = true; });
 		Add<TextPrefsAssign>(Text("Text_EnemiesDestroyed").gameObject, t => { t.GuiText = t.GetComponent<TextMesh>(); t.PrefName = "TotalEnemiesDestroyed"; });
 		Add<TextPrefsAssign>(Text("Text_Attempts").gameObject, t => { t.GuiText = t.GetComponent<TextMesh>(); t.PrefName = "TotalAttempts"; });
-		GameObject score = Obj("Text_TotalScore");
-		Add<GUIText>(score);
-		Add<cc>(score);
+		Add<TextPrefsAssign>(Text("Text_TotalScore").gameObject, t => { t.GuiText = t.GetComponent<TextMesh>(); t.PrefName = "PlayerPoints"; });
 		Nav("GUI_ButtonBack", "Back", "", 5, 95, b => b.UseBackPref = true);
 		// Erasing writes the starting save again (ResetPlayerData takes NewGameSetUp) and reopens the stats.
 		NavButton erase = Nav("GUI_ButtonErase", "Erase", "Stats", 60, 95, b => b.NewGame = true);

@@ -169,17 +169,17 @@ public class MenuTest : GameTest
 		PlayerPrefs.SetInt("TotalTimePlayed", 3725);
 		PlayerPrefs.SetInt("TotalEnemiesDestroyed", 12345678);
 		PlayerPrefs.SetInt("TotalAttempts", 7);
-		StartGame.PlayerTotalPoints = 100;
-		PlayerControl.CurrentLevelPoints = 50;
+		PlayerPrefs.SetInt("PlayerPoints", 1700);
 		Load("Stats");
 		Run(0.1f);
 		Assert.Equal("01:02:05", Get<TextMesh>("Text_TimePlayed").text);
 		Assert.Equal("9999999", Get<TextMesh>("Text_EnemiesDestroyed").text);
 		Assert.Equal("7", Get<TextMesh>("Text_Attempts").text);
-		Assert.Equal("Total Score : 150", Get<GUIText>("Text_TotalScore").text);
+		Assert.Equal("1700", Get<TextMesh>("Text_TotalScore").text);
 		PlayerPrefs.SetInt("TotalTimePlayed", 400000);
 		Load("Stats");
 		Assert.Equal("99:59:59", Get<TextMesh>("Text_TimePlayed").text);
+		Assert.Equal("1700", Get<TextMesh>("Text_TotalScore").text);
 	}
 
 	[Fact]

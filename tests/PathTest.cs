@@ -154,9 +154,11 @@ public class PathTest : GameTest
 	{
 		LevelLoadDoor.currentLevel = "Level1-1";
 		StartGame.PlayerTotalTries = 3;
+		StartGame.PlayerTotalPoints = 100; PlayerControl.CurrentLevelPoints = 50;
 		Load("LevelEnd");
 		Run(0.1f);
 		Assert.Equal("Total Attempts : 3", Get<GUIText>("Text_Tries").text);
+		Assert.Equal("Total Score : 150", Get<GUIText>("Text_TotalScore").text);
 		Assert.Equal(1, StartGame.PlayerTotalTries);
 		Click(button);
 		Run(0.1f);
