@@ -114,6 +114,7 @@ public static partial class Scenes
 	static void HowToPlay()
 	{
 		Camera cam = MenuCamera();
+		Add<BlackOverlay>(cam.gameObject, b => b.OverlayTexture = Tex("Black"));
 		MenuPrefs(d => d.HowToScreen = true);
 		Add<LocalizeText>(Text("Text_HowToPlay", null, 0, 5).gameObject, t => { t.TextObject = t.GetComponent<TextMesh>(); t.StringID = "HOWTOPLAY"; t.DE = 0.8f; t.FR = 0.9f; });
 		// The page shows the tutorial picture that the next and previous buttons step to.

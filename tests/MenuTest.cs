@@ -144,7 +144,10 @@ public class MenuTest : GameTest
 			Load("HowToPlay");
 			Run(0.1f);
 			Click("Button_Play]");
-			Run(0.8f);
+			// While the tutorial is on, the screen goes black as the first level loads.
+			Assert.True(RunUntil(() => Application.loadedLevelName == "LevelSplash", 1));
+			Assert.Contains("Texture (0, 0, 480, 320) \"Black\"", GUI.Drawn);
+			Run(0.6f);
 			Assert.Equal("Level1-1", Application.loadedLevelName);
 		}
 		Assert.Equal(1, Movies("Final_Intro.mp4"));
