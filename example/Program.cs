@@ -20,6 +20,8 @@ public static class Program
 			else scene = args[i];
 		}
 		Scenes.Register();
+		// The player has signed in to the leaderboard service and approved it.
+		OpenFeint.hasUserApprovedFeint = OpenFeintFacade.SignedIn = true;
 		Engine.LevelLoading = name => Console.WriteLine("== level " + name);
 		Engine.Build(Scenes.GameStart);
 		Engine.LoadLevelNow(scene);

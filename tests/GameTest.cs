@@ -16,6 +16,7 @@ public abstract class GameTest
 		Debug.Output = null;
 		Application.platform = RuntimePlatform.WindowsPlayer;
 		Screen.width = 480; Screen.height = 320;
+		OpenFeint.hasUserApprovedFeint = OpenFeintFacade.SignedIn = true;
 		Scenes.Register();
 	}
 

@@ -8,7 +8,7 @@ public class ScoreTest : GameTest
 {
 	public ScoreTest()
 	{
-		OpenFeint.Unlocked.Clear(); OpenFeint.Submitted.Clear(); OpenFeint.hasUserApprovedFeint = false;
+		OpenFeint.Unlocked.Clear(); OpenFeint.Submitted.Clear();
 		OpenFeintFacade.Unlocked.Clear(); OpenFeintFacade.Submitted.Clear();
 		OpenFeintAndroid.instance = null; OpenFeintAndroid.openFeint = null;
 		Language.useLang = LanguageCode.EN;
@@ -84,7 +84,6 @@ public class ScoreTest : GameTest
 	public void OnIPhoneLevelEndUnlocksAndSubmitsToTheLeaderboard()
 	{
 		Application.platform = RuntimePlatform.IPhonePlayer;
-		OpenFeint.hasUserApprovedFeint = true;
 		PlayerPrefs.SetInt("LeaderBoardID", 764396);
 		PlayerPrefs.SetInt("TotalEnemiesDestroyed", 30); PlayerPrefs.SetInt("PlayerPoints", 90000);
 		for (int w = 0; w < 4; w++) for (int i = 1; i <= (w == 0 ? 3 : 10); i++) PlayerPrefs.SetInt("Level" + w + "-" + i, 4);
@@ -207,7 +206,6 @@ public class ScoreTest : GameTest
 	public void AWorseScoreKeepsTheBestsAndOffersNoSubmit()
 	{
 		Application.platform = RuntimePlatform.IPhonePlayer;
-		OpenFeint.hasUserApprovedFeint = true;
 		PlayerPrefs.SetInt("Level1-1Points", 30000); PlayerPrefs.SetInt("Level1-1Energy", 90);
 		Finished(50, 0, 15000);
 		Load("LevelEnd");
@@ -240,9 +238,9 @@ public class ScoreTest : GameTest
 	public void NothingIsPostedWithoutALoggedInUser(RuntimePlatform platform)
 	{
 		Application.platform = platform;
+		OpenFeint.hasUserApprovedFeint = OpenFeintFacade.SignedIn = false;
 		Load("TitleMenu");
 		Run(0.1f);
-		OpenFeintAndroid.openFeint = new OpenFeintFacade();   // the service started, no user signed in
 		PlayerPrefs.SetInt("PlayerPoints", 100000);
 		PlayerPrefs.SetInt("TotalEnemiesDestroyed", platform == RuntimePlatform.Android ? 10 : 0);
 		Finished(100, 100, 1800);

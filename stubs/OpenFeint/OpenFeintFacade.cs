@@ -9,11 +9,14 @@ public class OpenFeintFacade
     /// <summary>Scores submitted, as "leaderboardID:score".</summary>
     public static readonly List<string> Submitted = new List<string>();
 
+    /// <summary>Whether a user is signed in to the service; the host sets it.</summary>
+    public static bool SignedIn;
+
     bool initialized;
 
     public OpenFeintFacade() { }
 
-    /// <summary>Starts the service; the user counts as logged in from then on.</summary>
+    /// <summary>Starts the service; a signed-in user counts as logged in from then on.</summary>
     public void Init(string appName, string productKey, string productSecret, string appID, int flags)
     {
         UnityEngine.Debug.Log("OpenFeintFacade.Init " + appName);
@@ -22,7 +25,7 @@ public class OpenFeintFacade
 
     public bool isInitialized() { return initialized; }
 
-    public bool isUserLoggedIn() { return initialized; }
+    public bool isUserLoggedIn() { return initialized && SignedIn; }
 
     public void UnlockAchievement(int achievementID)
     {
