@@ -70,6 +70,8 @@ public static partial class Scenes
 			Nav("How To Play", "HowToPlay", 60, 55), Nav("Credits", "Credits", 60, 70), Nav("Intro", "", 60, 85, b => b.PlayIntroVideo = true),
 		};
 		Add<StartGame>(Obj("StartGame"));
+		// The leaderboard service's dashboard, below the menu.
+		LeaderButton("Button_OpenFeint", GUICamera(), 0, -4.5f, b => b.IsOpenFeint = true);
 
 		// The Xperia Play keypad's menu focus: the d-pad moves the highlight, Jump or Return enters.
 		GameObject keys = Obj("ButtonController");

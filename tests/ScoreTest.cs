@@ -130,7 +130,6 @@ public class ScoreTest : GameTest
 	{
 		Application.platform = platform;
 		Load("TitleMenu");
-		Engine.Build(() => Scenes.LeaderButton("Button_OpenFeint", Scenes.GUICamera(), 0, 0, b => b.IsOpenFeint = true));
 		Run(0.1f);
 		Click("[Button_OpenFeint]");
 		Assert.Contains(logged, Debug.Logged);
