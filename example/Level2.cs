@@ -46,6 +46,29 @@ public static partial class Scenes
 		return Add<T>(go, set);
 	}
 
+	/// <summary>A tutorial pop-up showing text set number: its trigger at x, y, and the screen it fills, parented to the camera.</summary>
+	static void Tutorial(Pause pause, float x, float y, int number, string material)
+	{
+		GameObject screen = Obj("TutorialScreen");
+		Look(screen);
+		TextMesh[] texts = new TextMesh[3];
+		for (int i = 0; i < 3; i++) texts[i] = Add<TextMesh>(Obj("TutorialText" + i, screen));
+		GameObject[] backs = { Obj("TutorialBG", screen), Obj("TutorialBGTop", screen), Obj("TutorialBGBottom", screen) };
+		foreach (GameObject b in backs) Look(b);
+		Add<TutorialPopUpScreen>(screen, s =>
+		{
+			s.TitleText = texts[0]; s.DescriptionText1 = texts[1]; s.DescriptionText2 = texts[2];
+			s.TutorialBG = backs[0]; s.TutorialBGTop = backs[1]; s.TutorialBGBottom = backs[2];
+		});
+		Zone<TutorialPopUp>("TutorialPopUp", x, y, 2, 30, t =>
+		{
+			t.TutorialNumber = number; t.PauseButton = pause.gameObject; t.TutorialScreen = screen;
+			t.TutorialBG = backs[0]; t.TutorialBGTop = backs[1]; t.TutorialBGBottom = backs[2];
+			t.TitleText = texts[0]; t.DescriptionText1 = texts[1]; t.DescriptionText2 = texts[2];
+			t.TutorialMaterial = Mat(material); t.fadeOutTexture = Tex("Fade"); t.customResume = Style("TutorialResume"); t.customActive = Style("TutorialActive");
+		});
+	}
+
 	static void Level1_2()
 	{
 		RunTimeScripts();
@@ -69,25 +92,8 @@ public static partial class Scenes
 
 		Zone<CameraNode>("CameraNode", -10, 10, 2, 30, c => { c.distance = 60; c.offsetY = 15; c.offsetX = 20; });
 
-		// The hover tutorial: its trigger, and the screen it fills, parented to the camera.
-		GameObject screen = Obj("TutorialScreen");
-		Look(screen);
-		TextMesh[] texts = new TextMesh[3];
-		for (int i = 0; i < 3; i++) texts[i] = Add<TextMesh>(Obj("TutorialText" + i, screen));
-		GameObject[] backs = { Obj("TutorialBG", screen), Obj("TutorialBGTop", screen), Obj("TutorialBGBottom", screen) };
-		foreach (GameObject b in backs) Look(b);
-		Add<TutorialPopUpScreen>(screen, s =>
-		{
-			s.TitleText = texts[0]; s.DescriptionText1 = texts[1]; s.DescriptionText2 = texts[2];
-			s.TutorialBG = backs[0]; s.TutorialBGTop = backs[1]; s.TutorialBGBottom = backs[2];
-		});
-		Zone<TutorialPopUp>("TutorialPopUp", -20, 10, 2, 30, t =>
-		{
-			t.TutorialNumber = 3; t.PauseButton = pause.gameObject; t.TutorialScreen = screen;
-			t.TutorialBG = backs[0]; t.TutorialBGTop = backs[1]; t.TutorialBGBottom = backs[2];
-			t.TitleText = texts[0]; t.DescriptionText1 = texts[1]; t.DescriptionText2 = texts[2];
-			t.TutorialMaterial = Mat("TutorialHover"); t.fadeOutTexture = Tex("Fade"); t.customResume = Style("TutorialResume"); t.customActive = Style("TutorialActive");
-		});
+		// The hover tutorial.
+		Tutorial(pause, -20, 10, 3, "TutorialHover");
 
 		// Pickups of each kind: a mega bolt, an energy ball, a gear and an energy cube, each under
 		// a parent as PickUp reads it, and a gear and an energy ball of their own scripts.

@@ -43,7 +43,9 @@ public static partial class Scenes
 		settings.GetComponent<LevelManager>().isThisMapScreen = true;
 		Add<SetWorldNumber>(settings, s => s.CurrentWorld = world);
 		GameObject cam = LevelCamera(player.transform.position.x, -200, 60);
-		PauseButton(cam.GetComponent<Camera>());
+		Pause pause = PauseButton(cam.GetComponent<Camera>());
+		// The first map's tutorial, met on setting out; resuming it clears the Tutorial pref.
+		if (world == 1) Tutorial(pause, -8, 10, 4, "TutorialLevelSelect");
 		Box(Obj("Ground", null, -50, -5, 0, "Ground"), 260, 10, 20);
 
 		// A door a level, each with its medal, then the shop; above, a map button a level and the marker.

@@ -88,6 +88,29 @@ public class PathTest : GameTest
 	}
 
 	[Fact]
+	public void TheMapsTutorialPopUpOnceResumedKeepsLevel1_2sShut()
+	{
+		PlayerPrefs.SetInt("Continue", 1);
+		PlayerPrefs.SetInt("Tutorial", 1);
+		Load("LevelSelect_W1");
+		Run(0.5f);
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => Time.timeScale == 0, 2));
+		Input.Release(KeyCode.RightArrow);
+		Assert.Equal(Language.Get("LEVELSELECT"), Get<TextMesh>("TutorialText0").text);
+		Assert.False(Shown("Back"));
+		Click("[TutorialResume]");
+		Run(0.5f);
+		Assert.True(Shown("Back"));
+		Load("Level1-2");
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => Player.position.x < -30, 3));
+		Assert.Equal(1f, Time.timeScale);
+		Assert.NotNull(Find("TutorialPopUp"));
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
 	public void TheContinueDoorLeadsThroughTheSplashToTheSavedWorld()
 	{
 		PlayerPrefs.SetInt("Continue", 1);
