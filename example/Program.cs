@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string Help = "commands: run N | press KEY | release KEY | tap KEY | click X Y | hold X Y | letgo | touch ID X Y | untouch ID | keypad 1|0 | gui | load SCENE | quit";
+	const string Help = "commands: run N | press KEY | release KEY | tap KEY | click X Y | hold X Y | letgo | touch ID X Y | untouch ID | keypad 1|0 | background 1|0 | gui | load SCENE | quit";
 
 	public static void Main(string[] args)
 	{
@@ -44,6 +44,7 @@ public static class Program
 				case "touch": Touch(int.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3])); break;
 				case "untouch": Untouch(int.Parse(w[1])); break;
 				case "keypad": Keypad(int.Parse(w[1])); break;
+				case "background": Engine.SendToAll("OnApplicationPause", w[1] == "1"); break;
 				case "gui": shown = written = ""; break;
 				case "load": Engine.LoadLevelNow(w[1]); break;
 				case "quit": return;
