@@ -1,6 +1,7 @@
 // The start: does the host's part that Unity plays for the game. It registers the scene loaders,
-// loads the first scene, then runs frames while it feeds Input from lines typed on standard
-// input, and prints what the game logs, each level it loads, what OnGUI drew and the texts on screen.
+// runs the once-at-start settings, loads the first scene, then runs frames while it feeds Input
+// from lines typed on standard input, and prints what the game logs, each level it loads, what
+// OnGUI drew and the texts on screen.
 using System;
 using System.Collections.Generic;
 using System.Linq;

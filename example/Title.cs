@@ -1,5 +1,6 @@
-// The title menu scene: the wipe whose clip events turn the menu's GUI on, the new game and
-// menu buttons, and the scene's settings objects; and the settings that run once as the game starts.
+// The title menu scene: the wipe whose clip events turn the menu's GUI on, the new game, menu and
+// dashboard buttons, and the scene's settings objects; and the settings that run once as the game
+// starts.
 using UnityEngine;
 
 public static partial class Scenes
