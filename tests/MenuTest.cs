@@ -65,6 +65,8 @@ public class MenuTest : GameTest
 		Run(0.02f);
 		Click("Level1-2");
 		Assert.Equal("LevelSplash", Application.loadedLevelName);
+		Run(0.4f);
+		Assert.Equal("LevelSplash", Application.loadedLevelName);
 		Run(0.1f);
 		Assert.Equal("Level1-2", Application.loadedLevelName);
 		Assert.Equal("Level1-2", LevelLoadDoor.currentLevel);
@@ -142,7 +144,10 @@ public class MenuTest : GameTest
 			Load("HowToPlay");
 			Run(0.1f);
 			Click("Button_Play]");
-			Run(0.3f);
+			// While the tutorial is on, the screen goes black as the first level loads.
+			Assert.True(RunUntil(() => Application.loadedLevelName == "LevelSplash", 1));
+			Assert.Contains("Texture (0, 0, 480, 320) \"Black\"", GUI.Drawn);
+			Run(0.6f);
 			Assert.Equal("Level1-1", Application.loadedLevelName);
 		}
 		Assert.Equal(1, Movies("Final_Intro.mp4"));
@@ -167,17 +172,17 @@ public class MenuTest : GameTest
 		PlayerPrefs.SetInt("TotalTimePlayed", 3725);
 		PlayerPrefs.SetInt("TotalEnemiesDestroyed", 12345678);
 		PlayerPrefs.SetInt("TotalAttempts", 7);
-		StartGame.PlayerTotalPoints = 100;
-		PlayerControl.CurrentLevelPoints = 50;
+		PlayerPrefs.SetInt("PlayerPoints", 1700);
 		Load("Stats");
 		Run(0.1f);
 		Assert.Equal("01:02:05", Get<TextMesh>("Text_TimePlayed").text);
 		Assert.Equal("9999999", Get<TextMesh>("Text_EnemiesDestroyed").text);
 		Assert.Equal("7", Get<TextMesh>("Text_Attempts").text);
-		Assert.Equal("Total Score : 150", Get<GUIText>("Text_TotalScore").text);
+		Assert.Equal("1700", Get<TextMesh>("Text_TotalScore").text);
 		PlayerPrefs.SetInt("TotalTimePlayed", 400000);
 		Load("Stats");
 		Assert.Equal("99:59:59", Get<TextMesh>("Text_TimePlayed").text);
+		Assert.Equal("1700", Get<TextMesh>("Text_TotalScore").text);
 	}
 
 	[Fact]

@@ -3,6 +3,7 @@
 // plain state that the host sets and the scripts read. Not Unity.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace UnityEngine
@@ -26,7 +27,17 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
-		public static SystemLanguage systemLanguage = SystemLanguage.English;
+		/// <summary>The language of the current UI culture; Unknown for one the enum lacks.</summary>
+		public static SystemLanguage systemLanguage
+		{
+			get
+			{
+				int i = Array.IndexOf(SystemLanguageCodes, CultureInfo.CurrentUICulture.TwoLetterISOLanguageName);
+				return i < 0 ? SystemLanguage.Unknown : (SystemLanguage)i;
+			}
+		}
+		/// <summary>The ISO codes of SystemLanguage's members, in its order.</summary>
+		static readonly string[] SystemLanguageCodes = { "en", "de", "fr", "es", "it", "pt", "ja", "ko", "zh" };
 		public static int loadedLevel = -1;
 		public static string loadedLevelName = "";
 		public static bool isLoadingLevel;
@@ -38,7 +49,8 @@ namespace UnityEngine
 			if (index < 0 || index >= Engine.Scenes.Count) Debug.LogError("Level " + index + " couldn't be loaded because it has not been added to the build settings.");
 			else Engine.RequestLevel(Engine.Scenes[index].Key);
 		}
-		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
+		/// <summary>Loads the level after Engine.AsyncLoadFrames frames.</summary>
+		public static AsyncOperation LoadLevelAsync(string name) { Engine.RequestLevel(name, Engine.AsyncLoadFrames); return new AsyncOperation(); }
 		public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("OpenURL " + url); }
 		public static void Quit() { Debug.Log("Application.Quit"); Engine.SendToAll("OnApplicationQuit"); }
 	}
