@@ -11,6 +11,9 @@ public static partial class Scenes
 	{
 		// The project's layer matrix: dropped coins do not meet each other.
 		Physics.IgnoreLayerCollision(CoinLayer, CoinLayer);
+		// The project's input settings: the buttons the scripts read.
+		Input.Buttons["Jump"] = KeyCode.Space;
+		Input.Buttons["Button1"] = KeyCode.Mouse0;
 		Engine.AddScene("TitleMenu", TitleMenu);
 		Engine.AddScene("LevelSelect_W1", LevelSelect_W1);
 		Engine.AddScene("LevelSelect_W2", LevelSelect_W2);

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop: object registry, lifecycle messages, SendMessage,
-// coroutines, Invoke, Destroy, Instantiate and scene loading through the host's loaders.
+// coroutines, Destroy, Instantiate and scene loading through the host's loaders.
 // The host (example/ or a test) registers scenes and calls Frame(). Not Unity.
 using System;
 using System.Collections;
@@ -23,7 +23,6 @@ namespace UnityEngine
 
 		static readonly HashSet<Component> started = new HashSet<Component>(), awoken = new HashSet<Component>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
 		static List<Component> building;
@@ -31,15 +30,13 @@ namespace UnityEngine
 		static int pendingFrames;
 		static float fixedAccumulator;
 
-		class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
-
 		public static void AddScene(string name, Action loader) { Scenes.RemoveAll(s => s.Key == name); Scenes.Add(new KeyValuePair<string, Action>(name, loader)); }
 
 		/// <summary>Clears the whole world: objects, time, input, prefs and registered resources.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in Objects.ToArray()) go.destroyed = true;
-			Objects.Clear(); started.Clear(); awoken.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
+			Objects.Clear(); started.Clear(); awoken.Clear(); coroutines.Clear(); destroys.Clear();
 			Scenes.Clear(); building = null; pendingLevel = null; fixedAccumulator = 0; LevelLoading = null;
 			Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Resources.Clear(); GUI.Reset(); Debug.Logged.Clear();
 			Application.loadedLevel = -1; Application.loadedLevelName = ""; Application.isLoadingLevel = false;
@@ -177,7 +174,7 @@ namespace UnityEngine
 			foreach (GameObject go in Objects.ToArray()) if (go.activeInHierarchy) Send(go, name, value, false);
 		}
 
-		// ---------------------------------------------------------------- coroutines and invokes
+		// ---------------------------------------------------------------- coroutines
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
 		{
@@ -199,13 +196,6 @@ namespace UnityEngine
 			co.resumeAt = y is WaitForSeconds w ? Time.time + w.seconds : Time.time;
 			co.frame = Time.frameCount;
 		}
-
-		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
-		{
-			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
-		}
-		internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => i.owner == owner && i.method == method); }
 
 		// ---------------------------------------------------------------- destroy and instantiate
 
@@ -233,7 +223,6 @@ namespace UnityEngine
 			if (awoken.Contains(c) && c is MonoBehaviour) Call(c, "OnDestroy");
 			c.destroyed = true;
 			coroutines.RemoveAll(r => r.owner == c);
-			invokes.RemoveAll(i => i.owner == c);
 			Physics.Forget(c);
 			started.Remove(c); awoken.Remove(c);
 		}
@@ -297,7 +286,7 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- the frame
 
-		/// <summary>Runs frames: fixed steps with physics, Start, Update, coroutines, invokes, LateUpdate, engine components, OnGUI, destroys, level loads.</summary>
+		/// <summary>Runs frames: fixed steps with physics, Start, Update, coroutines, LateUpdate, engine components, OnGUI, destroys, level loads.</summary>
 		public static void Frame(int count = 1)
 		{
 			for (int n = 0; n < count; n++) OneFrame();
@@ -326,12 +315,6 @@ namespace UnityEngine
 			{
 				if (co.done || co.frame == Time.frameCount) continue;
 				if (co.waitingOn != null ? co.waitingOn.done : Time.time >= co.resumeAt) Step(co);
-			}
-			foreach (Invocation inv in invokes.ToArray())
-			{
-				if (Time.time < inv.at || !invokes.Contains(inv)) continue;
-				if (inv.repeat >= 0f) inv.at += Math.Max(inv.repeat, 0.0001f); else invokes.Remove(inv);
-				Call(inv.owner, inv.method);
 			}
 			foreach (Component c in Scripts()) if (Runs(c) && started.Contains(c)) Call(c, "LateUpdate");
 			foreach (GameObject go in Objects.ToArray())

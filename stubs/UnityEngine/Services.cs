@@ -18,11 +18,7 @@ namespace UnityEngine
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 	public enum SystemLanguage { English, German, French, Spanish, Italian, Portuguese, Japanese, Korean, Chinese, Unknown }
 
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get { return !Application.isLoadingLevel; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	public static class Application
 	{
@@ -94,7 +90,7 @@ namespace UnityEngine
 		public static Object Load(string path, Type type) { Object a = Load(path); return type.IsInstanceOfType(a) ? a : null; }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, RightShift = 303, LeftShift = 304, Menu = 319, Mouse0 = 323 }
+	public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, RightShift = 303, LeftShift = 304, Menu = 319, Mouse0 = 323 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
@@ -109,19 +105,21 @@ namespace UnityEngine
 	/// <summary>Keys, buttons, axes, mouse and touches as the host sets them for the frame.</summary>
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		/// <summary>The project's input settings: the key each named button reads; the host sets them.</summary>
+		public static readonly Dictionary<string, KeyCode> Buttons = new Dictionary<string, KeyCode>();
 		public static readonly List<Touch> Touches = new List<Touch>();
 		public static Vector3 mousePosition;
 		public static bool mouseHeld, mouseClicked;
 		public static DeviceOrientation deviceOrientation = DeviceOrientation.LandscapeLeft;
 
-		public static void Press(KeyCode key) { if (held.Add(key)) down.Add(key); }
+		public static void Press(KeyCode key) { held.Add(key); }
 		public static void Release(KeyCode key) { if (held.Remove(key)) up.Add(key); }
 		/// <summary>A click at screen pixel (x, y), y from the bottom as Input.mousePosition has it.</summary>
 		public static void Click(float x, float y) { mousePosition = new Vector3(x, y, 0); mouseClicked = true; }
 		internal static void EndFrame()
 		{
-			down.Clear(); up.Clear(); mouseClicked = false;
+			up.Clear(); mouseClicked = false;
 			for (int i = Touches.Count - 1; i >= 0; i--)
 			{
 				Touch t = Touches[i];
@@ -129,14 +127,12 @@ namespace UnityEngine
 				else { t.phase = TouchPhase.Stationary; Touches[i] = t; }
 			}
 		}
-		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); Touches.Clear(); mouseHeld = mouseClicked = false; mousePosition = Vector3.zero; deviceOrientation = DeviceOrientation.LandscapeLeft; }
+		internal static void Reset() { held.Clear(); up.Clear(); Touches.Clear(); mouseHeld = mouseClicked = false; mousePosition = Vector3.zero; deviceOrientation = DeviceOrientation.LandscapeLeft; }
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		static KeyCode Button(string name) { return name == "Jump" ? KeyCode.Space : name == "Button1" ? KeyCode.Mouse0 : KeyCode.None; }
-		public static bool GetButton(string name) { return GetKey(Button(name)); }
-		public static bool GetButtonUp(string name) { return GetKeyUp(Button(name)); }
+		public static bool GetButton(string name) { return GetKey(Buttons[name]); }
+		public static bool GetButtonUp(string name) { return GetKeyUp(Buttons[name]); }
 		public static float GetAxis(string name)
 		{
 			if (name == "Horizontal") return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1f : 0f);
@@ -144,7 +140,6 @@ namespace UnityEngine
 			return 0f;
 		}
 		public static int touchCount { get { return Touches.Count; } }
-		public static Touch[] touches { get { return Touches.ToArray(); } }
 		public static Touch GetTouch(int index) { return Touches[index]; }
 	}
 
