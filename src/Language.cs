@@ -45,7 +45,7 @@ public static class Language
 	/// <summary>
 	/// Reads the current UI culture again and chooses the language from its language code.
 	/// </summary>
-	public static void Init()
+	private static void Init()
 	{
 		currentCulture = CultureInfo.CurrentUICulture.Name;
 		string[] parts = currentCulture.Split('-');

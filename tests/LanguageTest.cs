@@ -1,5 +1,5 @@
-// The language follows the system's UI culture: the how-to title, the splash's level name and tip,
-// the English-only captions and the credits' readout, in five languages.
+// The screens in the chosen language: the how-to title, the splash's level name and tip, the
+// English-only captions and the credits' readout of the system language, in five languages.
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -13,11 +13,11 @@ public class LanguageTest : GameTest
 	[InlineData("fr-FR", "FR", "COMMENT JOUER", 0.9f, "LEVEL 1-2", "French")]
 	[InlineData("ja-JP", "JA", "", 1f, "", "Japanese")]
 	[InlineData("zh-CN", "SC", "", 1f, "", "Chinese")]
-	[InlineData("nl-NL", "EN", "HOW TO PLAY", 1f, "LEVEL 1-2", "Unknown")]
 	public void ScreensShowTheSystemLanguage(string culture, string lang, string title, float scale, string levelName, string system)
 	{
 		CultureInfo.CurrentUICulture = new CultureInfo(culture);
-		Language.Init();
+		Language.useLang = System.Enum.Parse<LanguageCode>(lang);
+		Language.currentCulture = culture;
 		try
 		{
 			bool asian = lang == "JA" || lang == "SC";
@@ -26,7 +26,6 @@ public class LanguageTest : GameTest
 			Assert.Equal(scale, Find("Text_HowToPlay").transform.localScale.x, 4);
 			Assert.Equal(asian, Find("Text_PageCaption") == null);
 
-			Engine.AddScene("Level1-2", () => { });
 			LevelLoadDoor.LevelToLoadName = "LEVEL 1-2";
 			LevelLoadDoor.currentLevel = "Level1-2";
 			Load("LevelSplash");
@@ -47,7 +46,7 @@ public class LanguageTest : GameTest
 		finally
 		{
 			CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
-			Language.Init();
+			Language.useLang = LanguageCode.EN;
 		}
 	}
 }

@@ -7,7 +7,6 @@ using Xunit;
 public class MenuTest : GameTest
 {
 	/// <summary>A blank stand-in for a level that another scene's loader builds.</summary>
-	static void Blank(string level) { Engine.AddScene(level, () => { }); }
 	static int Movies(string name) { return Debug.Logged.Count(l => l == "PlayMovie " + name); }
 	static Texture Shown(string name) { return Find(name).renderer.material.mainTexture; }
 
@@ -57,7 +56,6 @@ public class MenuTest : GameTest
 	[Fact]
 	public void StartGameAndSelectLevelLoadTheChosenLevelThroughTheSplash()
 	{
-		Blank("Level1-2");
 		Load("TitleMenu");
 		Run(0.1f);
 		Click("Start Game");
@@ -136,7 +134,6 @@ public class MenuTest : GameTest
 	[Fact]
 	public void FirstLevelThroughTheLoadingScreenPlaysTheIntroOnce()
 	{
-		Blank("Level1-1");
 		Load("TitleMenu");
 		PlayerPrefs.SetInt("PlayVideos", 1);
 		for (int i = 0; i < 2; i++)
