@@ -155,5 +155,6 @@ public static partial class Scenes
 		ExitDoor(-190, 0, "LevelEnd", "Level1-2");
 		// The thumbstick's backdrop follows the saved joystick-or-buttons choice and visibility.
 		Add<PositionGUI>(GameObject.Find("ThumbStickBG"), g => { g.UsePlayerPrefs = true; g.smallScreenPercentageX = 2; g.smallScreenPercentageY = 4; });
+		LevelEffects(player, cam);
 	}
 }

@@ -42,9 +42,10 @@ public static partial class Scenes
 	public static GameObject Player(float x, float y)
 	{
 		// The Resources prefabs the player loads: sparks, the death blast, and a shot per gun.
-		Piece("SparkRB", "FX/SparkRB");
-		Piece("SparkRB Projectile", "FX/SparkRB Projectile");
-		Prefab(Obj("PlayerDeathFX"), "FX/PlayerDeathFX");
+		// Sparks go once they fly out of view; the death blast fades after a second and a half.
+		Add<FadeOutTrail>(Piece("SparkRB", "FX/SparkRB").gameObject);
+		Add<FadeOutTrail>(Piece("SparkRB Projectile", "FX/SparkRB Projectile").gameObject);
+		Add<FadeOut>(Prefab(Obj("PlayerDeathFX"), "FX/PlayerDeathFX").gameObject, f => f.lifetimeAmount = 1.5f);
 		for (int i = 0; i < 5; i++)
 		{
 			GameObject shot = Obj("PlayerProjectile " + i, null, 0, 0, 0, "PlayerProjectile");
@@ -87,12 +88,15 @@ public static partial class Scenes
 		GameObject hover = Obj("Hover", board);
 		Add<AudioSource>(hover, a => { a.clip = Sound("Hover"); a.playOnAwake = false; a.loop = true; });
 		Look(Obj("ExhaustHover", hover)).enabled = false;
-		Look(Obj("Exhaust", board, 2, 0));
+		Add<ScaleExhaust>(hover.transform.Find("ExhaustHover").gameObject);
+		// The exhaust scrolls its two flame layers; the chrome head's shell reflects the view.
+		Add<ScrollUVs_Player>(Look(Obj("Exhaust", board, 2, 0), 2).gameObject);
 		Add<TrailRenderer>(Obj("PlayerTrail", board)).sharedMaterial.SetColor("_TintColor", Color.black);
 		GameObject robot = Obj("Roboto3D", board, 0, 1.5f);
 		Clips(robot, "idle", "skateRight", "SkateHoldTip", "SkateLounge", "SkateHeadStand", "jumpRight", "JumpRightVar1", "JumpRightVar2",
 			"JumpRightVar3", "landRight", "Hit", "LookLeft", "LookRight", "ShootRight");
 		Look(Obj("Roboto_Head", robot, 0, 1.5f), 2);
+		Add<Reflection>(robot.transform.Find("Roboto_Head").gameObject);
 		GameObject eyes = Obj("RobotoEyes", robot, 0, 1.5f);
 		Look(eyes, 2);
 		Clips(eyes, "BigEyes");
@@ -136,6 +140,8 @@ public static partial class Scenes
 		Look(gearPiece);
 		Add<Rigidbody>(gearPiece);
 		Box(gearPiece, 1, 1, 1);
+		// The gears a death scatters keep to the play plane.
+		Add<StayOnZ>(gearPiece);
 		Add<PlayerControl>(player, p =>
 		{
 			p.Gears = gears;
@@ -153,6 +159,8 @@ public static partial class Scenes
 			p.ShotgunSound = Sound("Shotgun"); p.DoubleLaserSound = Sound("DoubleLaser"); p.BazookaSound = Sound("Bazooka");
 			p.EmptyShootSound = Sound("EmptyShoot"); p.ShieldSound = Sound("Shield");
 		});
+		// The debris lies asleep until a death throws it (a level's bucket loads it ahead of play).
+		foreach (Transform part in player.GetComponent<PlayerControl>().DeathObject) Add<RigidBodySleep>(part.gameObject);
 		return player;
 	}
 }

@@ -48,6 +48,7 @@ public static partial class Scenes
 		Event(anim, "TitleAnimIntro", 0.8f, "guiOnEvent", 0);
 		Event(anim, "TitleAnimIntro", 1f, "TitleAnimation2");
 		Add<AnimationEvents>(title);
+		Add<AdjustAspectRatio>(title);
 
 		GameObject newGame = Obj("NewGameButton");
 		Add<NewGameButton>(newGame, b =>
@@ -71,5 +72,7 @@ public static partial class Scenes
 			c.Button = System.Array.ConvertAll(menu, b => b.gameObject);
 			c.ButtonHighlight = System.Array.ConvertAll(menu, b => { GameObject h = Obj("Highlight_" + b.buttonName, b.gameObject); Look(h); return h; });
 		});
+		// The keypad's highlights are Android's alone: elsewhere DeviceFilter turns them off.
+		foreach (GameObject h in keys.GetComponent<ButtonController>().ButtonHighlight) Add<DeviceFilter>(h, d => d.type = DeviceType.Android);
 	}
 }
