@@ -1,8 +1,9 @@
 // The scene effects a gameplay level holds beside its play: the fog that trails the camera when
 // the options turn fog on, the sky and the board's chrome that the level's managers scroll, steam
-// pipes and gears that work only while in view, the energy ball's glow, the bolts' collect burst,
-// the bucket that loads the robot's debris ahead of play, and the speedometer and bars on screen.
-// The effects the robot carries (exhaust, chrome head, sparks, debris) come with Scenes.Player.
+// pipes that work only while in view, the energy ball's glow, the bolts' collect burst, the
+// bucket that loads the robot's debris ahead of play, and the speedometer and bars on screen.
+// The effects the robot carries (exhaust, chrome head, sparks, death blast, debris, the pin to
+// the play plane) come with Scenes.Player.
 using UnityEngine;
 
 public static partial class Scenes
@@ -23,7 +24,7 @@ public static partial class Scenes
 		Add<ScrollUVsManager>(settings, m => { m.ScrollMaterial = Look(sky).sharedMaterials; m.scrollSpeedY = 0; });
 		Add<ScrollUVsCameraManager>(settings, m => m.ScrollMaterial = GameObject.Find("HoverBoard").renderer.sharedMaterials);
 
-		// Steam pipes along the level, swaying out of step; each flows, steams and sways only while in view.
+		// Steam pipes along the level, swaying out of step; each flows, steams, sways and turns its valve only while in view.
 		for (int i = 0; i < 3; i++)
 		{
 			GameObject pipe = Obj("SteamPipe", null, -30 - 60 * i, 15, -10);
@@ -35,9 +36,11 @@ public static partial class Scenes
 			sway.wrapMode = WrapMode.Loop;
 			sway.Play("Sway");
 			Add<AnimationDelay>(pipe, a => a.delay = 0.3f * i);
+			GameObject valve = Obj("Valve", pipe, 0, -3);
+			Look(valve);
+			Add<Rotate>(valve, r => r.Direction = Vector3.forward);
+			Add<TurnOnInViewRotate>(valve);
 		}
-		foreach (GameObject go in Engine.Objects.ToArray())
-			if (go.GetComponent<PickUp_Gear>() != null) Add<TurnOnInViewRotate>(go);
 		Add<PulseColor>(GameObject.Find("EnergyBall"));
 		GameObject collectFX = GameObject.Find("Bolt").GetComponent<PickUp>().collectFX;
 		Add<ParticleEmitter>(collectFX);

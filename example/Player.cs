@@ -62,6 +62,8 @@ public static partial class Scenes
 		GameObject player = Obj("Player", null, x, y, 0, "Player");
 		Add<Rigidbody>(player, r => r.mass = 0.1f);
 		Box(player, 3, 4, 4);
+		// The board's turn pushes the robot along z; it is drawn back on the play plane each frame.
+		Add<StayOnZ>(player);
 		Add<AudioSource>(player, a => a.playOnAwake = false);
 		Obj("cameraTarget", player);
 		Add<Projector>(Obj("Shadow", player, 0, 0, 0));
@@ -140,8 +142,6 @@ public static partial class Scenes
 		Look(gearPiece);
 		Add<Rigidbody>(gearPiece);
 		Box(gearPiece, 1, 1, 1);
-		// The gears a death scatters keep to the play plane.
-		Add<StayOnZ>(gearPiece);
 		Add<PlayerControl>(player, p =>
 		{
 			p.Gears = gears;

@@ -1,195 +1,98 @@
-// The scene effects, in a small scene built as a loader builds one: a "Camera" and a "Player"
-// with every effect beside them.
+// The scene effects (job 33) where the example's scenes hold them: the title wipe and the keypad
+// highlights on the title menu, the robot's own effects and Level1-1's on a ride with the options'
+// fog on, and the robot's death in Level1-2's pit.
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static Scenes;
 
 public class EffectTests : GameTest
 {
-	static Material conveyer, chrome;
+	static GameObject[] Pipes { get { return Engine.Objects.Where(o => o.name == "SteamPipe").ToArray(); } }
+	static int Clones(string name) { return Engine.Objects.Count(o => o.name == name + "(Clone)"); }
 
-	/// <summary>The effects' scene; the camera looks at the origin from z -10.</summary>
-	static void Build()
-	{
-		Engine.Build(() =>
-		{
-			Add<Camera>(Obj("Camera", null, 0, 0, -10, "MainCamera"));
-			GameObject player = Obj("Player", null, 0, 0, 0, "Player");
-			Add<Rigidbody>(player, r => { r.useGravity = false; r.velocity = new Vector3(3, 4, 0); });
-			GameObject water = Obj("Water", null, 1, 0, 0);
-			Look(water);
-			Add<ScrollUVs>(water); Add<TurnOnInView>(water);
-			GameObject board = Obj("Board");
-			Look(board, 2);
-			Add<ScrollUVs_Player>(board);
-			conveyer = Mat("Conveyer"); chrome = Mat("Chrome");
-			Add<ScrollUVsManager>(Obj("ScrollManager"), m => m.ScrollMaterial = new[] { conveyer });
-			Add<ScrollUVsCameraManager>(Obj("ReflectManager"), m => m.ScrollMaterial = new[] { chrome });
-			GameObject glass = Obj("Glass");
-			Look(glass);
-			Add<Reflection>(glass);
-			GameObject lamp = Obj("Lamp");
-			Look(lamp);
-			Add<PulseColor>(lamp);
-			GameObject gear = Obj("Gear", null, -1, 0, 0);
-			Look(gear);
-			Add<Rotate>(gear, r => r.Direction = Vector3.forward); Add<TurnOnInViewRotate>(gear);
-			GameObject steam = Obj("Steam", null, 0, 1, 0);
-			Look(steam);
-			Add<TurnOnInViewParticles>(steam, t => t.Emitter = Add<ParticleEmitter>(Obj("SteamEmitter", steam)).transform);
-			Add<ScaleExhaust>(Obj("Exhaust"));
-			Add<FadeOut>(Obj("Smoke"), f => f.lifetimeAmount = 0.5f);
-			GameObject trail = Obj("Trail", null, 0, -1, 0);
-			Add<TrailRenderer>(trail); Add<FadeOutTrail>(trail);
-			GameObject sparks = Obj("Sparks");
-			Add<ParticleEmitter>(sparks); Add<ParticleStop>(sparks);
-			GameObject fan = Obj("Fan", null, 0, 2, 0);
-			Look(fan);
-			Animation spin = Clips(fan, "Spin");
-			spin.wrapMode = WrapMode.Loop;
-			spin.Play("Spin");
-			Add<AnimationDelay>(fan, a => a.delay = 0.5f);
-			GameObject sign = Obj("Sign");
-			Clips(sign, "Blink");
-			Add<AnimationForcePlay>(sign);
-			GameObject fog = Obj("Fog", null, 50, 0, 5);
-			Look(fog);
-			Add<FollowObject>(fog);
-			Add<TurnOffObject>(Obj("FogLayer"));
-			Add<DeviceFilter>(Obj("TouchHint"), d => d.type = DeviceType.IPhonePlayer);
-			Add<DeviceFilter>(Obj("KeypadHint"), d => d.type = DeviceType.Android);
-			Add<AdjustAspectRatio>(Obj("Backdrop"));
-			Add<StayOnZ>(Obj("Crate", null, 2, 0, 3));
-			GameObject barrel = Obj("Barrel", null, 3, 0, 0);
-			Add<Rigidbody>(barrel); Add<RigidBodySleep>(barrel);
-			GameObject lift = Obj("Lift");
-			Add<ParentObject>(Obj("Rider"), p => p.Parent = lift.transform);
-			GameObject crab = Engine.MakePrefab(Obj("Crab"));
-			Add<LevelBucketController>(Obj("Bucket", null, 0, -50, 0), b => b.PreRenderObject = new[] { crab.transform });
-			GameObject speed = Obj("Speed");
-			Add<Speedometer>(speed, s => { s.PlayerObject = player; s.Display = Add<TextMesh>(speed); });
-			Add<PointBar>(Obj("Points"), b => { b.customBarBG = Style("PointsBG"); b.customBarFG = Style("PointsFG"); });
-			Add<HealthBar>(Obj("Health"), b => { b.barDisplay = 2; b.customBarBG = Style("HealthBG"); b.customBarFG = Style("HealthFG"); });
-		});
-	}
+	public EffectTests() { PlayerControl.Halfway = false; }
 
 	[Fact]
-	public void EveryEffectRunsAndShows()
+	public void EffectsShowOnTheTitleAndThroughLevel1_1()
 	{
 		Screen.width = 960; Screen.height = 540;
-		Build();
-		GameObject smoke = Find("Smoke"), sparks = Find("Sparks"), crab = Find("Crab(Clone)");
-		Assert.NotNull(crab);
-		Material water = Get<Renderer>("Water").material, board = Get<Renderer>("Board").materials[1];
-		Run(0.3f);
-		Vector2 w = water.mainTextureOffset, c = conveyer.mainTextureOffset;
-		Assert.NotEqual(Vector2.zero, w);
-		Assert.NotEqual(Vector2.zero, board.mainTextureOffset);
-		Assert.NotEqual(Vector2.zero, c);
-		Color lamp = Get<Renderer>("Lamp").material.color;
-		Quaternion gear = Find("Gear").transform.rotation;
-		float exhaust = Find("Exhaust").transform.localScale.x;
-		Assert.True(sparks.particleEmitter.emit && sparks.particleEmitter.particleCount > 0);
-		Assert.NotEqual(0.5f, Get<Animation>("Fan")["Spin"].normalizedTime);
-		Assert.True(Get<Animation>("Sign").IsPlaying("Blink"));
-		Run(0.3f);
-		Assert.False(sparks.particleEmitter.emit);
-		Run(0.5f);
-		Assert.NotEqual(w, water.mainTextureOffset);
-		Assert.NotEqual(c, conveyer.mainTextureOffset);
-		Assert.NotEqual(lamp, Get<Renderer>("Lamp").material.color);
-		Assert.NotEqual(gear, Find("Gear").transform.rotation);
-		Assert.NotEqual(exhaust, Find("Exhaust").transform.localScale.x);
-		Assert.True(smoke == null && sparks == null && crab == null);
-		
-
-		Find("Camera").transform.position = new Vector3(4, 2, -10);
-		Run(0.1f);
-		Assert.Equal(new Vector2(2, 1), Get<Renderer>("Glass").material.mainTextureOffset);
-		Assert.Equal(1.17f, Find("Backdrop").transform.localScale.x, 2);
-		Assert.Equal(0f, Find("Crate").transform.position.z);
-		Assert.Equal(new Vector3(3, 0, 0), Find("Barrel").transform.position);
-		Assert.Same(Find("Lift").transform, Find("Rider").transform.parent);
-		Assert.Equal("5", Get<TextMesh>("Speed").text);
-		Assert.Null(Find("TouchHint"));
-		Assert.Null(Find("KeypadHint"));
-		Assert.Null(Find("FogLayer"));
-		Assert.False(Get<Renderer>("Fog").enabled);
-		Assert.Contains("Group (20, 40, 0, 20)", GUI.Drawn);
-		Assert.Contains("Group (20, 40, 120, 20)", GUI.Drawn);
-		Assert.Contains("Box (20, 40, 60, 20) [HealthFG]", GUI.Drawn);
-		Assert.Empty(Errors);
-	}
-
-	[Fact]
-	public void CameraReflectionScrollFollowsTheCameraWherever()
-	{
-		Build();
-		Transform cam = Find("Camera").transform;
-		cam.position = new Vector3(13, 0, -10);
-		Run(1f);
-		Assert.Equal(new Vector2(0.5f, 0.5f), chrome.GetTextureOffset("_Reflect"));
-		cam.position = new Vector3(14.2f, 0, -10);
-		Run(1f);
-		Assert.Equal(0.1f, chrome.GetTextureOffset("_Reflect").x, 3);
-		Assert.Empty(Errors);
-	}
-
-	[Fact]
-	public void OutOfViewEffectsPauseAndTrailsGo()
-	{
-		Build();
-		Run(0.5f);
-		Find("Camera").transform.position = new Vector3(500, 0, -10);
-		Run(0.1f);
-		Assert.True(Find("Trail") == null);
-		Assert.False(Get<ScrollUVs>("Water").enabled);
-		Assert.False(Get<Rotate>("Gear").enabled);
-		Assert.False(Get<ParticleEmitter>("SteamEmitter").emit);
-		Assert.NotEqual(0.5f, Get<AnimationDelay>("Fan").delay);
-		Vector2 water = Get<Renderer>("Water").material.mainTextureOffset;
-		Run(0.5f);
-		Assert.Equal(water, Get<Renderer>("Water").material.mainTextureOffset);
-		Find("Camera").transform.position = new Vector3(0, 0, -10);
-		Run(0.1f);
-		Assert.True(Get<ScrollUVs>("Water").enabled && Get<Rotate>("Gear").enabled);
-		Assert.True(Get<ParticleEmitter>("SteamEmitter").emit);
-		Assert.Empty(Errors);
-	}
-
-	[Fact]
-	public void OnAndroidTheFogShowsAndFollowsTheCamera()
-	{
-		Application.platform = RuntimePlatform.Android;
-		Build();
-		Run(1f);
-		Assert.Null(Find("TouchHint"));
-		Assert.NotNull(Find("KeypadHint"));
-		Assert.NotNull(Find("FogLayer"));
-		Assert.True(Get<Renderer>("Fog").enabled);
-		Assert.True(Find("Fog").transform.position.x < -90);
-		Assert.NotEqual(0f, Get<Renderer>("Fog").material.mainTextureOffset.y);
-		Assert.Empty(Errors);
-	}
-
-	[Fact]
-	public void PointsFillTheBarAndAnEmptyHealthBarReloadsTheLevel()
-	{
 		Load("TitleMenu");
-		Build();
-		Find("Points").SendMessage("PointBarUpdate", 600f);
-		Find("Points").SendMessage("PointBarUpdate", 400f);
 		Run(0.1f);
-		Assert.Contains("Group (20, 40, 60, 20)", GUI.Drawn);
-		Assert.Contains(Debug.Logged, l => l.Contains("Finished Level!!!"));
-		Find("Health").SendMessage("HealthBarUpdate");
+		Assert.Equal(1.17f, Find("TitleWipe").transform.localScale.x, 2);
+		Assert.Null(Find("Highlight_Continue"));
+
+		PlayerPrefs.SetFloat("FogOn", 1);
+		Load("Level1-1");
+		Transform player = Find("Player").transform, cam = Camera.main.transform;
+		Assert.Equal(new[] { 0, 0.3, 0.6 }, Pipes.Select(p => System.Math.Round(p.animation["Sway"].normalizedTime, 3)));
+		Run(0.3f);
+		// The bucket's debris rests asleep where it was loaded.
+		Assert.Equal(-40f, Find("RobotoPart0(Clone)").transform.position.y);
+		Material[] exhaust = Find("Exhaust").renderer.materials;
+		Assert.NotEqual(Vector2.zero, exhaust[0].mainTextureOffset);
+		Assert.Equal(exhaust[0].mainTextureOffset, exhaust[1].mainTextureOffset);
+		Assert.Equal(1 + Mathf.PingPong(Time.time, 0.25f) * 0.5f, Find("ExhaustHover").transform.localScale.x, 3);
+		Assert.NotEqual(0f, Find("Sky").renderer.sharedMaterial.mainTextureOffset.x);
+		Assert.NotEqual(Vector2.zero, Find("HoverBoard").renderer.sharedMaterial.GetTextureOffset("_Reflect"));
+		Assert.NotEqual(Color.white, Find("EnergyBall").renderer.material.color);
+		Assert.True(Get<Renderer>("Fog").enabled && Find("FogParticles") != null);
+		Assert.Contains("Group (20, 40, 0, 20)", GUI.Drawn);
+		Assert.Equal(2, GUI.Drawn.Count(l => l == "Group (20, 65, 60, 20)"));
+		Quaternion valve = Pipes[0].transform.Find("Valve").rotation;
+
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => Clones("CollectFX") > 0, 2));
+		GameObject burst = Find("CollectFX(Clone)");
+		Assert.True(burst.particleEmitter.emit);
+		Assert.Equal(((int)player.rigidbody.velocity.magnitude).ToString(), Get<TextMesh>("Speedometer").text);
+		Assert.True(RunUntil(() => !Pipes[0].renderer.isVisible, 3));
+		Assert.True(burst == null && Clones("RobotoPart0") == 0);
+		// Out of view, the first pipe's flow, steam, valve and sway stop where they were.
+		Assert.False(Pipes[0].GetComponent<ScrollUVs>().enabled || Pipes[0].transform.Find("Steam").particleEmitter.emit);
+		Assert.NotEqual(valve, Pipes[0].transform.Find("Valve").rotation);
+		Assert.False(Pipes[0].transform.Find("Valve").GetComponent<Rotate>().enabled);
+		Assert.NotEqual(0f, Pipes[0].GetComponent<AnimationDelay>().delay);
+		Assert.InRange(Find("Fog").transform.position.x - cam.position.x, -5, 5);
+		Assert.InRange(Find("Roboto_Head").renderer.materials[0].mainTextureOffset.x - cam.position.x * 0.5f, -0.5f, 0.5f);
+
+		// A landing throws sparks that go once out of view; turned back, the robot stays on the play plane.
+		Input.Press(KeyCode.Space);
+		Run(0.2f);
+		Input.Release(KeyCode.Space);
+		Assert.True(RunUntil(() => Clones("SparkRB") > 0, 2));
+		Input.Release(KeyCode.RightArrow);
+		Input.Press(KeyCode.LeftArrow);
+		Assert.True(RunUntil(() => Clones("SparkRB") == 0, 3));
+		// Back in view, the first pipe works again.
+		Assert.True(RunUntil(() => Pipes[0].renderer.isVisible && Pipes[0].transform.Find("Valve").renderer.isVisible, 3));
+		Input.Release(KeyCode.LeftArrow);
+		Assert.True(Pipes[0].GetComponent<ScrollUVs>().enabled && Pipes[0].transform.Find("Steam").particleEmitter.emit && Pipes[0].transform.Find("Valve").GetComponent<Rotate>().enabled);
+		Assert.Equal(0f, player.position.z);
+
+		// Restarted at Level1-2's checkpoint, the robot rides into the pit: the death blast fades
+		// before LevelEnd, the debris flies.
+		PlayerControl.Halfway = true;
+		Load("Level1-2");
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => Clones("PlayerDeathFX") > 0, 3));
+		Vector3 part = Find("RobotoPart0(Clone)").transform.position;
+		Assert.True(RunUntil(() => Clones("PlayerDeathFX") == 0, 1.6f));
+		Assert.Equal("Level1-2", Application.loadedLevelName);
+		Assert.NotEqual(part, Find("RobotoPart0(Clone)").transform.position);
+		PlayerControl.Halfway = false;
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void UnchosenTheFogIsOffOnTheDesktopAndOnOnAndroid()
+	{
+		Load("Level1-1");
 		Run(0.1f);
-		Assert.NotNull(Find("Health"));
-		Find("Health").SendMessage("HealthBarUpdate");
+		Assert.False(Get<Renderer>("Fog").enabled || Find("FogParticles") != null);
+		Application.platform = RuntimePlatform.Android;
+		Load("Level1-1");
 		Run(0.1f);
-		Assert.Null(Find("Health"));
-		Assert.NotNull(Find("TitleWipe"));
+		Assert.True(Get<Renderer>("Fog").enabled && Find("FogParticles") != null);
 		Assert.Empty(Errors);
 	}
 }
