@@ -47,7 +47,7 @@ public static class Program
 				case "keypad": Keypad(int.Parse(w[1])); break;
 				case "background": Engine.SendToAll("OnApplicationPause", w[1] == "1"); break;
 				case "gui": shown = written = ""; break;
-				case "load": Engine.LoadLevelNow(w[1]); break;
+				case "load": Engine.LoadLevelNow(string.Join(" ", w.Skip(1))); break;
 				case "quit": return;
 				default: Console.WriteLine(Help); continue;
 			}
