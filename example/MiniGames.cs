@@ -61,9 +61,10 @@ public static partial class Scenes
 	/// <summary>Targets at gun height pop up and down; the range forces the bazooka (gun 4).</summary>
 	static void Level0_3()
 	{
-		MiniGame("LevelEnd_Range", 30).GunRange = true;
+		// The controller wakes before the player, so the player's Awake takes the range's gun.
 		GameObject score = Obj("GunRangeController", null, 10, 30);
 		Add<GunRangeController>(score, c => c.Display = Add<TextMesh>(score));
+		MiniGame("LevelEnd_Range", 30).GunRange = true;
 		Transform reveal = Prefab(Obj("RevealFX")), deathFX = Prefab(Obj("TargetDeathFX")), part = Piece("TargetPart");
 		for (int i = 0; i < 4; i++)
 		{

@@ -19,9 +19,7 @@ public class GunRangeController : MonoBehaviour
 	
 	public virtual void Start() 
 	{
-		// Runs after every Awake, so the player's gun is taken from the saved 4 whichever Awake ran
-		// first, and ChangeGun sees the range weapon.
-		PlayerControl.CurrentGun = PlayerPrefs.GetInt("CurrentGun");
+		// Runs after Awake has set CurrentGun to 4, so ChangeGun sees the range weapon.
 		LevelManager.player.SendMessage("ChangeGun");
 	}
 	
