@@ -1,7 +1,7 @@
 // The three boss levels, the last of each world (Level1-10, Level2-10, Level3-10): the robot rides
-// toward -x into an EndBossTrigger whose Command wakes the boss; the gate closes behind it, the
-// camera borders narrow, and the boss's clips send its attack steps as events until five shots at
-// its weak spot empty its energy bar.
+// off a ledge and toward -x into an EndBossTrigger whose Command wakes the boss; the gate closes
+// behind it, the camera borders narrow, and the boss's clips send its attack steps as events until
+// five shots at its weak spot empty its energy bar. The exit door stands past the arena.
 using UnityEngine;
 
 public static partial class Scenes
@@ -16,10 +16,11 @@ public static partial class Scenes
 		return a;
 	}
 
-	/// <summary>The level around a boss: player, settings, camera between the borders, pause, ground and kill zone; returns the camera.</summary>
-	static GameObject BossArena(float playerX, int right, int left)
+	/// <summary>The level around a boss: player on the ledge, settings, camera between the borders, pause, ground, kill zone
+	/// and the exit door past the arena; returns the camera.</summary>
+	static GameObject BossArena(float playerX, int right, int left, string levelToUnlock)
 	{
-		Player(playerX, 2);
+		Player(playerX, 14);
 		RunTimeScripts();
 		GameObject cam = LevelCamera(playerX, right, left);
 		PauseButton(cam.GetComponent<Camera>());
@@ -27,6 +28,7 @@ public static partial class Scenes
 		GameObject killZone = Obj("KillZone", null, -150, -60);
 		Box(killZone, 500, 10, 20, true);
 		Add<KillZone>(killZone);
+		ExitDoor(-305, 0, "LevelEnd", levelToUnlock);
 		return cam;
 	}
 
@@ -34,14 +36,22 @@ public static partial class Scenes
 	static void BossTrigger(GameObject boss, string command, float x)
 	{
 		GameObject go = Obj("EndBossTrigger", null, x, 5);
+		go.layer = PlayerOnlyLayer;
 		Box(go, 4, 10, 10, true);
 		Add<EndBossTrigger>(go, t => { t.EndBoss = boss; t.Command = command; });
 	}
 
-	/// <summary>The gate that closes behind the player.</summary>
+	/// <summary>The gate that closes behind the player: a wall under the end of the ledge (top at y 12) that the robot
+	/// starts on and rides off into the arena. From the ledge its shots fly over the boss's weak spot; a shot
+	/// bounced back out of the arena passes both.</summary>
 	static GameObject Gate(float x)
 	{
-		GameObject go = Obj("IntroDoor", null, x, 10);
+		GameObject ledge = Obj("Ledge", null, x + 32, 6);
+		ledge.layer = PlayerOnlyLayer;
+		Box(ledge, 60, 12, 20);
+		GameObject go = Obj("IntroDoor", null, x, 6);
+		go.layer = PlayerOnlyLayer;
+		Box(go, 4, 12, 20);
 		Look(go);
 		Clips(go, "GateClose1");
 		return go;
@@ -79,6 +89,7 @@ public static partial class Scenes
 		Add<Rigidbody>(cube);
 		Box(cube, 2, 2, 2);
 		GameObject trigger = Obj("EnergyCubeTrigger", cube);
+		trigger.layer = PlayerOnlyLayer;
 		Box(trigger, 3, 3, 3, true);
 		Renderer look = Look(trigger);
 		ParticleEmitter fx = Emitter("CollectFX", trigger);
@@ -129,7 +140,7 @@ public static partial class Scenes
 
 	static void Level1_10()
 	{
-		BossArena(-150, -320, 20);
+		BossArena(-150, -320, 20, "Level2-1");
 		GameObject gate = Gate(-185);
 		GameObject meter = BossMeter(out GameObject energy);
 
@@ -178,7 +189,7 @@ public static partial class Scenes
 
 	static void Level2_10()
 	{
-		BossArena(-180, -320, 20);
+		BossArena(-180, -320, 20, "Level3-1");
 		GameObject gate = Gate(-200);
 		GameObject meter = BossMeter(out GameObject energy);
 		Transform cube = EnergyCube();
@@ -211,7 +222,7 @@ public static partial class Scenes
 
 	static void Level3_10()
 	{
-		BossArena(-180, -320, 20);
+		BossArena(-180, -320, 20, "");
 		GameObject gate = Gate(-200);
 		GameObject meter = BossMeter(out GameObject energy);
 		Transform cube = EnergyCube();

@@ -49,6 +49,7 @@ public static partial class Scenes
 		if (wake)
 		{
 			GameObject trigger = Obj("EnemyAI_Trigger", enemy, 0, (wakeBottom + 8) / 2 - 2);
+			trigger.layer = PlayerOnlyLayer;
 			Box(trigger, 40, 8 - wakeBottom, 10, true);
 			Add<EnemyAI_Trigger>(trigger);
 		}

@@ -44,6 +44,7 @@ public static partial class Scenes
 	static GameObject Pickup(string name, GameObject parent, float x, float y, float h = 3)
 	{
 		GameObject go = Obj(name, parent, x, y, 0, "PickUp");
+		go.layer = PlayerOnlyLayer;
 		Look(go);
 		Box(go, 3, h, 4, true);
 		return go;
@@ -53,6 +54,7 @@ public static partial class Scenes
 	public static LevelLoadDoor ExitDoor(float x, float y, string levelToLoad, string levelToUnlock)
 	{
 		GameObject door = Obj("EndLevel", null, x, y + 4);
+		door.layer = PlayerOnlyLayer;
 		Box(door, 4, 8, 10, true);
 		Add<AudioSource>(door, a => { a.clip = Sound("DoorOpen"); a.playOnAwake = false; });
 		GameObject mesh = Obj("DoorMesh", door);
@@ -62,6 +64,7 @@ public static partial class Scenes
 		Look(lockMesh);
 		Clips(lockMesh, "LockOpen");
 		GameObject approach = Obj("LevelLoadDoorTrigger", door);
+		approach.layer = PlayerOnlyLayer;
 		Box(approach, 30, 10, 10, true);
 		Add<LevelLoadDoorTrigger>(approach);
 		return Add<LevelLoadDoor>(door, d => { d.LevelToLoad = levelToLoad; d.LevelToUnlock = levelToUnlock; d.DoorMesh = mesh; d.LockMesh = lockMesh; });
@@ -94,6 +97,7 @@ public static partial class Scenes
 		Add<AudioSource>(alarm, a => { a.clip = Sound("Alarm"); a.playOnAwake = false; });
 		// The trigger reaches from just above the ground, so only what rides in wakes the dozer.
 		GameObject wake = Obj("EnemyAI_Trigger", enemy, 0, 2);
+		wake.layer = PlayerOnlyLayer;
 		Box(wake, 60, 8, 10, true);
 		Add<EnemyAI_Trigger>(wake);
 		Add<EnemyAI_Dozer>(enemy, d =>
@@ -110,6 +114,7 @@ public static partial class Scenes
 	static void Halfway(float x)
 	{
 		GameObject halfway = Obj("HalfwayMarker", null, x, 5);
+		halfway.layer = PlayerOnlyLayer;
 		Box(halfway, 4, 10, 10, true);
 		Look(halfway);
 		Add<AudioSource>(halfway, a => { a.clip = Sound("Checkpoint"); a.playOnAwake = false; });

@@ -1,9 +1,10 @@
 // The second gameplay level, the one Level1-1's exit unlocks: the robot starts at x 0 and rides
 // toward -x past a camera node, a tutorial pop-up, each kind of pickup, the hazards (a sensor, a
 // shocking block, a wrecking ball, an explosion that a culling trigger wakes, the ramp lights),
-// the halfway marker and a pit over the kill zone, then the level's mechanics (trampoline, boost
-// ramp, gravity switch under a ceiling, conveyer, falling and cloud platforms, bullet and power-up
-// blocks, a door that opens when its dozer is gone, an animation trigger) to the exit door.
+// the halfway marker and a pit over the kill zone, then the level's mechanics (boost ramp,
+// trampoline, gravity switch under a ceiling, conveyer, falling and cloud platforms, bullet and
+// power-up blocks, a door that opens when its dozer is gone, an animation trigger) to the exit door.
+// Riding right, with a long jump over the hazards and one over the pit, meets each in turn.
 using UnityEngine;
 
 public static partial class Scenes
@@ -17,6 +18,7 @@ public static partial class Scenes
 		Look(body);
 		Add<AudioSource>(body, a => { a.clip = Sound(name + "Drop"); a.playOnAwake = false; });
 		GameObject trigger = Obj(child, body, 0, 1.1f);
+		trigger.layer = PlayerOnlyLayer;
 		Box(trigger, 2, 1, 2, true);
 		Renderer look = Look(trigger);
 		ParticleEmitter fx = Emitter("CollectFX", trigger);
@@ -41,6 +43,7 @@ public static partial class Scenes
 	static T Zone<T>(string name, float x, float y, float w, float h, System.Action<T> set = null) where T : Component
 	{
 		GameObject go = Obj(name, null, x, y);
+		go.layer = PlayerOnlyLayer;
 		Box(go, w, h, 10, true);
 		Add<AudioSource>(go, a => { a.clip = Sound(name); a.playOnAwake = false; });
 		return Add<T>(go, set);
@@ -50,14 +53,14 @@ public static partial class Scenes
 	{
 		RunTimeScripts();
 		GameObject player = Player(0, 2);
-		GameObject cam = LevelCamera(player.transform.position.x, -430, 20);
+		GameObject cam = LevelCamera(player.transform.position.x, -465, 20);
 		Add<BlackOverlayInGame>(cam, b => b.OverlayTexture = Tex("Black"));
 		Pause pause = PauseButton(cam.GetComponent<Camera>());
 
 		Box(Obj("Ground", null, -60, -5, 0, "Ground"), 180, 10, 20);
-		Box(Obj("Ground", null, -300, -5, 0, "Ground"), 240, 10, 20);
-		GameObject killZone = Obj("KillZone", null, -200, -60);
-		Box(killZone, 500, 10, 20, true);
+		Box(Obj("Ground", null, -325, -5, 0, "Ground"), 290, 10, 20);
+		GameObject killZone = Obj("KillZone", null, -225, -60);
+		Box(killZone, 550, 10, 20, true);
 		Add<KillZone>(killZone);
 
 		// A cut-scene robot spawned at its point, dressed in the saved suit.
@@ -128,39 +131,42 @@ public static partial class Scenes
 		// The checkpoint, then the pit over the kill zone (x -150 to -180).
 		Halfway(-140);
 
-		// Mechanics past the pit.
-		GameObject pad = Obj("Trampoline", null, -200, 0.5f);
-		Box(pad, 4, 1, 10);
-		Add<AudioSource>(pad, a => { a.clip = Sound("Boing"); a.playOnAwake = false; });
-		GameObject spring = Obj("TrampolineSpring", pad);
-		Clips(spring, "Bounce");
-		Add<Trampoline>(pad, t => { t.AnimatedObject = spring; t.TrampolineAmount = 400; });
-		GameObject ramp = Obj("BoostRamp", null, -220, 0.25f);
+		// Mechanics past the pit: the ramp's boost, then the trampoline throws the robot into the
+		// gravity switch. Under the ceiling the second zone only opens the latch again (GravityReverse),
+		// so the third one turns gravity back before the ceiling ends.
+		GameObject ramp = Obj("BoostRamp", null, -210, 0.25f);
 		GameObject boost = Obj("SuperJump", ramp);
 		Box(boost, 8, 0.5f, 10);
 		Add<AudioSource>(boost, a => { a.clip = Sound("Boost"); a.playOnAwake = false; });
 		Add<SuperJump>(boost, s => s.SuperJumpModifier = 30);
+		GameObject pad = Obj("Trampoline", null, -225, 0.25f);
+		Box(pad, 4, 0.5f, 10);
+		Add<AudioSource>(pad, a => { a.clip = Sound("Boing"); a.playOnAwake = false; });
+		GameObject spring = Obj("TrampolineSpring", pad);
+		Clips(spring, "Bounce");
+		Add<Trampoline>(pad, t => { t.AnimatedObject = spring; t.TrampolineAmount = 400; });
 		Zone<GravityReverse>("GravityUp", -240, 20, 2, 40);
-		Box(Obj("Ceiling", null, -250, 45), 40, 10, 20);
-		Zone<GravityReverse>("GravityDown", -262, 20, 2, 40, g => g.Up = false);
-		GameObject belt = Obj("Conveyer", null, -280, 0.25f);
+		Box(Obj("Ceiling", null, -262.5f, 45), 55, 10, 20);
+		Zone<GravityReverse>("GravityLatch", -255, 20, 2, 40, g => g.Up = false);
+		Zone<GravityReverse>("GravityDown", -280, 20, 2, 40, g => g.Up = false);
+		GameObject belt = Obj("Conveyer", null, -310, 0.25f);
 		Box(belt, 10, 0.5f, 10);
 		Add<Conveyer>(belt);
-		GameObject falling = Obj("FallingPlatform", null, -300, 10);
+		GameObject falling = Obj("FallingPlatform", null, -330, 10);
 		Box(falling, 8, 1, 10);
 		Add<Rigidbody>(falling, r => { r.drag = 10000; r.mass = 20; });
 		Add<FallingPlatform>(falling);
-		GameObject cloud = Obj("CloudPlatform", null, -315, 10);
+		GameObject cloud = Obj("CloudPlatform", null, -345, 10);
 		Box(cloud, 8, 1, 10);
 		Add<CloudPlatform>(cloud);
-		GameObject scenery = Add<CullingTrigger>(Obj("CullingTrigger", null, -325, 10)).gameObject;
+		GameObject scenery = Add<CullingTrigger>(Obj("CullingTrigger", null, -355, 10)).gameObject;
 		Box(scenery, 20, 20, 10, true);
 		Look(Obj("Scenery", scenery));
 		GameObject bullet = Obj("BlockBolt");
 		Add<Rigidbody>(bullet, r => r.useGravity = false);
 		Box(bullet, 1, 1, 1);
 		Transform bulletPrefab = Prefab(bullet);
-		GameObject bulletBlock = Block("BulletBlock", -335, 8);
+		GameObject bulletBlock = Block("BulletBlock", -365, 8);
 		Add<BulletBlock>(bulletBlock, b => { b.Projectile = bulletPrefab; b.type = BulletType.Double; b.VisualObject = bulletBlock.transform.Find("VisualBox"); b.HitSound = Sound("BlockHit"); });
 		Drop<PickUp_EnergyCube>("PickUpEnergy", "EnergyCube", "Objects/EnergyCube", (c, body, fx, look) => { c.parentObject = body; c.CollectFXEmitter = fx; c.CubeRenderer = look; c.points = 100; });
 		Drop<PickUp_Coin>("PickUpMegaRigidBody", "CoinMega", "Objects/CoinMega", (c, body, fx, look) => { c.parentObject = body; c.CollectFXEmitter = fx; c.CoinRenderer = look; c.points = 2000; c.amount = 50; c.lifetimeAmount = 4; });
@@ -169,18 +175,19 @@ public static partial class Scenes
 		for (int i = 0; i < powers.Length; i++)
 		{
 			PowerUpType power = powers[i];
-			Add<PowerUpBlock>(Block("PowerUpBlock" + power, -343 - 7 * i, 8), p => { p.type = power; p.HitSound = Sound("BlockHit"); p.OffMap = Tex("BlockOff"); });
+			Add<PowerUpBlock>(Block("PowerUpBlock" + power, -373 - 7 * i, 8), p => { p.type = power; p.HitSound = Sound("BlockHit"); p.OffMap = Tex("BlockOff"); });
 		}
-		GameObject dozer = Dozer(-390, 0);
-		GameObject gate = Obj("Gate", null, -400, 5);
+		// The dozer's wake trigger (60 wide) stays clear of the exit door.
+		GameObject dozer = Dozer(-420, 0);
+		GameObject gate = Obj("Gate", null, -430, 5);
 		Look(gate);
 		Add<AudioSource>(gate, a => { a.clip = Sound("GateOpen"); a.playOnAwake = false; });
 		Add<DoorTrigger>(gate, d => { d.Enemies = new[] { dozer }; d.DoorAnimation = Clips(gate, "GateOpen")["GateOpen"].clip; });
-		GameObject crane = Obj("Crane", null, -405, 40);
+		GameObject crane = Obj("Crane", null, -435, 40);
 		Clips(crane, "CraneDrop");
 		Add<AudioSource>(crane, a => { a.clip = Sound("Crane"); a.playOnAwake = false; });
-		Zone<AnimationTrigger>("AnimationTrigger", -405, 30, 4, 10, t => t.AnimatedObject = crane);
+		Zone<AnimationTrigger>("AnimationTrigger", -435, 30, 4, 10, t => t.AnimatedObject = crane);
 
-		ExitDoor(-415, 0, "LevelEnd", "Level1-3");
+		ExitDoor(-455, 0, "LevelEnd", "Level1-3");
 	}
 }

@@ -15,7 +15,8 @@ public static partial class Scenes
 		LevelManager manager = RunTimeScripts().GetComponent<LevelManager>();
 		manager.isLockScreen = true;
 		PauseButton(LevelCamera(player.transform.position.x, -15, -15).GetComponent<Camera>());
-		Box(Obj("Ground", null, 0, -5, 0, "Ground"), 20, 10, 20);
+		// The ground spans the borders the robot is held between (x -44.6 to 14.6).
+		Box(Obj("Ground", null, -15, -5, 0, "Ground"), 70, 10, 20);
 		GameObject timer = Obj("Timer", null, 0, 30);
 		Add<Timer>(timer, t => { t.Display = Add<TextMesh>(timer); t.countDownSeconds = seconds; t.LevelToLoad = results; });
 		return manager;
@@ -50,6 +51,7 @@ public static partial class Scenes
 		for (int i = 0; i < 3; i++)
 		{
 			GameObject ring = Obj("Ring", null, -20 - 8 * i, -101 - 30 * i);
+			ring.layer = TargetLayer;
 			Look(ring);
 			Add<Rigidbody>(ring);
 			Box(ring, 4, 4, 2, true);
@@ -69,6 +71,7 @@ public static partial class Scenes
 		for (int i = 0; i < 4; i++)
 		{
 			GameObject target = Obj("Target", null, -6 - 8 * i, 2.5f);
+			target.layer = TargetLayer;
 			Look(target);
 			Box(target, 2, 3, 4, true);
 			Add<AudioSource>(target, a => { a.clip = Sound("TargetHit"); a.playOnAwake = false; });

@@ -48,9 +48,11 @@ public static partial class Scenes
 		for (int i = 0; i < 5; i++)
 		{
 			GameObject shot = Obj("PlayerProjectile " + i, null, 0, 0, 0, "PlayerProjectile");
+			shot.layer = ShotLayer;
 			Look(shot);
 			Add<Rigidbody>(shot, r => r.useGravity = false);
-			Box(shot, 1, 1, 1);
+			// A shot bounces off what it hits until its fifth impact.
+			Box(shot, 1, 1, 1).material = new PhysicMaterial { bounciness = 1 };
 			Add<AudioSource>(shot, a => { a.clip = Sound("ShotHit", 0.3f); a.playOnAwake = false; });
 			ParticleEmitter death = Emitter("DeathFX", shot);
 			Add<ProjectilePlayer>(shot, p => { p.DeathFXEmitter = death; p.EnergyBallBullet = shot.renderer; });
@@ -59,8 +61,10 @@ public static partial class Scenes
 
 		// The robot: a box rigidbody whose hover push (15) just holds it against gravity (150).
 		GameObject player = Obj("Player", null, x, y, 0, "Player");
+		player.layer = PlayerLayer;
 		Add<Rigidbody>(player, r => r.mass = 0.1f);
-		Box(player, 3, 4, 4);
+		// Friction on the ground brings the robot to rest once the arrow key is let go.
+		Box(player, 3, 4, 4).material = new PhysicMaterial { dynamicFriction = 0.6f };
 		Add<AudioSource>(player, a => a.playOnAwake = false);
 		Obj("cameraTarget", player);
 		Add<Projector>(Obj("Shadow", player, 0, 0, 0));

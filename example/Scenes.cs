@@ -9,8 +9,14 @@ public static partial class Scenes
 	/// <summary>Registers every loader; the order is the build's level index.</summary>
 	public static void Register()
 	{
-		// The project's layer matrix: dropped coins do not meet each other.
+		// The project's layer matrix: dropped coins do not meet each other; the player's shots pass
+		// the robot and coins; pickups, doors, a boss's gate and the triggers the robot sets off
+		// meet the robot alone, and mini-game targets the shots alone.
 		Physics.IgnoreLayerCollision(CoinLayer, CoinLayer);
+		Physics.IgnoreLayerCollision(ShotLayer, PlayerLayer);
+		Physics.IgnoreLayerCollision(ShotLayer, CoinLayer);
+		MeetsOnly(PlayerOnlyLayer, PlayerLayer);
+		MeetsOnly(TargetLayer, ShotLayer);
 		Engine.AddScene("TitleMenu", TitleMenu);
 		Engine.AddScene("LevelSelect_W1", LevelSelect_W1);
 		Engine.AddScene("LevelSelect_W2", LevelSelect_W2);
@@ -38,7 +44,13 @@ public static partial class Scenes
 		Engine.AddScene("Level3-10", Level3_10);
 	}
 
-	public const int CoinLayer = 9;
+	public const int PlayerLayer = 8, CoinLayer = 9, TargetLayer = 10, PlayerOnlyLayer = 11, ShotLayer = 12;
+
+	/// <summary>Sets the layer matrix so that the layer meets the other one alone.</summary>
+	static void MeetsOnly(int layer, int other)
+	{
+		for (int l = 0; l < 32; l++) if (l != other) Physics.IgnoreLayerCollision(layer, l);
+	}
 
 	/// <summary>A scene object, optionally under a parent, at a local position, with a tag.</summary>
 	public static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, string tag = null)

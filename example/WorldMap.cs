@@ -16,6 +16,7 @@ public static partial class Scenes
 	{
 		// Both triggers stand clear of the ground (top at y 0) and of the next door's approach.
 		GameObject door = Obj(name, null, x, 5);
+		door.layer = PlayerOnlyLayer;
 		Box(door, 4, 8, 10, true);
 		GameObject mesh = Obj("DoorMesh", door);
 		Look(mesh);
@@ -23,6 +24,7 @@ public static partial class Scenes
 		GameObject lockMesh = Obj("LockMesh", door);
 		Look(lockMesh);
 		GameObject approach = Obj("LevelLoadDoorTrigger", door, 0, 0.5f);
+		approach.layer = PlayerOnlyLayer;
 		Box(approach, 16, 9, 10, true);
 		Add<LevelLoadDoorTrigger>(approach);
 		return Add<LevelLoadDoor>(door, d =>

@@ -11,24 +11,23 @@ public class BossTest : GameTest
 	static float Bar { get { return Find("EndBossEnergy").transform.localScale.x; } }
 	static SideScroll Scroll { get { return Camera.main.GetComponent<SideScroll>(); } }
 
-	/// <summary>On the phone: holds the thumbstick toward the boss until its trigger wakes it, then brakes and faces it again.</summary>
+	/// <summary>On the phone: holds the thumbstick toward the boss, off the ledge, until its trigger wakes it, then lets go and
+	/// comes to rest facing it.</summary>
 	static void RideIn()
 	{
 		Run(0.5f);
 		Rect stick = Get<GUITexture>("ThumbStick").GetScreenRect();
 		Input.Touches.Add(new Touch { fingerId = 0, position = new Vector2(stick.x + stick.width - 5, stick.y + stick.height / 2), phase = TouchPhase.Began });
 		Assert.True(RunUntil(() => LevelManager.EndBossLevel, 3));
-		Input.Touches[0] = new Touch { fingerId = 0, position = new Vector2(stick.x + 5, stick.y + stick.height / 2), phase = TouchPhase.Began };
-		Run(0.5f);
-		Input.Touches[0] = new Touch { fingerId = 0, position = new Vector2(stick.x + stick.width - 5, stick.y + stick.height / 2), phase = TouchPhase.Began };
-		Run(0.1f);
 		Input.Touches.Clear();
+		Assert.True(RunUntil(() => Find("Player").rigidbody.velocity.magnitude < 0.1f, 1));
 	}
 
-	/// <summary>Taps the fire pad from the ground and waits until the shot is gone (it stops where it hits and lives 5 s).</summary>
+	/// <summary>Taps the fire pad from the ground, once a hit's lock is over, and waits until the shot is gone (it bounces
+	/// back out of the arena).</summary>
 	static void Shoot()
 	{
-		Assert.True(RunUntil(() => PlayerControl.onGround, 3));
+		Assert.True(RunUntil(() => PlayerControl.onGround && !PlayerControl.PlayerHit, 3));
 		Rect fire = Get<GUITexture>("ActionTouchPad").GetScreenRect();
 		Input.Touches.Add(new Touch { fingerId = 1, position = new Vector2(fire.x + fire.width / 2, fire.y + fire.height / 2), phase = TouchPhase.Began });
 		Run(0.1f);

@@ -57,6 +57,8 @@ public class PlayTest : GameTest
 		Assert.True(cam.transform.position.x < camX - 10);
 		Assert.Equal(60, SideScroll.distance);
 		Input.Release(KeyCode.RightArrow);
+		// Friction on the ground brings the robot to rest.
+		Assert.True(RunUntil(() => Robot.rigidbody.velocity.magnitude < 0.1f, 1));
 		Ride(KeyCode.Space, 0.2f);
 		Assert.True(Robot.transform.position.y > 8);
 		Assert.True(RunUntil(() => PlayerControl.onGround, 3));
@@ -232,22 +234,22 @@ public class PlayTest : GameTest
 	[Fact]
 	public void TheLevelsMechanicsMoveTheRobot()
 	{
-		Start(-200, 8);
+		Start(-225, 8);
 		Assert.True(RunUntil(() => Robot.rigidbody.velocity.y > 40, 1));
 		Assert.True(Find("TrampolineSpring").animation.isPlaying);
-		Put(-222, 2.5f);
+		Put(-212, 2.5f);
 		Input.Press(KeyCode.RightArrow);
 		Assert.True(RunUntil(() => PlayerControl.SuperJumpSpeedModifier == 30, 0.5f));
 		Input.Release(KeyCode.RightArrow);
-		Put(-280, 2.5f);
+		Put(-310, 2.5f);
 		Run(0.5f);
 		Assert.True(Robot.rigidbody.velocity.x > 3);
-		Put(-300, 13);
+		Put(-330, 13);
 		Run(1f);
 		Assert.Equal(0f, Find("FallingPlatform").rigidbody.drag);
 		Assert.True(Find("FallingPlatform").transform.position.y < 5);
 		// The cloud lets the robot jump up through it and then holds it.
-		Put(-315);
+		Put(-345);
 		Ride(KeyCode.Space, 0.2f);
 		Run(1.5f);
 		Assert.True(PlayerControl.onGround);
@@ -266,42 +268,46 @@ public class PlayTest : GameTest
 		Assert.InRange(Robot.transform.position.y, 37, 39);
 		Ride(KeyCode.Space, 0.2f);
 		Assert.True(Robot.transform.position.y < 34);
-		// A second switch met while the first holds only opens the latch again.
-		Put(-262, 38);
+		// The second switch, met while the first holds, only opens the latch again; the third
+		// turns gravity back.
+		Put(-255, 38);
 		Run(0.2f);
-		Put(-270, 38);
+		Put(-265, 38);
 		Run(0.2f);
 		Assert.Equal(150f, Physics.gravity.y);
 		Assert.True(PlayerControl.CanSwitchGravity);
+		Put(-280, 38);
+		Run(0.1f);
+		Assert.Equal(-150f, Physics.gravity.y);
 		Assert.Empty(Errors);
 	}
 
 	[Fact]
 	public void BlocksTriggersAndTheDoorAnswerThePlayer()
 	{
-		Start(-325, 10);
+		Start(-355, 10);
 		Assert.True(Find("Scenery") != null);
-		Put(-300);
+		Put(-330);
 		Run(0.1f);
 		Assert.Null(Find("Scenery"));
 		// Jumping into the blocks from below.
-		Put(-335);
+		Put(-365);
 		Ride(KeyCode.Space, 0.3f);
 		Assert.Equal(2, Count("BlockBolt(Clone)"));
 		Run(1f);
 		// The power-up blocks throw out an energy cube, five bolts and a mega bolt, each
 		// collected where it lands.
 		int coins = PlayerControl.TotalCoins;
-		Put(-343);
+		Put(-373);
 		Ride(KeyCode.Space, 0.3f);
 		Assert.Equal(1, Count("PickUpEnergy(Clone)"));
 		Collect("PickUpEnergy(Clone)");
 		Assert.True(Energy > 4.5f);
-		Put(-350);
+		Put(-380);
 		Ride(KeyCode.Space, 0.3f);
 		Run(1.5f);
 		Assert.Equal(5, Count("PickUpRigidBody(Clone)") + PlayerControl.TotalCoins - coins);
-		Put(-357);
+		Put(-387);
 		Ride(KeyCode.Space, 0.3f);
 		coins = PlayerControl.TotalCoins;
 		Collect("PickUpMegaRigidBody(Clone)");
@@ -312,7 +318,7 @@ public class PlayTest : GameTest
 		Assert.True(RunUntil(() => Find("Dozer") == null, 3));
 		Run(0.1f);
 		Assert.True(Find("Gate").animation.IsPlaying("GateOpen"));
-		Put(-405, 30);
+		Put(-435, 30);
 		Run(0.1f);
 		Assert.True(Find("Crane").animation.isPlaying);
 		Assert.Null(Find("AnimationTrigger"));
@@ -442,7 +448,7 @@ public class PlayTest : GameTest
 		Assert.Equal(60f, LevelManager.levelTime);
 		Run(0.2f);
 		Assert.InRange(Camera.main.transform.position.x, -156f, -140f);
-		Put(-402);
+		Put(-451);
 		Input.Press(KeyCode.RightArrow);
 		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 3));
 		Assert.InRange(PlayerPrefs.GetFloat("Level1-2Time"), 60f, 62f);

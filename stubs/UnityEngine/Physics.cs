@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine's physics: colliders are boxes in world space (no rotation
 // dynamics); each fixed step moves the non-kinematic rigidbodies with gravity, sends trigger and
 // collision messages for overlapping pairs, and pushes a moving body out of a solid collider
-// along the axis of least overlap. Raycast tests the boxes. Not Unity.
+// the shortest way out along an axis, stopping its speed into the collider or turning it back by its
+// own collider's bounciness, and taking friction from its sliding speed. Raycast tests the boxes.
+// Not Unity.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -35,10 +37,17 @@ namespace UnityEngine
 		public void Sleep() { v = Vector3.zero; angularVelocity = Vector3.zero; sleeping = true; }
 	}
 
+	/// <summary>A collider's surface: how much of its speed a body keeps off a contact and how it slides.</summary>
+	public class PhysicMaterial : Object
+	{
+		public float dynamicFriction, bounciness;
+	}
+
 	public class Collider : Component
 	{
 		public bool enabled = true, isTrigger;
 		public Vector3 center;
+		public PhysicMaterial material;
 		public Rigidbody attachedRigidbody
 		{
 			get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; }
@@ -88,6 +97,7 @@ namespace UnityEngine
 		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 		static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
 		static Dictionary<(Collider, Collider), bool> touching = new Dictionary<(Collider, Collider), bool>();
+		static readonly PhysicMaterial Plain = new PhysicMaterial();
 
 		internal static void Reset() { gravity = new Vector3(0, -9.81f, 0); ignored.Clear(); ignoredLayers.Clear(); touching.Clear(); }
 		internal static void Forget(Component c)
@@ -139,13 +149,15 @@ namespace UnityEngine
 					now[key] = trigger;
 					string phase = was ? "Stay" : "Enter";
 					if (trigger) { messages.Add(() => { Notify(a, "OnTrigger" + phase, b); Notify(b, "OnTrigger" + phase, a); }); continue; }
-					int axis = overlap.x <= overlap.y && overlap.x <= overlap.z ? 0 : overlap.y <= overlap.z ? 1 : 2;
+					// The way out is the shortest push along an axis, also for a box inside the other.
+					Vector3 up = B.max - A.min, down = A.max - B.min, exit = Vector3.Min(up, down);
+					int axis = exit.x <= exit.y && exit.x <= exit.z ? 0 : exit.y <= exit.z ? 1 : 2;
 					Vector3 n = Vector3.zero;
-					n[axis] = A.center[axis] >= B.center[axis] ? 1f : -1f;
-					float depth = Mathf.Max(overlap[axis], 0f);
-					if (Dynamic(ra) && Dynamic(rb)) { Push(ra, n, depth * 0.5f); Push(rb, -n, depth * 0.5f); }
-					else if (Dynamic(ra)) Push(ra, n, depth);
-					else Push(rb, -n, depth);
+					n[axis] = up[axis] <= down[axis] ? 1f : -1f;
+					float depth = Mathf.Max(exit[axis], 0f);
+					if (Dynamic(ra) && Dynamic(rb)) { Push(ra, a, n, depth * 0.5f); Push(rb, b, -n, depth * 0.5f); }
+					else if (Dynamic(ra)) Push(ra, a, n, depth);
+					else Push(rb, b, -n, depth);
 					Vector3 point = (Vector3.Max(A.min, B.min) + Vector3.Min(A.max, B.max)) * 0.5f;
 					Vector3 rel = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
 					messages.Add(() =>
@@ -165,12 +177,20 @@ namespace UnityEngine
 			foreach (System.Action m in messages) m();
 		}
 
-		static void Push(Rigidbody r, Vector3 n, float depth)
+		/// <summary>Pushes the body out along n; its collider's material turns back and slows what ran into the contact.</summary>
+		static void Push(Rigidbody r, Collider own, Vector3 n, float depth)
 		{
 			r.transform.position += n * depth;
 			Vector3 v = r.velocity;
 			float into = Vector3.Dot(v, n);
-			if (into < 0f) r.velocity = v - n * into;
+			if (into >= 0f) return;
+			PhysicMaterial m = own.material ?? Plain;
+			// Friction takes from the sliding speed its share of the stopped speed, at most of what
+			// a step of gravity presses into the ground, so a landing does not stop the body dead.
+			Vector3 slide = v - n * into;
+			float speed = slide.magnitude;
+			if (speed > 0f) slide *= Mathf.Max(0f, speed - Mathf.Min(-into, gravity.magnitude * Time.fixedDeltaTime) * m.dynamicFriction) / speed;
+			r.velocity = slide - n * into * m.bounciness;
 		}
 
 		static Collision Hit(Collider self, Collider other, Vector3 point, Vector3 normal, Vector3 rel)
