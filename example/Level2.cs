@@ -63,10 +63,12 @@ public static partial class Scenes
 		Box(killZone, 550, 10, 20, true);
 		Add<KillZone>(killZone);
 
-		// A cut-scene robot spawned at its point, dressed in the saved suit.
+		// A cut-scene robot spawned at its point, dressed in the saved suit: its HoverBoard shares the
+		// robot's board material, which PlayerCinematic dresses whichever board it finds.
 		GameObject cinematic = Obj("RobotoCinematic");
 		Look(cinematic);
-		Add<PlayerCinematic>(cinematic, c => c.BodyTextures = new[] { Tex("CinematicSuit0"), Tex("CinematicSuit1"), Tex("CinematicSuit2") });
+		Look(Obj("HoverBoard", cinematic)).sharedMaterials = GameObject.Find("HoverBoard").renderer.sharedMaterials;
+		Add<PlayerCinematic>(cinematic, c => c.BodyTextures = player.GetComponent<PlayerControl>().BodyTextures);
 		Transform cinematicPrefab = Prefab(cinematic);
 		Add<PlayerSpawnPoint>(Obj("PlayerSpawnPoint", null, 10, 30), s => s.prefab = cinematicPrefab);
 
@@ -92,13 +94,14 @@ public static partial class Scenes
 			t.TutorialMaterial = Mat("TutorialHover"); t.fadeOutTexture = Tex("Fade"); t.customResume = Style("TutorialResume"); t.customActive = Style("TutorialActive");
 		});
 
-		// Pickups of each kind: a mega bolt, an energy ball, a gear and an energy cube, each under
-		// a parent as PickUp reads it, and a gear and an energy ball of their own scripts.
+		// Pickups of each kind: a mega bolt, an energy ball, a bonus gear (points only, so not named
+		// as LevelManager's counted gears) and an energy cube, each under a parent as PickUp reads it,
+		// and the level's counted gear and an energy ball of their own scripts.
 		GameObject collectFX = Prefab(Obj("CollectFX")).gameObject;
 		GameObject gearFX = Prefab(Obj("GearUpEffect")).gameObject;
 		GameObject pickups = Obj("PickUps");
 		PickUpType[] kinds = { PickUpType.MegaBolt, PickUpType.EnergyBall, PickUpType.Gear, PickUpType.Energy };
-		string[] names = { "MegaBolt", "PickUp", "Gear", "EnergyCube" };
+		string[] names = { "MegaBolt", "PickUp", "BonusGear", "EnergyCube" };
 		for (int i = 0; i < kinds.Length; i++)
 		{
 			GameObject go = Pickup(names[i], pickups, -30 - 4 * i, 2);

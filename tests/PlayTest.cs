@@ -48,7 +48,7 @@ public class PlayTest : GameTest
 	{
 		PlayerPrefs.SetInt("CurrentSuit", 2);
 		Start();
-		Assert.Equal("CinematicSuit2", Find("HoverBoard").renderer.sharedMaterials[0].mainTexture.name);
+		Assert.Equal("Suit2", Find("RobotoCinematic(Clone)").transform.Find("HoverBoard").renderer.sharedMaterials[0].mainTexture.name);
 		Assert.Equal(new Vector3(10, 30, 0), Find("RobotoCinematic(Clone)").transform.position);
 		Camera cam = Camera.main;
 		float camX = cam.transform.position.x;
@@ -166,11 +166,12 @@ public class PlayTest : GameTest
 		Assert.Equal(5f, Energy);
 		Assert.Equal(2f, LevelManager.EnergyCollected);
 		Assert.Equal(1, PlayerControl.TotalGears);
+		Assert.Equal(1f, LevelManager.LevelGears);
 		Assert.Equal(3200, PlayerControl.CurrentLevelPoints);
 		Run(0.5f);
 		Assert.Equal(50, PlayerControl.TotalCoins);
 		Assert.Equal("50", Get<TextMesh>("CoinCounter").text);
-		Assert.Equal(0, Count("MegaBolt") + Count("PickUp") + Count("Gear") + Count("EnergyCube") + Count("PickUpGear") + Count("EnergyBall"));
+		Assert.Equal(0, Count("MegaBolt") + Count("PickUp") + Count("BonusGear") + Count("EnergyCube") + Count("PickUpGear") + Count("EnergyBall"));
 		Assert.Empty(Errors);
 	}
 
