@@ -46,7 +46,11 @@ public static partial class Scenes
 		Add<SetWorldNumber>(settings, s => s.CurrentWorld = world);
 		GameObject cam = LevelCamera(player.transform.position.x, -200, 60);
 		PauseButton(cam.GetComponent<Camera>());
-		Box(Obj("Ground", null, -50, -5, 0, "Ground"), 260, 10, 20);
+		Box(Obj("Ground", null, -50, -5, 0, "Ground"), 290, 10, 20);
+		// Walls close the map at x 80 and -180, short of the ground's ends, up to a roof far above a
+		// hover, so a robot that rides up a wall stops under the roof and falls back onto the map.
+		foreach (float end in new[] { 82f, -182f }) Box(Obj("MapEnd", null, end, 60), 4, 130, 20);
+		Box(Obj("MapRoof", null, -50, 130), 268, 10, 20);
 
 		// A door a level, each with its medal, then the shop; above, a map button a level and the marker.
 		TextMesh label = Text("MapLabel", null, -15, 32);
