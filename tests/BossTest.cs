@@ -16,11 +16,17 @@ public class BossTest : GameTest
 	static void RideIn()
 	{
 		Run(0.5f);
-		Rect stick = Get<GUITexture>("ThumbStick").GetScreenRect();
-		Input.Touches.Add(new Touch { fingerId = 0, position = new Vector2(stick.x + stick.width - 5, stick.y + stick.height / 2), phase = TouchPhase.Began });
+		HoldStick();
 		Assert.True(RunUntil(() => LevelManager.EndBossLevel, 3));
 		Input.Touches.Clear();
 		Assert.True(RunUntil(() => Find("Player").rigidbody.velocity.magnitude < 0.1f, 1));
+	}
+
+	/// <summary>Holds the thumbstick toward the boss's side (-x).</summary>
+	static void HoldStick()
+	{
+		Rect stick = Get<GUITexture>("ThumbStick").GetScreenRect();
+		Input.Touches.Add(new Touch { fingerId = 0, position = new Vector2(stick.x + stick.width - 5, stick.y + stick.height / 2), phase = TouchPhase.Began });
 	}
 
 	/// <summary>Taps the fire pad from the ground, once a hit's lock is over, and waits until the shot is gone (it bounces
@@ -45,10 +51,14 @@ public class BossTest : GameTest
 	}
 
 	[Fact]
-	public void Boss1ClosesTheGateNarrowsTheCameraAndDiesOfFiveShotsUnlockingWorld2()
+	public void Boss1ClosesTheGateNarrowsTheCameraAndDiesOfFiveShotsUnlockingWorld2AndTheExitEndsTheLevel()
 	{
 		OnThePhone();
+		LevelLoadDoor.currentLevel = "Level1-10";
 		Load("Level1-10");
+		// From the ledge at the start, a shot flies over the sleeping boss's weak spot.
+		Shoot();
+		Assert.Equal(10f, Bar);
 		RideIn();
 		Assert.True(Find("IntroDoor").animation.IsPlaying("GateClose1"));
 		Assert.Equal(-197, Scroll.LeftBorder);
@@ -67,6 +77,12 @@ public class BossTest : GameTest
 		Assert.False(LevelManager.EndBossLevel);
 		Assert.Equal(20, Scroll.LeftBorder);
 		Assert.Equal(-320, Scroll.RightBorder);
+		// The shots' recoil left the robot inside the gate; the exit door past the arena ends the level.
+		Assert.True(Find("Player").transform.position.x < Find("IntroDoor").transform.position.x);
+		HoldStick();
+		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 6));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level2-1"));
+		Assert.Empty(Errors);
 	}
 
 	[Fact]

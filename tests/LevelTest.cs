@@ -59,6 +59,28 @@ public class LevelTest : GameTest
 	}
 
 	[Fact]
+	public void PlayerShotsPassThePickupsAndTheExitDoor()
+	{
+		PlayerControl.Halfway = false;
+		Load("Level1-1");
+		Run(0.5f);
+		Input.Press(KeyCode.Mouse0);
+		Run(0.1f);
+		Input.Release(KeyCode.Mouse0);
+		Run(1f);
+		Assert.NotNull(Find("EnergyBall"));
+		Assert.Equal(0, PlayerControl.TotalGears);
+		Find("Player").transform.position = new Vector3(-170, 2, 0);
+		Run(1f);
+		Input.Press(KeyCode.Mouse0);
+		Run(0.1f);
+		Input.Release(KeyCode.Mouse0);
+		Run(1f);
+		Assert.Equal("Level1-1", Application.loadedLevelName);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
 	public void ADroppedCoinCannotBeTakenInItsFirstHalfSecond()
 	{
 		PlayerControl.Halfway = false;

@@ -87,7 +87,10 @@ public class MiniGameTest : GameTest
 		Assert.InRange(points, 1, 4);
 		Assert.Equal(points.ToString(), Get<TextMesh>("GunRangeController").text);
 		Assert.True(target.transform.position.y < -90);
-		Run(2);
+		// The bazooka's kick leaves the robot on the ground, which spans the borders.
+		Run(0.5f);
+		Assert.Equal(2f, Find("Player").transform.position.y, 1);
+		Run(1.5f);
 		Assert.Equal("LevelEnd_Range", Application.loadedLevelName);
 		Assert.Equal(1, PlayerPrefs.GetInt("CurrentGun"));
 		Assert.Equal(points, PlayerPrefs.GetInt("RangeHit"));

@@ -71,6 +71,36 @@ public class PlayTest : GameTest
 	}
 
 	[Fact]
+	public void RidingRightWithJumpsPassesTheMechanicsToTheExit()
+	{
+		Start();
+		// Left alone, nothing ends the level.
+		Run(3f);
+		Assert.Equal("Level1-2", Application.loadedLevelName);
+		// A long jump over the hazards and one over the pit; the ramp boosts, the trampoline throws
+		// the robot into the gravity switch, it rides the ceiling and drops onto the conveyer; a
+		// jump onto the blocks, then six shots at the dozer, and on through the gate.
+		Input.Press(KeyCode.RightArrow);
+		Run(1.2f);
+		Ride(KeyCode.Space, 0.2f);
+		Run(1.76f);
+		Ride(KeyCode.Space, 0.2f);
+		Run(5.2f);
+		Assert.Equal(-150f, Physics.gravity.y);
+		Ride(KeyCode.Space, 0.12f);
+		Run(1.4f);
+		Input.Release(KeyCode.RightArrow);
+		for (int i = 0; i < 6; i++) { Input.Press(KeyCode.Mouse0); Engine.Frame(); Input.Release(KeyCode.Mouse0); Engine.Frame(31); }
+		Assert.Null(Find("Dozer"));
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 3));
+		Assert.Equal(1f, PlayerPrefs.GetFloat("GearsCollected"));
+		Assert.Equal(1f, PlayerPrefs.GetFloat("LevelGears"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level1-3"));
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
 	public void OnTheIPhoneThePadsRideAndJump()
 	{
 		Application.platform = RuntimePlatform.IPhonePlayer;
