@@ -16,6 +16,7 @@ public static partial class Scenes
 	{
 		// Both triggers stand clear of the ground (top at y 0) and of the next door's approach.
 		GameObject door = Obj(name, null, x, 5);
+		door.layer = PlayerOnlyLayer;
 		Box(door, 4, 8, 10, true);
 		GameObject mesh = Obj("DoorMesh", door);
 		Look(mesh);
@@ -23,6 +24,7 @@ public static partial class Scenes
 		GameObject lockMesh = Obj("LockMesh", door);
 		Look(lockMesh);
 		GameObject approach = Obj("LevelLoadDoorTrigger", door, 0, 0.5f);
+		approach.layer = PlayerOnlyLayer;
 		Box(approach, 16, 9, 10, true);
 		Add<LevelLoadDoorTrigger>(approach);
 		return Add<LevelLoadDoor>(door, d =>
@@ -46,7 +48,11 @@ public static partial class Scenes
 		Pause pause = PauseButton(cam.GetComponent<Camera>());
 		// The first map's tutorial, met on setting out; resuming it clears the Tutorial pref.
 		if (world == 1) Tutorial(pause, -8, 10, 4, "TutorialLevelSelect");
-		Box(Obj("Ground", null, -50, -5, 0, "Ground"), 260, 10, 20);
+		Box(Obj("Ground", null, -50, -5, 0, "Ground"), 290, 10, 20);
+		// Walls close the map at x 80 and -180, short of the ground's ends, up to a roof far above a
+		// hover, so a robot that rides up a wall stops under the roof and falls back onto the map.
+		foreach (float end in new[] { 82f, -182f }) Box(Obj("MapEnd", null, end, 60), 4, 130, 20);
+		Box(Obj("MapRoof", null, -50, 130), 268, 10, 20);
 
 		// A door a level, each with its medal, then the shop; above, a map button a level and the marker.
 		TextMesh label = Text("MapLabel", null, -15, 32);

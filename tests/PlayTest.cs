@@ -48,7 +48,7 @@ public class PlayTest : GameTest
 	{
 		PlayerPrefs.SetInt("CurrentSuit", 2);
 		Start();
-		Assert.Equal("CinematicSuit2", Find("HoverBoard").renderer.sharedMaterials[0].mainTexture.name);
+		Assert.Equal("Suit2", Find("RobotoCinematic(Clone)").transform.Find("HoverBoard").renderer.sharedMaterials[0].mainTexture.name);
 		Assert.Equal(new Vector3(10, 30, 0), Find("RobotoCinematic(Clone)").transform.position);
 		Camera cam = Camera.main;
 		float camX = cam.transform.position.x;
@@ -57,6 +57,8 @@ public class PlayTest : GameTest
 		Assert.True(cam.transform.position.x < camX - 10);
 		Assert.Equal(60, SideScroll.distance);
 		Input.Release(KeyCode.RightArrow);
+		// Friction on the ground brings the robot to rest.
+		Assert.True(RunUntil(() => Robot.rigidbody.velocity.magnitude < 0.1f, 1));
 		Ride(KeyCode.Space, 0.2f);
 		Assert.True(Robot.transform.position.y > 8);
 		Assert.True(RunUntil(() => PlayerControl.onGround, 3));
@@ -65,6 +67,36 @@ public class PlayTest : GameTest
 		Assert.Equal("EyesRight", PlayerControl.EyeTexture.name);
 		Assert.Equal(20f, cam.transform.position.x, 0);
 		Assert.InRange(Robot.transform.position.x, LevelManager.LeftBorder - 3, LevelManager.LeftBorder + 1);
+		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void RidingRightWithJumpsPassesTheMechanicsToTheExit()
+	{
+		Start();
+		// Left alone, nothing ends the level.
+		Run(3f);
+		Assert.Equal("Level1-2", Application.loadedLevelName);
+		// A long jump over the hazards and one over the pit; the ramp boosts, the trampoline throws
+		// the robot into the gravity switch, it rides the ceiling and drops onto the conveyer; a
+		// jump onto the blocks, then six shots at the dozer, and on through the gate.
+		Input.Press(KeyCode.RightArrow);
+		Run(1.2f);
+		Ride(KeyCode.Space, 0.2f);
+		Run(1.76f);
+		Ride(KeyCode.Space, 0.2f);
+		Run(5.2f);
+		Assert.Equal(-150f, Physics.gravity.y);
+		Ride(KeyCode.Space, 0.12f);
+		Run(1.4f);
+		Input.Release(KeyCode.RightArrow);
+		for (int i = 0; i < 6; i++) { Input.Press(KeyCode.Mouse0); Engine.Frame(); Input.Release(KeyCode.Mouse0); Engine.Frame(31); }
+		Assert.Null(Find("Dozer"));
+		Input.Press(KeyCode.RightArrow);
+		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 3));
+		Assert.Equal(1f, PlayerPrefs.GetFloat("GearsCollected"));
+		Assert.Equal(1f, PlayerPrefs.GetFloat("LevelGears"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level1-3"));
 		Assert.Empty(Errors);
 	}
 
@@ -163,11 +195,12 @@ public class PlayTest : GameTest
 		Assert.Equal(5f, Energy);
 		Assert.Equal(2f, LevelManager.EnergyCollected);
 		Assert.Equal(1, PlayerControl.TotalGears);
+		Assert.Equal(1f, LevelManager.LevelGears);
 		Assert.Equal(3200, PlayerControl.CurrentLevelPoints);
 		Run(0.5f);
 		Assert.Equal(50, PlayerControl.TotalCoins);
 		Assert.Equal("50", Get<TextMesh>("CoinCounter").text);
-		Assert.Equal(0, Count("MegaBolt") + Count("PickUp") + Count("Gear") + Count("EnergyCube") + Count("PickUpGear") + Count("EnergyBall"));
+		Assert.Equal(0, Count("MegaBolt") + Count("PickUp") + Count("BonusGear") + Count("EnergyCube") + Count("PickUpGear") + Count("EnergyBall"));
 		Assert.Empty(Errors);
 	}
 
@@ -231,22 +264,22 @@ public class PlayTest : GameTest
 	[Fact]
 	public void TheLevelsMechanicsMoveTheRobot()
 	{
-		Start(-200, 8);
+		Start(-225, 8);
 		Assert.True(RunUntil(() => Robot.rigidbody.velocity.y > 40, 1));
 		Assert.True(Find("TrampolineSpring").animation.isPlaying);
-		Put(-222, 2.5f);
+		Put(-212, 2.5f);
 		Input.Press(KeyCode.RightArrow);
 		Assert.True(RunUntil(() => PlayerControl.SuperJumpSpeedModifier == 30, 0.5f));
 		Input.Release(KeyCode.RightArrow);
-		Put(-280, 2.5f);
+		Put(-310, 2.5f);
 		Run(0.5f);
 		Assert.True(Robot.rigidbody.velocity.x > 3);
-		Put(-300, 13);
+		Put(-330, 13);
 		Run(1f);
 		Assert.Equal(0f, Find("FallingPlatform").rigidbody.drag);
 		Assert.True(Find("FallingPlatform").transform.position.y < 5);
 		// The cloud lets the robot jump up through it and then holds it.
-		Put(-315);
+		Put(-345);
 		Ride(KeyCode.Space, 0.2f);
 		Run(1.5f);
 		Assert.True(PlayerControl.onGround);
@@ -265,42 +298,46 @@ public class PlayTest : GameTest
 		Assert.InRange(Robot.transform.position.y, 37, 39);
 		Ride(KeyCode.Space, 0.2f);
 		Assert.True(Robot.transform.position.y < 34);
-		// A second switch met while the first holds only opens the latch again.
-		Put(-262, 38);
+		// The second switch, met while the first holds, only opens the latch again; the third
+		// turns gravity back.
+		Put(-255, 38);
 		Run(0.2f);
-		Put(-270, 38);
+		Put(-265, 38);
 		Run(0.2f);
 		Assert.Equal(150f, Physics.gravity.y);
 		Assert.True(PlayerControl.CanSwitchGravity);
+		Put(-280, 38);
+		Run(0.1f);
+		Assert.Equal(-150f, Physics.gravity.y);
 		Assert.Empty(Errors);
 	}
 
 	[Fact]
 	public void BlocksTriggersAndTheDoorAnswerThePlayer()
 	{
-		Start(-325, 10);
+		Start(-355, 10);
 		Assert.True(Find("Scenery") != null);
-		Put(-300);
+		Put(-330);
 		Run(0.1f);
 		Assert.Null(Find("Scenery"));
 		// Jumping into the blocks from below.
-		Put(-335);
+		Put(-365);
 		Ride(KeyCode.Space, 0.3f);
 		Assert.Equal(2, Count("BlockBolt(Clone)"));
 		Run(1f);
 		// The power-up blocks throw out an energy cube, five bolts and a mega bolt, each
 		// collected where it lands.
 		int coins = PlayerControl.TotalCoins;
-		Put(-343);
+		Put(-373);
 		Ride(KeyCode.Space, 0.3f);
 		Assert.Equal(1, Count("PickUpEnergy(Clone)"));
 		Collect("PickUpEnergy(Clone)");
 		Assert.True(Energy > 4.5f);
-		Put(-350);
+		Put(-380);
 		Ride(KeyCode.Space, 0.3f);
 		Run(1.5f);
 		Assert.Equal(5, Count("PickUpRigidBody(Clone)") + PlayerControl.TotalCoins - coins);
-		Put(-357);
+		Put(-387);
 		Ride(KeyCode.Space, 0.3f);
 		coins = PlayerControl.TotalCoins;
 		Collect("PickUpMegaRigidBody(Clone)");
@@ -311,7 +348,7 @@ public class PlayTest : GameTest
 		Assert.True(RunUntil(() => Find("Dozer") == null, 3));
 		Run(0.1f);
 		Assert.True(Find("Gate").animation.IsPlaying("GateOpen"));
-		Put(-405, 30);
+		Put(-435, 30);
 		Run(0.1f);
 		Assert.True(Find("Crane").animation.isPlaying);
 		Assert.Null(Find("AnimationTrigger"));
@@ -444,7 +481,7 @@ public class PlayTest : GameTest
 		Assert.Equal(60f, LevelManager.levelTime);
 		Run(0.2f);
 		Assert.InRange(Camera.main.transform.position.x, -156f, -140f);
-		Put(-402);
+		Put(-451);
 		Input.Press(KeyCode.RightArrow);
 		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 3));
 		Assert.InRange(PlayerPrefs.GetFloat("Level1-2Time"), 60f, 62f);
