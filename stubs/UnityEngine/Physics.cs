@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's physics: colliders are boxes in world space (no rotation
-// dynamics); each fixed step moves the non-kinematic rigidbodies with gravity, sends trigger and
+// dynamics); each fixed step moves the rigidbodies with gravity, sends trigger and
 // collision messages for overlapping pairs, and pushes a moving body out of a solid collider
 // the shortest way out along an axis, stopping its speed into the collider or turning it back by its
 // own collider's bounciness, and taking friction from its sliding speed. Raycast tests the boxes.
@@ -9,21 +9,21 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum ForceMode { Force = 0, Impulse = 1 }
 
 	public class Rigidbody : Component
 	{
 		Vector3 v;
 		public Vector3 angularVelocity;
 		public float mass = 1f, drag;
-		public bool useGravity = true, isKinematic;
+		public bool useGravity = true;
 		internal bool sleeping;
 		public Vector3 velocity { get { return v; } set { v = value; sleeping = false; } }
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			float scale = mode == ForceMode.Force ? Time.fixedDeltaTime / mass : mode == ForceMode.Impulse ? 1f / mass : mode == ForceMode.Acceleration ? Time.fixedDeltaTime : 1f;
+			float scale = mode == ForceMode.Force ? Time.fixedDeltaTime / mass : 1f / mass;
 			velocity = v + force * scale;
 		}
 		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force)); }
@@ -63,20 +63,16 @@ namespace UnityEngine
 		}
 	}
 	public class BoxCollider : Collider { public Vector3 size = Vector3.one; internal override Vector3 LocalSize { get { return size; } } }
-	public class SphereCollider : Collider { public float radius = 0.5f; internal override Vector3 LocalSize { get { return Vector3.one * radius * 2f; } } }
-	public class CapsuleCollider : Collider { public float radius = 0.5f, height = 2f; internal override Vector3 LocalSize { get { return new Vector3(radius * 2f, height, radius * 2f); } } }
-	public class MeshCollider : Collider { }
 
 	public struct ContactPoint
 	{
 		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
+		public Collider otherCollider;
 	}
 
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
@@ -116,13 +112,11 @@ namespace UnityEngine
 		/// <summary>The project's layer collision matrix, which the host sets: two layers that never meet.</summary>
 		public static void IgnoreLayerCollision(int a, int b) { ignoredLayers.Add((a, b)); ignoredLayers.Add((b, a)); }
 
-		static bool Dynamic(Rigidbody r) { return r != null && !r.isKinematic; }
-
 		internal static void Step(float dt)
 		{
 			foreach (Rigidbody r in Engine.Objects.ToArray().SelectMany(o => o.components.OfType<Rigidbody>().ToArray()))
 			{
-				if (!Engine.Live(r) || r.isKinematic || r.sleeping) continue;
+				if (!Engine.Live(r) || r.sleeping) continue;
 				Vector3 v = r.velocity;
 				if (r.useGravity) v += gravity * dt;
 				v *= 1f / (1f + r.drag * dt);
@@ -139,7 +133,6 @@ namespace UnityEngine
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 					if ((ra == null && rb == null) || ra == rb || ignored.Contains((a, b)) || ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer))) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
-					if (!trigger && !Dynamic(ra) && !Dynamic(rb)) continue;
 					Bounds A = a.bounds, B = b.bounds;
 					Vector3 overlap = Vector3.Min(A.max, B.max) - Vector3.Max(A.min, B.min);
 					float skin = trigger ? 0f : -0.01f;
@@ -155,15 +148,14 @@ namespace UnityEngine
 					Vector3 n = Vector3.zero;
 					n[axis] = up[axis] <= down[axis] ? 1f : -1f;
 					float depth = Mathf.Max(exit[axis], 0f);
-					if (Dynamic(ra) && Dynamic(rb)) { Push(ra, a, n, depth * 0.5f); Push(rb, b, -n, depth * 0.5f); }
-					else if (Dynamic(ra)) Push(ra, a, n, depth);
+					if (ra != null && rb != null) { Push(ra, a, n, depth * 0.5f); Push(rb, b, -n, depth * 0.5f); }
+					else if (ra != null) Push(ra, a, n, depth);
 					else Push(rb, b, -n, depth);
 					Vector3 point = (Vector3.Max(A.min, B.min) + Vector3.Min(A.max, B.max)) * 0.5f;
-					Vector3 rel = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
 					messages.Add(() =>
 					{
-						Notify(a, "OnCollision" + phase, Hit(a, b, point, n, rel));
-						Notify(b, "OnCollision" + phase, Hit(b, a, point, -n, -rel));
+						Notify(a, "OnCollision" + phase, Hit(b, point, n));
+						Notify(b, "OnCollision" + phase, Hit(a, point, -n));
 					});
 				}
 			foreach (var old in touching)
@@ -171,7 +163,7 @@ namespace UnityEngine
 				{
 					var (a, b) = old.Key;
 					if (old.Value) messages.Add(() => { Notify(a, "OnTriggerExit", b); Notify(b, "OnTriggerExit", a); });
-					else messages.Add(() => { Notify(a, "OnCollisionExit", Hit(a, b, Vector3.zero, Vector3.zero, Vector3.zero)); Notify(b, "OnCollisionExit", Hit(b, a, Vector3.zero, Vector3.zero, Vector3.zero)); });
+					else messages.Add(() => { Notify(a, "OnCollisionExit", Hit(b, Vector3.zero, Vector3.zero)); Notify(b, "OnCollisionExit", Hit(a, Vector3.zero, Vector3.zero)); });
 				}
 			touching = now;
 			foreach (System.Action m in messages) m();
@@ -193,9 +185,9 @@ namespace UnityEngine
 			r.velocity = slide - n * into * m.bounciness;
 		}
 
-		static Collision Hit(Collider self, Collider other, Vector3 point, Vector3 normal, Vector3 rel)
+		static Collision Hit(Collider other, Vector3 point, Vector3 normal)
 		{
-			return new Collision { collider = other, relativeVelocity = rel, contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = self, otherCollider = other } } };
+			return new Collision { collider = other, contacts = new[] { new ContactPoint { point = point, normal = normal, otherCollider = other } } };
 		}
 
 		/// <summary>Sends to the collider's object and, when it is another, to its rigidbody's object.</summary>
