@@ -74,9 +74,8 @@ public static partial class Scenes
 		GameObject go = Obj(name, boss, x, y);
 		Look(go);
 		Box(go, 10, 10, 10);
-		GameObject splash = Obj("HitSplash", endBoss3 ? go : null);
+		GameObject splash = Emitter("HitSplash", endBoss3 ? go : null).gameObject;
 		Look(splash);
-		Add<ParticleEmitter>(splash, e => e.emit = false);
 		Transform hitSplash = endBoss3 ? splash.transform : Prefab(splash);
 		Add<EndBossVulnerable>(go, v => { v.HitSplash = hitSplash; v.Energy = energy; v.RootObject = boss; v.EndBoss3 = endBoss3; });
 		return go;
@@ -85,37 +84,7 @@ public static partial class Scenes
 	/// <summary>An energy cube pickup prefab: a falling box with the trigger the player collects.</summary>
 	static Transform EnergyCube()
 	{
-		GameObject cube = Obj("EnergyCube");
-		Add<Rigidbody>(cube);
-		Box(cube, 2, 2, 2);
-		GameObject trigger = Obj("EnergyCubeTrigger", cube);
-		trigger.layer = PlayerOnlyLayer;
-		Box(trigger, 3, 3, 3, true);
-		Renderer look = Look(trigger);
-		ParticleEmitter fx = Emitter("CollectFX", trigger);
-		Add<PickUp_EnergyCube>(trigger, p => { p.parentObject = cube; p.CollectFXEmitter = fx; p.CubeRenderer = look; p.points = 50; });
-		return Prefab(cube);
-	}
-
-	/// <summary>A spark prefab: a falling piece whose trigger box pushes nothing.</summary>
-	static Transform Spark(string name)
-	{
-		GameObject go = Obj(name);
-		Look(go);
-		Add<Rigidbody>(go);
-		Box(go, 0.5f, 0.5f, 0.5f, true);
-		return Prefab(go);
-	}
-
-	/// <summary>An enemy shot prefab that hurts the player it hits.</summary>
-	static Transform Shot(string name, float damage)
-	{
-		GameObject go = Obj(name);
-		Look(go);
-		Add<Rigidbody>(go, r => r.useGravity = false);
-		Box(go, 1, 1, 1);
-		Add<Projectile>(go, p => { p.DamageAmount = damage; p.SparkFX = Spark(name + "Spark"); });
-		return Prefab(go);
+		return Drop<PickUp_EnergyCube>("EnergyCube", "EnergyCubeTrigger", null, (p, cube, fx, look) => { p.parentObject = cube; p.CollectFXEmitter = fx; p.CubeRenderer = look; p.points = 50; }).transform;
 	}
 
 	/// <summary>A boss turret under its holder "TurretHolder", firing BossShoot from its clip while the boss runs it.</summary>
@@ -132,7 +101,7 @@ public static partial class Scenes
 		Clip(turret, "TurretFire", 2, WrapMode.Loop, (1f, "BossShoot"));
 		Add<Turret>(turret, t =>
 		{
-			t.Boss = true; t.Root = holder; t.Projectile = Shot("TurretShot", 1); t.SparkFX = Spark("TurretSpark");
+			t.Boss = true; t.Root = holder; t.Projectile = Shot("TurretShot"); t.SparkFX = Piece("TurretSpark", null, true);
 			t.DeathFX = Prefab(Obj("TurretDeathFX")); t.DeathObject = new[] { Piece("TurretPart") }; t.PickUp = cube; t.HitSound = Sound("TurretHit");
 		});
 		return turret;
@@ -187,12 +156,18 @@ public static partial class Scenes
 		BossTrigger(boss, "TriggerCenter", -200);
 	}
 
+	/// <summary>The opening of the second and third boss levels: the arena, the gate, the meter, and the energy cube the boss hands out.</summary>
+	static Transform LaterBossArena(string levelToUnlock, out GameObject gate, out GameObject meter, out GameObject energy)
+	{
+		BossArena(-180, -320, 20, levelToUnlock);
+		gate = Gate(-200);
+		meter = BossMeter(out energy);
+		return EnergyCube();
+	}
+
 	static void Level2_10()
 	{
-		BossArena(-180, -320, 20, "Level3-1");
-		GameObject gate = Gate(-200);
-		GameObject meter = BossMeter(out GameObject energy);
-		Transform cube = EnergyCube();
+		Transform cube = LaterBossArena("Level3-1", out GameObject gate, out GameObject meter, out GameObject energy);
 
 		// The boss flies in with its own clips; its mesh's looping attack sends the eye laser, the
 		// huge laser and the energy drop through EndBoss2_Events.
@@ -209,7 +184,7 @@ public static partial class Scenes
 		Add<EndBoss2>(boss, b =>
 		{
 			b.VulnerableObject = weak; b.BossMesh = mesh; b.EnergyMeter = meter; b.Energy = energy; b.Turret = turrets; b.IntroDoor = gate;
-			b.Projectile = Shot("EyeLaser", 1); b.ProjectileHuge = Shot("HugeLaser", 3);
+			b.Projectile = Shot("EyeLaser"); b.ProjectileHuge = Shot("HugeLaser", damage: 3);
 			b.ProjectileStart = Obj("ProjectileStart", boss, 6, 3).transform; b.EyeStart = Obj("EyeStart", boss, 20, 3).transform;
 			b.EnergyCube = cube; b.EnergyCubeStart = Obj("EnergyCubeStart", boss, -15, 20).transform;
 			b.HitSplashEmitter = Emitter("HitSplashEmitter", boss, 0, 3); b.DeathFX = Prefab(Obj("EndBoss2DeathFX"));
@@ -222,10 +197,7 @@ public static partial class Scenes
 
 	static void Level3_10()
 	{
-		BossArena(-180, -320, 20, "");
-		GameObject gate = Gate(-200);
-		GameObject meter = BossMeter(out GameObject energy);
-		Transform cube = EnergyCube();
+		Transform cube = LaterBossArena("", out GameObject gate, out GameObject meter, out GameObject energy);
 
 		// The mesh's clips send their steps through EndBoss3_Events: the throw picks up junk and
 		// throws it, every third idle picks an attack, and each attack ends in the idle again.
@@ -257,7 +229,7 @@ public static partial class Scenes
 			Add<AudioSource>(b.RightClaw, a => { a.clip = Sound("Claw"); a.playOnAwake = false; });
 			Add<AudioSource>(b.LeftClaw, a => { a.clip = Sound("Claw"); a.playOnAwake = false; });
 			b.Junk = new[] { Piece("Junk0"), Piece("Junk1") }; b.JunkProxie = junk; b.JunkStart = Obj("JunkStart", boss, 0, 30).transform;
-			b.Projectile = Shot("EndBoss3Shot", 1); b.IntroDoor = gate; b.Laser = laser; b.LaserEnd = laserEnd;
+			b.Projectile = Shot("EndBoss3Shot"); b.IntroDoor = gate; b.Laser = laser; b.LaserEnd = laserEnd;
 			b.HitSplashRight = Emitter("HitSplashRight", b.RightClaw); b.HitSplashLeft = Emitter("HitSplashLeft", b.LeftClaw);
 			b.LaserFX = Emitter("LaserFX", laser); b.DeathFX = Emitter("DeathFX", boss);
 			b.EnergyCube = cube; b.EnergyCubeStart = Obj("EnergyCubeStart", boss, 40, 20).transform;

@@ -8,8 +8,9 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	/// <summary>An enemy shot: Projectile on a box rigidbody; a bomb falls and leaves the blast, a blast shot shakes where it hits.</summary>
-	public static Transform Shot(string name, bool bomb = false, bool blast = false, Transform blastFX = null)
+	/// <summary>An enemy shot: Projectile on a box rigidbody that takes damage from the player it hits; a bomb falls and
+	/// leaves the blast, a blast shot shakes where it hits.</summary>
+	public static Transform Shot(string name, bool bomb = false, bool blast = false, Transform blastFX = null, float damage = 1)
 	{
 		GameObject go = Obj(name);
 		go.layer = 17;
@@ -18,18 +19,18 @@ public static partial class Scenes
 		Box(go, 1, 1, 1);
 		return Prefab(Add<Projectile>(go, p =>
 		{
-			p.Bomb = bomb; p.Explosion = blast; p.lifeAmount = bomb ? 2 : 5; p.SparkFX = Piece(name + "Spark");
+			p.Bomb = bomb; p.Explosion = blast; p.lifeAmount = bomb ? 2 : 5; p.SparkFX = Piece(name + "Spark"); p.DamageAmount = damage;
 			p.BlastFX = blastFX ?? Prefab(Obj(name + "Blast"));
 		}).gameObject);
 	}
 
-	/// <summary>The blast a bomb leaves: an Explosion trigger that throws debris and shakes the camera.</summary>
-	public static Transform Blast()
+	/// <summary>A blast: an Explosion trigger that throws debris and shakes the camera.</summary>
+	public static GameObject Blast(GameObject parent = null, float x = 0, float y = 0)
 	{
-		GameObject go = Obj("Explosion");
-		Box(go, 6, 6, 6, true);
-		Add<Explosion>(go, e => { e.DeathObject = new[] { Piece("BlastPart") }; e.SparkFX = Piece("BlastSpark"); });
-		return Prefab(go);
+		GameObject go = Obj("Explosion", parent, x, y);
+		Box(go, 6, 6, 10, true);
+		Add<Explosion>(go, e => { e.DeathObject = new[] { Piece("BlastDebris") }; e.SparkFX = Piece("BlastSpark"); });
+		return go;
 	}
 
 	/// <summary>An enemy tagged Enemy standing at x, y, with the inspector values its script shares;
@@ -157,7 +158,7 @@ public static partial class Scenes
 		Transform spawned = Enemy<EnemyAI_Jumper>("SpawnedJumper", 0, 0, j => j.Speed = 20).transform;
 		Add<EnemySpawnPoint>(spawn, s => s.prefab = Prefab(spawned.gameObject));
 		Alien(-470);
-		Enemy<EnemyAI_Jumper>("Flyer", -520, 10, f => { f.Flyer = true; f.FlyingSound = Sound("Fly"); f.Projectile = Shot("Bomb", bomb: true, blastFX: Blast()); }, -6.4f);
+		Enemy<EnemyAI_Jumper>("Flyer", -520, 10, f => { f.Flyer = true; f.FlyingSound = Sound("Fly"); f.Projectile = Shot("Bomb", bomb: true, blastFX: Prefab(Blast())); }, -6.4f);
 		ExitDoor(-560, 0, "LevelEnd", "Level1-4");
 	}
 }

@@ -73,17 +73,11 @@ public static partial class Scenes
 	/// <summary>A dozer asleep on the ground until the player enters its trigger; it drops an "Objects/Coin".</summary>
 	public static GameObject Dozer(float x, float y)
 	{
-		GameObject coin = Obj("PickUpRigidBody");
-		Add<Rigidbody>(coin);
-		Box(coin, 1, 1, 1);
-		Add<AudioSource>(coin, a => { a.clip = Sound("CoinDrop"); a.playOnAwake = false; });
-		GameObject coinTrigger = Obj("Coin", coin, 0, 1.1f);
-		coin.layer = coinTrigger.layer = CoinLayer;
-		Box(coinTrigger, 2, 1, 2, true);
-		Renderer coinLook = Look(coinTrigger);
-		ParticleEmitter coinFX = Emitter("CollectFX", coinTrigger);
-		Add<PickUp_Coin>(coinTrigger, c => { c.parentObject = coin; c.CollectFXEmitter = coinFX; c.CoinRenderer = coinLook; c.points = 50; c.amount = 1; c.lifetimeAmount = 4; });
-		Prefab(coin, "Objects/Coin");
+		Drop<PickUp_Coin>("PickUpRigidBody", "Coin", "Objects/Coin", (c, coin, fx, look) =>
+		{
+			coin.layer = c.gameObject.layer = CoinLayer;
+			c.parentObject = coin; c.CollectFXEmitter = fx; c.CoinRenderer = look; c.points = 50; c.amount = 1; c.lifetimeAmount = 4;
+		});
 
 		GameObject enemy = Obj("Dozer", null, x, y + 2.5f, 0, "Enemy");
 		Add<Rigidbody>(enemy);

@@ -132,9 +132,7 @@ public static partial class Scenes
 		Clips(ball, "Swing");
 		Zone<WreckingBall>("WreckingBall", -95, 2, 3, 4, w => w.AnimatedObject = ball);
 		CullingTriggerNoExit culled = Zone<CullingTriggerNoExit>("CullingTriggerNoExit", -105, 5, 6, 10);
-		GameObject blast = Obj("Explosion", culled.gameObject, 2, -3);
-		Box(blast, 6, 6, 10, true);
-		Add<Explosion>(blast, e => { e.DeathObject = new[] { Piece("BlastDebris") }; e.SparkFX = Piece("BlastSpark"); });
+		Blast(culled.gameObject, 2, -3);
 		Look(Zone<SuperJumpLights>("SuperJumpLights", -125, 3, 10, 6).gameObject).sharedMaterial.SetColor("_TintColor", new Color(0.3f, 0.6f, 1f));
 
 		// The checkpoint, then the pit over the kill zone (x -150 to -180).

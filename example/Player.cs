@@ -19,13 +19,13 @@ public static partial class Scenes
 		return go.transform;
 	}
 
-	/// <summary>A loose physics piece (spark, debris) as a prefab.</summary>
-	public static Transform Piece(string name, string path = null)
+	/// <summary>A loose physics piece (spark, debris) as a prefab; a trigger piece pushes nothing.</summary>
+	public static Transform Piece(string name, string path = null, bool trigger = false)
 	{
 		GameObject go = Obj(name);
 		Look(go);
 		Add<Rigidbody>(go);
-		Box(go, 0.5f, 0.5f, 0.5f);
+		Box(go, 0.5f, 0.5f, 0.5f, trigger);
 		return Prefab(go, path);
 	}
 

@@ -164,7 +164,7 @@ public class EnemyTest : GameTest
 		Put(-510, 2);
 		Run(6.5f);
 		Assert.Equal(1, Count("Explosion(Clone)"));
-		Assert.True(Count("BlastPart(Clone)") > 0);
+		Assert.True(Count("BlastDebris(Clone)") > 0);
 		Assert.Empty(Errors);
 	}
 
