@@ -45,7 +45,6 @@ public class BossTest : GameTest
 	{
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		PlayerPrefs.SetInt("JoystickControls", 1);
-		PlayerControl.Halfway = false;
 		PlayerControl.PlayerHit = false;
 		OpenFeint.Unlocked.Clear();
 	}
@@ -139,7 +138,6 @@ public class BossTest : GameTest
 	[Fact]
 	public void Boss1AttacksFourTimesThenLiftsThePlatformWhichAHitBringsDown()
 	{
-		PlayerControl.Halfway = false;
 		PlayerControl.PlayerHit = false;
 		Load("Level1-10");
 		Run(0.1f);
@@ -198,7 +196,6 @@ public class BossTest : GameTest
 	[Fact]
 	public void Boss2AimsItsEyeLaserAtThePlayerFiresTheHugeLaserAheadAndDropsEnergy()
 	{
-		PlayerControl.Halfway = false;
 		Load("Level2-10");
 		Run(0.1f);
 		Find("EndBoss2").SendMessage("TriggerCenter");
@@ -214,7 +211,6 @@ public class BossTest : GameTest
 	[Fact]
 	public void EveryThirdIdleBoss3PicksClawsOrALaserAndItsThrowPicksUpJunkAndDropsEnergy()
 	{
-		PlayerControl.Halfway = false;
 		PlayerControl.PlayerHit = false;
 		UnityEngine.Random.seed = 7;
 		Load("Level3-10");

@@ -8,9 +8,6 @@ using Xunit;
 public class EffectTests : GameTest
 {
 	static GameObject[] Pipes { get { return Engine.Objects.Where(o => o.name == "SteamPipe").ToArray(); } }
-	static int Clones(string name) { return Engine.Objects.Count(o => o.name == name + "(Clone)"); }
-
-	public EffectTests() { PlayerControl.Halfway = false; }
 
 	[Fact]
 	public void EffectsShowOnTheTitleAndThroughLevel1_1()
@@ -41,12 +38,12 @@ public class EffectTests : GameTest
 		Quaternion valve = Pipes[0].transform.Find("Valve").rotation;
 
 		Input.Press(KeyCode.RightArrow);
-		Assert.True(RunUntil(() => Clones("CollectFX") > 0, 2));
+		Assert.True(RunUntil(() => Count("CollectFX(Clone)") > 0, 2));
 		GameObject burst = Find("CollectFX(Clone)");
 		Assert.True(burst.particleEmitter.emit);
 		Assert.Equal(((int)player.rigidbody.velocity.magnitude).ToString(), Get<TextMesh>("Speedometer").text);
 		Assert.True(RunUntil(() => !Pipes[0].renderer.isVisible, 3));
-		Assert.True(burst == null && Clones("RobotoPart0") == 0);
+		Assert.True(burst == null && Count("RobotoPart0(Clone)") == 0);
 		// Out of view, the first pipe's flow, steam, valve and sway stop where they were.
 		Assert.False(Pipes[0].GetComponent<ScrollUVs>().enabled || Pipes[0].transform.Find("Steam").particleEmitter.emit);
 		Assert.NotEqual(valve, Pipes[0].transform.Find("Valve").rotation);
@@ -59,10 +56,10 @@ public class EffectTests : GameTest
 		Input.Press(KeyCode.Space);
 		Run(0.2f);
 		Input.Release(KeyCode.Space);
-		Assert.True(RunUntil(() => Clones("SparkRB") > 0, 2));
+		Assert.True(RunUntil(() => Count("SparkRB(Clone)") > 0, 2));
 		Input.Release(KeyCode.RightArrow);
 		Input.Press(KeyCode.LeftArrow);
-		Assert.True(RunUntil(() => Clones("SparkRB") == 0, 3));
+		Assert.True(RunUntil(() => Count("SparkRB(Clone)") == 0, 3));
 		// Back in view, the first pipe works again.
 		Assert.True(RunUntil(() => Pipes[0].renderer.isVisible && Pipes[0].transform.Find("Valve").renderer.isVisible, 3));
 		Input.Release(KeyCode.LeftArrow);
@@ -74,12 +71,11 @@ public class EffectTests : GameTest
 		PlayerControl.Halfway = true;
 		Load("Level1-2");
 		Input.Press(KeyCode.RightArrow);
-		Assert.True(RunUntil(() => Clones("PlayerDeathFX") > 0, 3));
+		Assert.True(RunUntil(() => Count("PlayerDeathFX(Clone)") > 0, 3));
 		Vector3 part = Find("RobotoPart0(Clone)").transform.position;
-		Assert.True(RunUntil(() => Clones("PlayerDeathFX") == 0, 1.6f));
+		Assert.True(RunUntil(() => Count("PlayerDeathFX(Clone)") == 0, 1.6f));
 		Assert.Equal("Level1-2", Application.loadedLevelName);
 		Assert.NotEqual(part, Find("RobotoPart0(Clone)").transform.position);
-		PlayerControl.Halfway = false;
 		Assert.Empty(Errors);
 	}
 

@@ -8,19 +8,6 @@ using Xunit;
 
 public class EnemyTest : GameTest
 {
-	internal static GameObject Player { get { return Find("Player"); } }
-	static float Energy { get { return Find("PlayerEnergy").transform.localScale.x; } }
-	internal static int Count(string name) { return Engine.Objects.Count(g => g.name == name); }
-
-	internal static void Put(float x, float y)
-	{
-		// The camera follows at once, so the robot is not held inside the borders it left.
-		Camera.main.transform.position = new Vector3(x - 15, 10, 40);
-		Engine.Frame();
-		Player.transform.position = new Vector3(x, y, 0);
-		Player.rigidbody.velocity = Vector3.zero;
-	}
-
 	/// <summary>Drops the robot onto the object from above, leading it as it moves, and lets it bounce off.</summary>
 	static void Stomp(string name)
 	{
@@ -35,7 +22,7 @@ public class EnemyTest : GameTest
 	{
 		Bounds b = target.collider.bounds;
 		Put(b.max.x + 4.5f, b.center.y - 0.5f);
-		Player.transform.position += new Vector3(b.max.x + 1, b.center.y, 0) - Find("ProjectileTarget").transform.position;
+		Robot.transform.position += new Vector3(b.max.x + 1, b.center.y, 0) - Find("ProjectileTarget").transform.position;
 		Input.Press(KeyCode.Mouse0);
 		Run(0.04f);
 		Input.Release(KeyCode.Mouse0);
@@ -45,7 +32,6 @@ public class EnemyTest : GameTest
 	static void Start()
 	{
 		Random.seed = 3;
-		PlayerControl.Halfway = false;
 		Load("Level1-3");
 		Run(0.5f);
 	}
@@ -88,7 +74,7 @@ public class EnemyTest : GameTest
 		Stomp("Welder");
 		Assert.Equal(energy, Energy);
 		Assert.True(Find("Welder").transform.Find("EnemyHitSplash").particleEmitter.emit);
-		Assert.True(Player.rigidbody.velocity.y > 0);
+		Assert.True(Robot.rigidbody.velocity.y > 0);
 	}
 
 	[Fact]

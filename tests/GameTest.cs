@@ -16,6 +16,7 @@ public abstract class GameTest
 		Debug.Output = null;
 		Application.platform = RuntimePlatform.WindowsPlayer;
 		Screen.width = 480; Screen.height = 320;
+		PlayerControl.Halfway = false;
 		OpenFeint.hasUserApprovedFeint = OpenFeintFacade.SignedIn = true;
 		Scenes.Register();
 	}
@@ -30,6 +31,21 @@ public abstract class GameTest
 	}
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 	protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+	protected static GameObject Robot { get { return Find("Player"); } }
+	protected static float Energy { get { return Find("PlayerEnergy").transform.localScale.x; } }
+	protected static int Count(string name) { return Engine.Objects.Count(o => o.name == name); }
+	protected static bool Shown(string label) { return GUI.Drawn.Any(l => l.Contains(label)); }
+	protected static void Tap(KeyCode key, float seconds = 0.3f) { Input.Press(key); Run(0.1f); Input.Release(key); Run(seconds); }
+
+	/// <summary>Puts the robot down at rest at x, y, with the camera there, so it is not held inside the borders it left.</summary>
+	protected static void Put(float x, float y = 2)
+	{
+		Camera.main.transform.position = new Vector3(x - 15, 10, 40);
+		Engine.Frame();
+		Robot.transform.position = new Vector3(x, y, 0);
+		Robot.rigidbody.velocity = Vector3.zero;
+	}
+
 	protected static IEnumerable<string> Errors { get { return Debug.Logged.Where(l => l.StartsWith("Error") || l.StartsWith("Exception")); } }
 
 	/// <summary>Clicks the centre of the first button drawn last frame whose line holds the text, then runs a frame.</summary>

@@ -12,7 +12,6 @@ public class KeypadTest : GameTest
 		PlayerPrefs.SetInt("KeyPadVisible", 1);
 	}
 
-	static void Tap(KeyCode key, float seconds = 0.3f) { Input.Press(key); Run(0.1f); Input.Release(key); Run(seconds); }
 	static bool Lit(string button) { return Find("Highlight_" + button).renderer.enabled; }
 
 	[Fact]

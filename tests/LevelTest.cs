@@ -12,7 +12,6 @@ public class LevelTest : GameTest
 	[Fact]
 	public void RidingToTheExitCollectsEverythingSavesTheTimeAndLoadsLevelEnd()
 	{
-		PlayerControl.Halfway = false;
 		Load("Level1-1");
 		Assert.Equal(3f, LevelManager.LevelGears);
 		Assert.Equal(1f, LevelManager.LevelEnergy);
@@ -44,7 +43,6 @@ public class LevelTest : GameTest
 	[Fact]
 	public void PlayerShotsPassThePickupsAndTheExitDoor()
 	{
-		PlayerControl.Halfway = false;
 		Load("Level1-1");
 		Run(0.5f);
 		Input.Press(KeyCode.Mouse0);
@@ -66,7 +64,6 @@ public class LevelTest : GameTest
 	[Fact]
 	public void ADroppedCoinCannotBeTakenInItsFirstHalfSecond()
 	{
-		PlayerControl.Halfway = false;
 		Load("Level1-1");
 		Run(1f);
 		int coins = PlayerControl.TotalCoins;
@@ -88,7 +85,6 @@ public class LevelTest : GameTest
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		PlayerPrefs.SetInt("JoystickControls", 1);
 		PlayerPrefs.SetFloat("ButtonVisible", 0.5f);
-		PlayerControl.Halfway = false;
 		Load("Level1-1");
 		Run(0.5f);
 		Assert.Equal(1f, Get<GUITexture>("ThumbStickBG").color.a);

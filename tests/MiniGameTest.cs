@@ -26,7 +26,7 @@ public class MiniGameTest : GameTest
 		Assert.Equal(-25f, first.transform.position.x, 1);
 		// The lead crossed the larger-x border and came back in at the other side.
 		Assert.InRange(lead.transform.position.x, LevelManager.RightBorder + 10, -30);
-		Assert.True(Enumerable.Range(0, 400).Any(i => { Engine.Frame(); return EnemyTest.Count("InvaderShot(Clone)") > 0; }));
+		Assert.True(Enumerable.Range(0, 400).Any(i => { Engine.Frame(); return Count("InvaderShot(Clone)") > 0; }));
 		EnemyTest.FireAt(Lead);
 		// Each invader the shot hits on its way costs a point and speeds the rest up.
 		int kills = 30 - SpaceInvaders.Score;

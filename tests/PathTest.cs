@@ -15,11 +15,8 @@ public class PathTest : GameTest
 	public PathTest()
 	{
 		Engine.LevelLoading = loads.Add;
-		PlayerControl.Halfway = false;
 	}
 
-	static Transform Player { get { return Find("Player").transform; } }
-	static bool Shown(string label) { return GUI.Drawn.Any(l => l.Contains(label)); }
 
 	[Fact]
 	public void NewGameWritesTheStartingSaveAndLoadsTheFirstWorldMap()
@@ -46,15 +43,15 @@ public class PathTest : GameTest
 		PlayerPrefs.SetInt("Level1-1", 1);
 		Load("LevelSelect_W1");
 		Run(0.5f);
-		Player.position = new Vector3(-38, 2, 0);
+		Robot.transform.position = new Vector3(-38, 2, 0);
 		Input.Press(KeyCode.RightArrow);
-		Assert.True(RunUntil(() => Player.position.x < -56, 3));
+		Assert.True(RunUntil(() => Robot.transform.position.x < -56, 3));
 		Transform locked = Find("Door_Level1-2").transform;
 		Assert.True(locked.Find("LockMesh").renderer.enabled);
 		Assert.False(locked.Find("DoorMesh").animation.IsPlaying("DoorOpen"));
 		Assert.Equal("LevelSelect_W1", Application.loadedLevelName);
 
-		Player.position = new Vector3(-5, 2, 0);
+		Robot.transform.position = new Vector3(-5, 2, 0);
 		Assert.True(RunUntil(() => Application.loadedLevelName == "Level1-1", 3));
 		Assert.Equal(new[] { "LevelSelect_W1", "LevelSplash", "Level1-1" }, loads);
 		Assert.Equal("LEVEL 1-1", LevelLoadDoor.LevelToLoadName);
@@ -70,7 +67,7 @@ public class PathTest : GameTest
 		PlayerPrefs.SetInt("WorldMap", 1);
 		LevelLoadDoor.currentLevel = "Level1-1";
 		Load("Level1-1");
-		Player.position = new Vector3(-160, 2, 0);
+		Robot.transform.position = new Vector3(-160, 2, 0);
 		Run(1f);
 		Input.Press(KeyCode.RightArrow);
 		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd", 3));
@@ -105,7 +102,7 @@ public class PathTest : GameTest
 		Assert.True(Shown("Back"));
 		Load("Level1-2");
 		Input.Press(KeyCode.RightArrow);
-		Assert.True(RunUntil(() => Player.position.x < -30, 3));
+		Assert.True(RunUntil(() => Robot.transform.position.x < -30, 3));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.NotNull(Find("TutorialPopUp"));
 		Assert.Empty(Errors);

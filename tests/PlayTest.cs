@@ -8,28 +8,13 @@ using Xunit;
 
 public class PlayTest : GameTest
 {
-	static GameObject Robot { get { return Find("Player"); } }
-	static float Energy { get { return Find("PlayerEnergy").transform.localScale.x; } }
-	static int Count(string name) { return Engine.Objects.Count(o => o.name == name); }
-
 	/// <summary>Loads Level1-2 from its start, with the robot put down at x when given.</summary>
 	static void Start(float x = 0, float y = 2)
 	{
-		PlayerControl.Halfway = false;
 		PlayerControl.PlayerHit = false;
 		Load("Level1-2");
 		Run(0.2f);
-		if (x != 0) Put(x, y);
-	}
-
-	/// <summary>Puts the robot down at rest at x, y, with the camera and its borders there, and runs a moment.</summary>
-	static void Put(float x, float y = 2)
-	{
-		Robot.transform.position = new Vector3(x, y, 0);
-		Robot.rigidbody.velocity = Vector3.zero;
-		Camera.main.transform.position = new Vector3(x - 15, 10, 40);
-		LevelManager.LeftBorder = x + 30; LevelManager.RightBorder = x - 50;
-		Run(0.1f);
+		if (x != 0) { Put(x, y); Run(0.1f); }
 	}
 
 	/// <summary>Waits for a dropped pickup to come down and puts the robot on it, unless it fell on the robot.</summary>
@@ -334,10 +319,12 @@ public class PlayTest : GameTest
 		Collect("PickUpEnergy(Clone)");
 		Assert.True(Energy > 4.5f);
 		Put(-380);
+		Run(0.1f);
 		Ride(KeyCode.Space, 0.3f);
 		Run(1.5f);
 		Assert.Equal(5, Count("PickUpRigidBody(Clone)") + PlayerControl.TotalCoins - coins);
 		Put(-387);
+		Run(0.1f);
 		Ride(KeyCode.Space, 0.3f);
 		coins = PlayerControl.TotalCoins;
 		Collect("PickUpMegaRigidBody(Clone)");
@@ -412,7 +399,6 @@ public class PlayTest : GameTest
 		Assert.Empty(Errors);
 	}
 
-	static void Tap(KeyCode key) { Input.Press(key); Run(0.02f); Input.Release(key); Run(0.02f); }
 
 	[Fact]
 	public void PausePicksAWeaponResumesAndGoesToTheMap()

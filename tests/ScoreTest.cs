@@ -26,12 +26,10 @@ public class ScoreTest : GameTest
 	}
 
 	static string Text(string name) { return Get<TextMesh>(name).text; }
-	static bool Shown(string label) { return GUI.Drawn.Any(l => l.Contains(label)); }
 
 	/// <summary>Level1-1, whose RunTimeScripts' LevelManager the exit door calls.</summary>
 	static void LoadExitScene()
 	{
-		PlayerControl.Halfway = false;
 		Load("Level1-1");
 	}
 
