@@ -8,7 +8,7 @@ public class MenuTest : GameTest
 {
 	/// <summary>A blank stand-in for a level that another scene's loader builds.</summary>
 	static int Movies(string name) { return Debug.Logged.Count(l => l == "PlayMovie " + name); }
-	static Texture Shown(string name) { return Find(name).renderer.material.mainTexture; }
+	static Texture ShownTexture(string name) { return Find(name).renderer.material.mainTexture; }
 
 	[Fact]
 	public void NavButtonsOpenAScreenAndGoBackWithTheMusicWhereItWas()
@@ -76,15 +76,15 @@ public class MenuTest : GameTest
 		PlayerPrefs.SetFloat("MusicVolume", 0.8f);
 		Load("Options");
 		Run(0.1f);
-		Assert.Equal("IndicatorOff", Shown("MusicVolume_4").name);
+		Assert.Equal("IndicatorOff", ShownTexture("MusicVolume_4").name);
 		for (int i = 0; i < 2; i++) { Click("Button_MusicUp]"); Run(0.6f); }
 		Assert.Equal(1f, PlayerPrefs.GetFloat("MusicVolume"));
 		Assert.Equal(1f, Get<AudioSource>("Main Camera").volume);
-		Assert.Equal("IndicatorOn", Shown("MusicVolume_4").name);
+		Assert.Equal("IndicatorOn", ShownTexture("MusicVolume_4").name);
 		for (int i = 0; i < 6; i++) { Click("Button_MusicDown]"); Run(0.6f); }
 		Assert.Equal(0f, PlayerPrefs.GetFloat("MusicVolume"));
 		Assert.Equal(0f, Get<AudioSource>("Main Camera").volume);
-		Assert.Equal("IndicatorOff", Shown("MusicVolume_0").name);
+		Assert.Equal("IndicatorOff", ShownTexture("MusicVolume_0").name);
 	}
 
 	[Fact]
@@ -96,9 +96,9 @@ public class MenuTest : GameTest
 		foreach (string b in new[] { "ThumbstickUp", "CameraNear", "Fog", "Joystick", "Visible", "Link", "Quit", "Laser" }) Click("Button_" + b + "]");
 		Run(1.1f);
 		Assert.Equal(0.3f, PlayerPrefs.GetFloat("ThumbstickMovement"), 4);
-		Assert.Equal("IndicatorOn", Shown("ThumbstickMovement_2").name);
+		Assert.Equal("IndicatorOn", ShownTexture("ThumbstickMovement_2").name);
 		Assert.Equal(0.95f, PlayerPrefs.GetFloat("CameraDistance"), 4);
-		Assert.Equal("IndicatorOff", Shown("CameraDistance_2").name);
+		Assert.Equal("IndicatorOff", ShownTexture("CameraDistance_2").name);
 		Assert.Equal(1f, PlayerPrefs.GetFloat("FogOn"));
 		Assert.Equal(0, PlayerPrefs.GetInt("JoystickControls"));
 		Assert.Equal(0.5f, PlayerPrefs.GetFloat("ButtonVisible"));
@@ -111,9 +111,9 @@ public class MenuTest : GameTest
 		Assert.Equal(Find("Button_Laser").transform.position.x, Find("Indicator_Gun").transform.position.x);
 		Load("Options");
 		Run(0.1f);
-		Assert.Equal("Button_FogOn", Shown("Button_Fog").name);
-		Assert.Equal("Button_JoystickOff", Shown("Button_Joystick").name);
-		Assert.Equal("Button_VisibleOn", Shown("Button_Visible").name);
+		Assert.Equal("Button_FogOn", ShownTexture("Button_Fog").name);
+		Assert.Equal("Button_JoystickOff", ShownTexture("Button_Joystick").name);
+		Assert.Equal("Button_VisibleOn", ShownTexture("Button_Visible").name);
 		Assert.Equal(Find("Button_Laser").transform.position.x, Find("Indicator_Gun").transform.position.x);
 	}
 
@@ -125,10 +125,10 @@ public class MenuTest : GameTest
 		Run(0.1f);
 		Click("Button_MusicDown]");
 		Run(1.1f);
-		Assert.Equal("HowTo5", Shown("TutorialPage").name);
+		Assert.Equal("HowTo5", ShownTexture("TutorialPage").name);
 		Click("Button_MusicUp]");
 		Run(0.1f);
-		Assert.Equal("HowTo0", Shown("TutorialPage").name);
+		Assert.Equal("HowTo0", ShownTexture("TutorialPage").name);
 	}
 
 	[Fact]

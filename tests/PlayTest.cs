@@ -403,7 +403,6 @@ public class PlayTest : GameTest
 	[Fact]
 	public void PausePicksAWeaponResumesAndGoesToTheMap()
 	{
-		Engine.AddScene("LevelSelect_W1", () => { });
 		PlayerPrefs.SetInt("WorldMap", 1);
 		PlayerPrefs.SetInt("Shotgun", 1);
 		PlayerPrefs.SetFloat("MusicVolume", 0.5f);
