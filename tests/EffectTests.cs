@@ -1,4 +1,4 @@
-// The scene effects (job 33) where the example's scenes hold them: the title wipe and the keypad
+// The scene effects where the example's scenes hold them: the title wipe and the keypad
 // highlights on the title menu, the robot's own effects and Level1-1's on a ride with the options'
 // fog on, and the robot's death in Level1-2's pit.
 using System.Linq;
