@@ -67,7 +67,7 @@ public static class Program
 			TextMesh mesh = go.GetComponent<TextMesh>();
 			GUIText gui = go.GetComponent<GUIText>();
 			string text = mesh != null && (go.renderer == null || go.renderer.enabled) ? mesh.text : gui != null && gui.enabled ? gui.text : "";
-			if (text != "") yield return go.name + ": " + text.Replace("\n", "\\n");
+			if (!string.IsNullOrEmpty(text)) yield return go.name + ": " + text.Replace("\n", "\\n");
 		}
 	}
 
