@@ -93,16 +93,16 @@ public static partial class Scenes
 		Look(Obj("HoverBoard", board));
 		GameObject hover = Obj("Hover", board);
 		Add<AudioSource>(hover, a => { a.clip = Sound("Hover"); a.playOnAwake = false; a.loop = true; });
-		Look(Obj("ExhaustHover", hover)).enabled = false;
-		Add<ScaleExhaust>(hover.transform.Find("ExhaustHover").gameObject);
+		GameObject exhaustHover = Obj("ExhaustHover", hover);
+		Look(exhaustHover).enabled = false;
+		Add<ScaleExhaust>(exhaustHover);
 		// The exhaust scrolls its two flame layers; the chrome head's shell reflects the view.
 		Add<ScrollUVs_Player>(Look(Obj("Exhaust", board, 2, 0), 2).gameObject);
 		Add<TrailRenderer>(Obj("PlayerTrail", board)).sharedMaterial.SetColor("_TintColor", Color.black);
 		GameObject robot = Obj("Roboto3D", board, 0, 1.5f);
 		Clips(robot, "idle", "skateRight", "SkateHoldTip", "SkateLounge", "SkateHeadStand", "jumpRight", "JumpRightVar1", "JumpRightVar2",
 			"JumpRightVar3", "landRight", "Hit", "LookLeft", "LookRight", "ShootRight");
-		Look(Obj("Roboto_Head", robot, 0, 1.5f), 2);
-		Add<Reflection>(robot.transform.Find("Roboto_Head").gameObject);
+		Add<Reflection>(Look(Obj("Roboto_Head", robot, 0, 1.5f), 2).gameObject);
 		GameObject eyes = Obj("RobotoEyes", robot, 0, 1.5f);
 		Look(eyes, 2);
 		Clips(eyes, "BigEyes");

@@ -399,7 +399,6 @@ public class PlayTest : GameTest
 		Assert.Empty(Errors);
 	}
 
-
 	[Fact]
 	public void PausePicksAWeaponResumesAndGoesToTheMap()
 	{

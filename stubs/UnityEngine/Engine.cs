@@ -164,7 +164,7 @@ namespace UnityEngine
 			object result;
 			try { result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value }); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
-			if (result is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine, name);
+			if (result is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine);
 			return true;
 		}
 
@@ -176,9 +176,9 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- coroutines
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = owner, routine = routine, name = name };
+			var co = new Coroutine { owner = owner, routine = routine };
 			if (!owner.gameObject.activeInHierarchy) { co.done = true; return co; }
 			coroutines.Add(co);
 			Step(co);

@@ -181,7 +181,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 	}
 
-	public class Coroutine { internal IEnumerator routine; internal string name; internal MonoBehaviour owner; internal Coroutine waitingOn; internal float resumeAt; internal bool done; internal int frame; }
+	public class Coroutine { internal IEnumerator routine; internal MonoBehaviour owner; internal Coroutine waitingOn; internal float resumeAt; internal bool done; internal int frame; }
 	public class YieldInstruction { }
 	public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 }
