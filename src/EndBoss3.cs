@@ -201,7 +201,9 @@ public class EndBoss3 : MonoBehaviour
 		DeathFX.emit = true;
 		BossMesh.animation[AnimationName].speed = 0;
 		TurretsOff();
-		
+		// The animation stops below, so no StopLaser event would end a laser in progress.
+		Dead = true;
+		StopLaser();
 		
 		for ( var t = 0 ; t < Turret.Length; t ++ ){ if( Turret[t] != null ) Turret[t].SendMessage("KillEnemy"); }
 		BossMesh.animation.Stop();
@@ -326,9 +328,10 @@ public class EndBoss3 : MonoBehaviour
 		audio.clip = RaySound;
 		audio.loop = true;
 		audio.Play();
-		// LaserActive turns on 0.1 s late, so tracking and damage start just after the effects.
+		// LaserActive turns on 0.1 s late, so tracking and damage start just after the effects,
+		// and not at all once the boss has died.
 		yield return new WaitForSeconds(0.1f);
-		LaserActive = true;
+		LaserActive = !Dead;
 	}
 	
 	void StopLaser()

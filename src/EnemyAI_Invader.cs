@@ -12,6 +12,7 @@ private float RightBorder;
 private int ShootingCounter = 0;
 private int ShootingFrequency = 1000;
 private int CurrentFrequency = 0;
+private bool Dead = false;
 
 public void Start ()
 {
@@ -66,7 +67,10 @@ public void Update ()
 
 public void OnCollisionEnter ()
 {
-	// Any collision counts as a hit, costs one point and raises the shared speed by 1.5.
+	// Any collision counts as a hit, costs one point and raises the shared speed by 1.5. Destroy
+	// waits for the end of the frame, so a second contact before then counts for nothing.
+	if (Dead) return;
+	Dead = true;
 	SpaceInvaders.Score--;
 	SpaceInvaders.Speed += 1.5f;
 	Instantiate(DeathFX, transform.position, Quaternion.identity);

@@ -42,6 +42,17 @@ public class MiniGameTest : GameTest
 	}
 
 	[Fact]
+	public void TwoShotsMeetingOneInvaderInOneStepCountItOnce()
+	{
+		Start("Level0-1", 60);
+		Run(0.1f);
+		for (int i = 0; i < 2; i++) Object.Instantiate(Resources.Load("Objects/PlayerProjectile 0"), Lead.transform.position, Quaternion.identity);
+		Engine.Frame();
+		Assert.Equal(29, SpaceInvaders.Score);
+		Assert.Equal(29, Invaders.Length);
+	}
+
+	[Fact]
 	public void WhenTheTimerRunsOutTheResultsReadThisRunAtZero()
 	{
 		PlayerPrefs.SetFloat("levelTime", 600);
