@@ -75,7 +75,7 @@ public static partial class Scenes
 	{
 		Drop<PickUp_Coin>("PickUpRigidBody", "Coin", "Objects/Coin", (c, coin, fx, look) =>
 		{
-			coin.layer = c.gameObject.layer = CoinLayer;
+			coin.layer = CoinLayer;
 			c.parentObject = coin; c.CollectFXEmitter = fx; c.CoinRenderer = look; c.points = 50; c.amount = 1; c.lifetimeAmount = 4;
 		});
 

@@ -62,18 +62,22 @@ public class LevelTest : GameTest
 	}
 
 	[Fact]
-	public void ADroppedCoinCannotBeTakenInItsFirstHalfSecond()
+	public void ADroppedCoinIsTakenByTheRobotAloneAndNotInItsFirstHalfSecond()
 	{
 		Load("Level1-1");
 		Run(1f);
 		int coins = PlayerControl.TotalCoins;
 		Vector3 at = Find("Player").transform.position;
+		// A spark falls on a coin away from the robot and takes nothing.
+		UnityEngine.Object.Instantiate(Resources.Load("Objects/Coin"), new Vector3(at.x - 30, 0.5f, 0), Quaternion.identity);
+		UnityEngine.Object.Instantiate(Resources.Load("FX/SparkRB"), new Vector3(at.x - 30, 4, 0), Quaternion.identity);
 		UnityEngine.Object.Instantiate(Resources.Load("Objects/Coin"), new Vector3(at.x - 2, 0.5f, 0), Quaternion.identity);
 		Run(0.4f);
 		Assert.Equal(coins, PlayerControl.TotalCoins);
-		Assert.NotNull(Find("PickUpRigidBody(Clone)"));
+		Assert.Equal(2, Count("PickUpRigidBody(Clone)"));
 		Run(0.3f);
-		Assert.Null(Find("PickUpRigidBody(Clone)"));
+		Assert.Equal(1, Count("PickUpRigidBody(Clone)"));
+		Assert.Equal(coins, PlayerControl.TotalCoins);
 		// The first coin counts once the coin holder has slid in.
 		Run(0.6f);
 		Assert.Equal(coins + 1, PlayerControl.TotalCoins);

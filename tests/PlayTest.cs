@@ -323,6 +323,8 @@ public class PlayTest : GameTest
 		Ride(KeyCode.Space, 0.3f);
 		Run(1.5f);
 		Assert.Equal(5, Count("PickUpRigidBody(Clone)") + PlayerControl.TotalCoins - coins);
+		// The bolts left lying go once their lifetime is over.
+		Assert.True(RunUntil(() => Count("PickUpRigidBody(Clone)") == 0, 8));
 		Put(-387);
 		Run(0.1f);
 		Ride(KeyCode.Space, 0.3f);
