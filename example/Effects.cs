@@ -1,6 +1,6 @@
 // The scene effects a gameplay level holds beside its play: the fog that trails the camera when
-// the options turn fog on, the sky and the board's chrome that the level's managers scroll, steam
-// pipes that work only while in view, the energy ball's glow, the bolts' collect burst, the
+// the options turn fog on, the sky and the board's chrome that the level's managers scroll (the sky
+// goes under the camera at start), steam pipes that work only while in view, the energy ball's glow, the bolts' collect burst, the
 // bucket that loads the robot's debris ahead of play, and the speedometer and bars on screen.
 // The effects the robot carries (exhaust, chrome head, sparks, death blast, debris, the pin to
 // the play plane) come with Scenes.Player.
@@ -22,6 +22,8 @@ public static partial class Scenes
 		GameObject settings = GameObject.Find("RunTimeScripts");
 		GameObject sky = Obj("Sky", null, -100, 40, -200);
 		Add<ScrollUVsManager>(settings, m => { m.ScrollMaterial = Look(sky).sharedMaterials; m.scrollSpeedY = 0; });
+		// The sky stands apart from the level; at start it goes under the camera, so it stays behind the play.
+		Add<ParentObject>(sky, p => p.Parent = cam.transform);
 		Add<ScrollUVsCameraManager>(settings, m => m.ScrollMaterial = GameObject.Find("HoverBoard").renderer.sharedMaterials);
 
 		// Steam pipes along the level, swaying out of step; each flows, steams, sways and turns its valve only while in view.

@@ -30,6 +30,7 @@ public class EffectTests : GameTest
 		Assert.Equal(exhaust[0].mainTextureOffset, exhaust[1].mainTextureOffset);
 		Assert.Equal(1 + Mathf.PingPong(Time.time, 0.25f) * 0.5f, Find("ExhaustHover").transform.localScale.x, 3);
 		Assert.NotEqual(0f, Find("Sky").renderer.sharedMaterial.mainTextureOffset.x);
+		Assert.Same(cam, Find("Sky").transform.parent);
 		Assert.NotEqual(Vector2.zero, Find("HoverBoard").renderer.sharedMaterial.GetTextureOffset("_Reflect"));
 		Assert.NotEqual(Color.white, Find("EnergyBall").renderer.material.color);
 		Assert.True(Get<Renderer>("Fog").enabled && Find("FogParticles") != null);
