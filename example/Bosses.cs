@@ -1,7 +1,9 @@
 // The three boss levels, the last of each world (Level1-10, Level2-10, Level3-10): the robot rides
 // off a ledge and toward -x into an EndBossTrigger whose Command wakes the boss; the gate closes
 // behind it, the camera borders narrow, and the boss's clips send its attack steps as events until
-// five shots at its weak spot empty its energy bar. The exit door stands past the arena.
+// five shots at its weak spot empty its energy bar. The narrowed borders hold the robot, which stays
+// on screen, away from the gate and from the exit door past the arena, until the boss's death puts
+// the level's borders back.
 using UnityEngine;
 
 public static partial class Scenes
@@ -24,11 +26,11 @@ public static partial class Scenes
 		RunTimeScripts();
 		GameObject cam = LevelCamera(playerX, right, left);
 		PauseButton(cam.GetComponent<Camera>());
-		Box(Obj("Ground", null, -150, -5, 0, "Ground"), 400, 10, 20);
+		Box(Obj("Ground", null, -150, -5, 0, "Ground"), 440, 10, 20);
 		GameObject killZone = Obj("KillZone", null, -150, -60);
 		Box(killZone, 500, 10, 20, true);
 		Add<KillZone>(killZone);
-		ExitDoor(-305, 0, "LevelEnd", levelToUnlock);
+		ExitDoor(-350, 0, "LevelEnd", levelToUnlock);
 		return cam;
 	}
 
@@ -42,8 +44,8 @@ public static partial class Scenes
 	}
 
 	/// <summary>The gate that closes behind the player: a wall under the end of the ledge (top at y 12) that the robot
-	/// starts on and rides off into the arena. From the ledge its shots fly over the boss's weak spot; a shot
-	/// bounced back out of the arena passes both.</summary>
+	/// starts on and rides off into the arena, beyond where the fight's borders let the robot go, on a 16:9 screen too.
+	/// From the ledge its shots fly over the boss's weak spot; a shot bounced back out of the arena passes both.</summary>
 	static GameObject Gate(float x)
 	{
 		GameObject ledge = Obj("Ledge", null, x + 32, 6);
@@ -109,8 +111,8 @@ public static partial class Scenes
 
 	static void Level1_10()
 	{
-		BossArena(-150, -320, 20, "Level2-1");
-		GameObject gate = Gate(-185);
+		BossArena(-140, -340, 20, "Level2-1");
+		GameObject gate = Gate(-150);
 		GameObject meter = BossMeter(out GameObject energy);
 
 		// The boss holds its own clips: the intro breaks the I-beam and starts the music; each
@@ -159,8 +161,8 @@ public static partial class Scenes
 	/// <summary>The opening of the second and third boss levels: the arena, the gate, the meter, and the energy cube the boss hands out.</summary>
 	static Transform LaterBossArena(string levelToUnlock, out GameObject gate, out GameObject meter, out GameObject energy)
 	{
-		BossArena(-180, -320, 20, levelToUnlock);
-		gate = Gate(-200);
+		BossArena(-150, -340, 20, levelToUnlock);
+		gate = Gate(-163);
 		meter = BossMeter(out energy);
 		return EnergyCube();
 	}

@@ -75,7 +75,7 @@ public class BossTest : GameTest
 		Assert.Contains("1008182", OpenFeint.Unlocked);
 		Assert.False(LevelManager.EndBossLevel);
 		Assert.Equal(20, Scroll.LeftBorder);
-		Assert.Equal(-320, Scroll.RightBorder);
+		Assert.Equal(-340, Scroll.RightBorder);
 		// The shots' recoil left the robot inside the gate; the exit door past the arena ends the level.
 		Assert.True(Find("Player").transform.position.x < Find("IntroDoor").transform.position.x);
 		HoldStick();
@@ -115,7 +115,7 @@ public class BossTest : GameTest
 	}
 
 	[Fact]
-	public void Boss3SinksAtEachHitAndDiesOfFiveShots()
+	public void Boss3SinksAtEachHitAndDiesOfFiveShotsPuttingOutItsLaser()
 	{
 		OnThePhone();
 		PlayerPrefs.SetInt("TotalAttempts", 1);
@@ -124,7 +124,8 @@ public class BossTest : GameTest
 		Assert.Equal(-210, Scroll.LeftBorder);
 		for (int hit = 1; hit <= 5; hit++)
 		{
-			Assert.True(RunUntil(() => !EndBoss3.isHit, 6));
+			// The last shot lands while the boss's laser burns.
+			Assert.True(RunUntil(() => !EndBoss3.isHit && (hit < 5 || Find("LaserFX").particleEmitter.emit), 30));
 			Shoot();
 			if (hit < 5) Assert.Equal(10 - 2 * hit, Bar, 3);
 		}
@@ -133,6 +134,37 @@ public class BossTest : GameTest
 		Assert.Null(Find("TurretHolder"));
 		Assert.False(LevelManager.EndBossLevel);
 		Assert.Equal(new[] { "1008202", "1008222" }, OpenFeint.Unlocked.Where(a => a == "1008202" || a == "1008222"));
+		// The laser went out with the boss: the ride on to the exit door costs the robot nothing.
+		float energy = Energy;
+		HoldStick();
+		Assert.True(RunUntil(() => Application.loadedLevelName == "LevelEnd" || Energy < energy, 8));
+		Assert.Equal("LevelEnd", Application.loadedLevelName);
+	}
+
+	[Theory]
+	[InlineData("Level1-10")]
+	[InlineData("Level2-10")]
+	[InlineData("Level3-10")]
+	public void WhileTheBossLivesTheRobotCanNeitherReachTheExitDoorNorGetBackOverTheGate(string level)
+	{
+		PlayerControl.PlayerHit = false;
+		Load(level);
+		Run(0.4f);
+		// Ridden past the boss, then back at the gate, jumping all the while; its energy is kept up.
+		foreach (KeyCode key in new[] { KeyCode.RightArrow, KeyCode.LeftArrow })
+		{
+			Input.Press(key);
+			for (int i = 0; i < 500; i++)
+			{
+				if (i % 8 == 0) Input.Press(KeyCode.Space); else if (i % 8 == 4) Input.Release(KeyCode.Space);
+				Engine.Frame();
+				Find("PlayerEnergy").transform.localScale = new Vector3(4, 1, 1);
+			}
+			Input.Release(key);
+		}
+		Assert.Equal(level, Application.loadedLevelName);
+		Assert.True(LevelManager.EndBossLevel);
+		Assert.True(Robot.transform.position.x < Find("IntroDoor").transform.position.x);
 	}
 
 	[Fact]
