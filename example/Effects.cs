@@ -1,7 +1,8 @@
 // The scene effects a gameplay level holds beside its play: the fog that trails the camera when
 // the options turn fog on, the sky and the board's chrome that the level's managers scroll (the sky
-// goes under the camera at start), steam pipes that work only while in view, the energy ball's glow, the bolts' collect burst, the
-// bucket that loads the robot's debris ahead of play, and the speedometer and bars on screen.
+// goes under the camera at start), steam pipes that work only while in view, the energy ball's
+// glow, the bolts' collect burst, the bucket that loads the robot's debris ahead of play, and the
+// speedometer and bars on screen.
 // The effects the robot carries (exhaust, chrome head, sparks, death blast, debris, the pin to
 // the play plane) come with Scenes.Player.
 using UnityEngine;
