@@ -75,11 +75,15 @@ public class BulletBlock : MonoBehaviour
 						yield return new WaitForSeconds(0.3f);
 						isActive = true;
 						break;
-					// Unlike the other cases, Triple skips IgnoreCollision, so these projectiles
-					// can touch the block and each other.
 					case BulletType.Triple: makePowerUp1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
 						makePowerUp2 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
 						makePowerUp3 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
+						Physics.IgnoreCollision(((Component)makePowerUp1).collider, collider);
+						Physics.IgnoreCollision(((Component)makePowerUp2).collider, collider);
+						Physics.IgnoreCollision(((Component)makePowerUp3).collider, collider);
+						Physics.IgnoreCollision(((Component)makePowerUp1).collider, ((Component)makePowerUp2).collider);
+						Physics.IgnoreCollision(((Component)makePowerUp1).collider, ((Component)makePowerUp3).collider);
+						Physics.IgnoreCollision(((Component)makePowerUp2).collider, ((Component)makePowerUp3).collider);
 						((Component)makePowerUp1).rigidbody.velocity = newAngle* projectileSpeed;
 						((Component)makePowerUp2).rigidbody.velocity = Vector3.Project(newAngle, angle1)* projectileSpeed;
 						((Component)makePowerUp3).rigidbody.velocity = Vector3.Project(newAngle, angle2)* projectileSpeed;

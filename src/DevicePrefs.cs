@@ -317,7 +317,7 @@ public class DevicePrefs : MonoBehaviour
 		{
 			if (LevelEndScreen)
 			{
-				if (Input.GetKeyUp(KeyCode.Return) || Input.GetButton("Jump"))
+				if (Input.GetKeyUp(KeyCode.Return) || Input.GetButtonUp("Jump"))
 				{
 					LevelEndTryAgain.SendMessage("KeyPadEntry");
 				}
@@ -381,7 +381,7 @@ public class DevicePrefs : MonoBehaviour
 			}
 			else if (ShopScreen)
 			{
-				if (Input.GetKeyUp(KeyCode.Return) || Input.GetButton("Jump"))
+				if (Input.GetKeyUp(KeyCode.Return) || Input.GetButtonUp("Jump"))
 				{
 					LevelEndNext.SendMessage("KeyPadEntry");
 				}

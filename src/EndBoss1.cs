@@ -164,9 +164,8 @@ public class EndBoss1 : MonoBehaviour {
         int _temp = PlayerPrefs.GetInt("TotalEnemiesDestroyed");
         ++_temp;
         PlayerPrefs.SetInt("TotalEnemiesDestroyed", _temp);
-        // RunTimeScripts is set in Start only when that object exists; without it this call
-        // throws.
-        RunTimeScripts.SendMessage("EnemyAchievements");
+        // RunTimeScripts is set in Start only when that object exists.
+        if (RunTimeScripts != null) RunTimeScripts.SendMessage("EnemyAchievements");
         BossMesh.animation.CrossFade("EndBoss1_Death_copy", 0.2f);
         Dead = true;
         if (!PlatformDown) PlatformObject.animation.Play("EndBoss1_Platform2");

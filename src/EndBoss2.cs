@@ -143,9 +143,8 @@ public class EndBoss2 : MonoBehaviour
 		var TotalEnemiesKilled = PlayerPrefs.GetInt("TotalEnemiesDestroyed");
 		TotalEnemiesKilled ++;
 		PlayerPrefs.SetInt("TotalEnemiesDestroyed", TotalEnemiesKilled);
-		// RunTimeScripts is only assigned when that object exists at Start; if it does not, this
-		// call throws and the rest of the death sequence is skipped.
-		RunTimeScripts.SendMessage("EnemyAchievements");
+		// RunTimeScripts is only assigned when that object exists at Start.
+		if (RunTimeScripts != null) RunTimeScripts.SendMessage("EnemyAchievements");
 		PlayerPrefs.SetInt("HasShield", 1);
 		PlayerPrefs.SetInt("ShieldTutorial", 1);
 		audio.PlayOneShot(DeathSound);

@@ -348,7 +348,7 @@ public class EnemyAI : MonoBehaviour
 			if(collision.gameObject.tag == "Player")
 			{
 				//Check for strong vertical value 
-				if(contact.normal.y * gravityDirection < 0.7f * gravityDirection)
+				if(contact.normal.y * gravityDirection < -0.7f)
 				{
 				audio.PlayOneShot(HitSound);
 				(collision.gameObject.GetComponent(typeof(PlayerControl)) as PlayerControl).StartCoroutine((collision.gameObject.GetComponent(typeof(PlayerControl)) as PlayerControl).PlayerStomp());

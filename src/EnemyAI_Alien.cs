@@ -37,7 +37,7 @@ public class EnemyAI_Alien : MonoBehaviour
 		
 		void Start () 
 		{				
-			// RunTimeScripts stays null if absent; BossDead relies on it being set.
+			// RunTimeScripts stays null if absent; BossDead then skips the achievement check.
 			if(GameObject.Find("RunTimeScripts") != null)
 			{
 				RunTimeScripts = GameObject.Find("RunTimeScripts");
@@ -100,7 +100,7 @@ public class EnemyAI_Alien : MonoBehaviour
 			int totalEnemiesDestroyed = PlayerPrefs.GetInt("TotalEnemiesDestroyed");
 			totalEnemiesDestroyed++;
 			PlayerPrefs.SetInt("TotalEnemiesDestroyed",totalEnemiesDestroyed);
-			RunTimeScripts.SendMessage("EnemyAchievements");
+			if(RunTimeScripts != null) RunTimeScripts.SendMessage("EnemyAchievements");
 			audio.PlayOneShot(DeathSound);
 			Instantiate(DeathFX,VulnerableObject.transform.position, Quaternion.identity);
 			for(int n = 0; n<DeathObject.Length; n++)

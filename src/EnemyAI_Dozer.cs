@@ -323,7 +323,7 @@ public class EnemyAI_Dozer : MonoBehaviour
 		// and stops driving.
 		if(Mathf.Abs(contact.normal.y) > 0.9f && collision.gameObject.CompareTag("Ground"))
 		{
-			if(contact.normal.y < 0 && EnemyTransform.localEulerAngles.z < 1 && EnemyTransform.localEulerAngles.z > -1) UpsideDown = true;
+			if(contact.normal.y < 0 && (EnemyTransform.localEulerAngles.z < 1 || EnemyTransform.localEulerAngles.z > 359)) UpsideDown = true;
 			
 			if(contact.normal.y > 0 && EnemyTransform.localEulerAngles.z < 181 && EnemyTransform.localEulerAngles.z > 179) UpsideDown = true;
 		}

@@ -98,8 +98,8 @@ public class EnemyAI_Jumper : MonoBehaviour
         if (Flyer)
             StartingY = transform.position.y;
 
-        // RunTimeScripts stays null when no such object exists, and KillEnemy sends a message to
-        // it unconditionally.
+        // RunTimeScripts stays null when no such object exists, and KillEnemy then skips its
+        // message.
         if (GameObject.Find("RunTimeScripts") != null)
             RunTimeScripts = GameObject.Find("RunTimeScripts");
     }
@@ -352,7 +352,7 @@ public class EnemyAI_Jumper : MonoBehaviour
         TotalEnemiesKilled++;
         PlayerPrefs.SetInt("TotalEnemiesDestroyed", TotalEnemiesKilled);
 
-        RunTimeScripts.SendMessage("EnemyAchievements");
+        if (RunTimeScripts != null) RunTimeScripts.SendMessage("EnemyAchievements");
 
 
         Vector3 Pos = EnemyTransform.position;

@@ -328,8 +328,8 @@ public class EnemyAI_Officer : MonoBehaviour {
 			ChangeInterval = Mathf.RoundToInt(50 + Random.Range(-10, 10));
 			BlinkCounter = 0;
 			
-			// On recovery it fires at once in the direction it last faced.
-			Shoot();
+			// On recovery a shooter fires at once in the direction it last faced.
+			if (Shooter) Shoot();
 		}
 	}
 
@@ -342,8 +342,8 @@ public class EnemyAI_Officer : MonoBehaviour {
 		PlayerPref = PlayerPref + 1;
 		PlayerPrefs.SetInt("TotalEnemiesDestroyed", PlayerPref);
 
-		// This throws if no object named RunTimeScripts was found in Awake.
-		RunTimeScripts.SendMessage("EnemyAchievements");
+		// Skipped if no object named RunTimeScripts was found in Awake.
+		if (RunTimeScripts != null) RunTimeScripts.SendMessage("EnemyAchievements");
 
 		Vector3 ZLock = EnemyTransform.position;
 		
@@ -385,7 +385,7 @@ public class EnemyAI_Officer : MonoBehaviour {
 		// A flat ground contact with the wrong tilt for that side marks the enemy as flipped.
 		if ((Mathf.Abs(contact.normal.y) > .9f) && (collision.gameObject.CompareTag("Ground"))) {
 			if (contact.normal.y < 0) {
-				if (this.EnemyTransform.localEulerAngles.z < 1 && this.EnemyTransform.localEulerAngles.z > -1)
+				if (this.EnemyTransform.localEulerAngles.z < 1 || this.EnemyTransform.localEulerAngles.z > 359)
 					UpsideDown = true;
 			}
 			if (contact.normal.y > 0) {

@@ -292,7 +292,7 @@ public class EnemyAI_Welder : MonoBehaviour {
 			int TempEnemiesDestroyed = PlayerPrefs.GetInt("TotalEnemiesDestroyed");
 			TempEnemiesDestroyed++;
 			PlayerPrefs.SetInt("TotalEnemiesDestroyed", TempEnemiesDestroyed);
-			RunTimeScripts.SendMessage("EnemyAchievements");		
+			if (RunTimeScripts != null) RunTimeScripts.SendMessage("EnemyAchievements");		
 			Vector3 spawnPosition = EnemyTransform.position;
 			for (int i = 0 ; i < PickUpAmout ; i++) 
 			{
@@ -332,7 +332,7 @@ public class EnemyAI_Welder : MonoBehaviour {
 				// A flat ground contact whose normal sign does not match the body's roll (z near 0
 				// or near 180) marks the enemy UpsideDown.
 				if (contact.normal.y < 0)
-					if (EnemyTransform.localEulerAngles.z > -1	&& EnemyTransform.localEulerAngles.z < 1)UpsideDown = true;
+					if (EnemyTransform.localEulerAngles.z > 359	|| EnemyTransform.localEulerAngles.z < 1)UpsideDown = true;
 				if (contact.normal.y > 0)
 					if (EnemyTransform.localEulerAngles.z > 179	&& EnemyTransform.localEulerAngles.z < 181)	UpsideDown = true;
 			}

@@ -27,7 +27,7 @@ public class FacialAnimation : MonoBehaviour {
 	{
 		renderer.sharedMaterials[materialID].mainTexture = textures[index];
 		Face = GameObject.Find("Roboto_Head");
-		if (!useGlobal)
+		if (!useGlobal && Face != null)
 		{
 			if (RandomFace)
 			{
@@ -81,7 +81,7 @@ public class FacialAnimation : MonoBehaviour {
 	
 	public void OnApplicationQuit ()
 	{
-		Face.renderer.sharedMaterials[1].mainTexture = faceTexture;
-		renderer.sharedMaterials[1].mainTexture = texture;
+		if (Face != null) Face.renderer.sharedMaterials[1].mainTexture = faceTexture;
+		renderer.sharedMaterials[materialID].mainTexture = texture;
 	}
 }

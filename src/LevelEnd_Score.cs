@@ -97,12 +97,11 @@ public class LevelEnd_Score : MonoBehaviour
 		guiTimeMinTextMeshBest.text = PlayerPrefs.GetString("displayTimeMinBest");
 		guiTimeSecTextMeshBest.text = PlayerPrefs.GetString("displayTimeSecBest");
 		
-		// Each stat is a percentage truncated to an int, e.g. 7 of 9 energy gives 77. If the level
-		// total is 0 the float division gives NaN or infinity, and the int cast of that is not a
-		// meaningful percentage.
-		levelEnergy = (int)((PlayerPrefs.GetFloat("EnergyCollected") / PlayerPrefs.GetFloat("LevelEnergy")) * 100);
-		levelEnemies = (int)((PlayerPrefs.GetFloat("EnemiesKilled") / PlayerPrefs.GetFloat("LevelEnemies")) * 100);
-		levelGears = (int)((PlayerPrefs.GetFloat("GearsCollected") / PlayerPrefs.GetFloat("LevelGears")) * 100);
+		// Each stat is a percentage truncated to an int, e.g. 7 of 9 energy gives 77. A level total
+		// of 0 counts as 1, so a level without any gives 0%.
+		levelEnergy = (int)((PlayerPrefs.GetFloat("EnergyCollected") / Mathf.Max(PlayerPrefs.GetFloat("LevelEnergy"), 1)) * 100);
+		levelEnemies = (int)((PlayerPrefs.GetFloat("EnemiesKilled") / Mathf.Max(PlayerPrefs.GetFloat("LevelEnemies"), 1)) * 100);
+		levelGears = (int)((PlayerPrefs.GetFloat("GearsCollected") / Mathf.Max(PlayerPrefs.GetFloat("LevelGears"), 1)) * 100);
 		// The time bonus falls by one point per second of level time and goes negative after 15000
 		// seconds.
 		int timeBonus = (int)(15000 - (PlayerPrefs.GetFloat("levelTime")));
@@ -112,8 +111,7 @@ public class LevelEnd_Score : MonoBehaviour
 		levelScore = (levelEnergy * 82) + (levelEnemies * 117) + (levelGears * 31) + timeBonus;
 		
 		// The running total is saved before the tally shows it, so leaving the screen early still
-		// keeps the points. The gear bonuses added later to levelScore are not part of this saved
-		// total.
+		// keeps the points. The gear bonuses are added to it when the gears tally ends.
 		TotalTally = PlayerPrefs.GetInt("PlayerPoints");
 		
 		newPlayerScore = TotalTally + levelScore;
@@ -240,10 +238,9 @@ public class LevelEnd_Score : MonoBehaviour
 						var r = PlayerPrefs.GetInt("PlayerCoins");
 						r += 25;
 						GoldTextNumber.text = "25";
-						// These bonuses reach levelScore after the total tally target was fixed in
-						// Start, so they count toward the medal and the level best but not toward
-						// PlayerPoints.
+						// These bonuses count toward the medal, the level best and PlayerPoints.
 						levelScore += 500;
+						newPlayerScore += 500;
 						
 						if(levelEnergy >= 100) {
 							r = PlayerPrefs.GetInt("PlayerCoins");
@@ -263,6 +260,7 @@ public class LevelEnd_Score : MonoBehaviour
 							r += 50;
 							GoldTextNumber.text = "50";
 							levelScore += 2000;
+							newPlayerScore += 2000;
 						}
 						
 						GoldNumber.renderer.enabled = true;
@@ -275,6 +273,7 @@ public class LevelEnd_Score : MonoBehaviour
 						
 						
 						PlayerPrefs.SetInt("PlayerCoins", r);
+						PlayerPrefs.SetInt("PlayerPoints", newPlayerScore);
 						
 					}
 					guiGearsTextMesh.text = "" + levelGears + "%";
@@ -360,10 +359,8 @@ public class LevelEnd_Score : MonoBehaviour
 					if(levelGears > 99) {
 						CoinObject.renderer.material = GoldMaterial;
 						if( PlayerPrefs.GetInt(LevelLoadDoor.currentLevel) < 4)PlayerPrefs.SetInt(LevelLoadDoor.currentLevel, 4);
-						// Gold edits sharedMaterials, which changes the material asset used by
-						// every renderer that shares it. The other bands edit per-instance copies.
-						RobotoHeadObject.renderer.sharedMaterials[FaceMaterialID].mainTexture = FaceTextures[2];
-						RobotoEyeObject.renderer.sharedMaterials[EyeMaterialID].mainTexture = EyeTextures[1];
+						RobotoHeadObject.renderer.materials[FaceMaterialID].mainTexture = FaceTextures[2];
+						RobotoEyeObject.renderer.materials[EyeMaterialID].mainTexture = EyeTextures[1];
 					} else {
 						CoinObject.renderer.material = SilverMaterial;
 						if( PlayerPrefs.GetInt(LevelLoadDoor.currentLevel) < 3)PlayerPrefs.SetInt(LevelLoadDoor.currentLevel, 3);

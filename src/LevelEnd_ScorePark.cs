@@ -410,8 +410,8 @@ public class LevelEnd_ScorePark : MonoBehaviour
 					{
 						PlayerPrefs.SetInt(LevelLoadDoor.currentLevel, 4);
 					}
-					RobotoHeadObject.renderer.sharedMaterials[FaceMaterialID].mainTexture = FaceTextures[2];
-					RobotoEyeObject.renderer.sharedMaterials[EyeMaterialID].mainTexture = EyeTextures[1];
+					RobotoHeadObject.renderer.materials[FaceMaterialID].mainTexture = FaceTextures[2];
+					RobotoEyeObject.renderer.materials[EyeMaterialID].mainTexture = EyeTextures[1];
 				}
 				NextButton.SendMessage("MakeVisible");
 				RetryButton.SendMessage("MakeVisible");

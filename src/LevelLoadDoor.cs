@@ -80,7 +80,7 @@ public class LevelLoadDoor : MonoBehaviour
 				LockMesh.renderer.enabled = false;
 			}
 		}
-		else
+		else if (LockMesh != null)
 		{
 			LockMesh.renderer.enabled = false;
 		}
@@ -180,7 +180,7 @@ public class LevelLoadDoor : MonoBehaviour
 
 	public virtual void TurnOffLock()
 	{
-		LockMesh.renderer.enabled = false;
+		if (LockMesh != null) LockMesh.renderer.enabled = false;
 	}
 
 	public virtual void CloseDoor()

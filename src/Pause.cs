@@ -344,7 +344,7 @@ public class Pause : UnityEngine.MonoBehaviour
 		{
 			((NavButton)WorldPreviousButton.GetComponent(typeof(NavButton))).Visible = false;
 		}
-		// The joystick overlay is hidden by zero alpha; resume does not restore it.
+		// The joystick overlay is hidden by zero alpha until resume.
 		if (JoystickOverlay != null)
 		{
 			int a = 0;
@@ -363,6 +363,14 @@ public class Pause : UnityEngine.MonoBehaviour
 		UnityEngine.Time.timeScale = (float)1;
 		yield return new UnityEngine.WaitForSeconds(0.2f);
 		gamePaused = false;
+		// As after a tutorial pop-up, the thumbstick returns at twice the saved ButtonVisible
+		// alpha unless the keypad is showing.
+		if (JoystickOverlay != null && UnityEngine.PlayerPrefs.GetInt("KeyPadVisible") == 0)
+		{
+			UnityEngine.Color color = JoystickOverlay.color;
+			color.a = UnityEngine.PlayerPrefs.GetFloat("ButtonVisible") * 2;
+			JoystickOverlay.color = color;
+		}
 		((UnityEngine.Component)this).audio.Play();
 		((UnityEngine.Component)UnityEngine.Camera.main).audio.volume = 1f * UnityEngine.PlayerPrefs.GetFloat("MusicVolume");
 		if (LevelManager.LevelSelectScreen)

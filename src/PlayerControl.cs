@@ -666,7 +666,7 @@ public class PlayerControl : MonoBehaviour
 						{
 							thumbPadMovement = 0;
 						}
-						movement.x = ( ( 0 - thumbPadMovement ) * ( movementSpeed + SuperJumpSpeedModifier ) );
+						movement.x = ( ( 0 - thumbPadMovement ) * ( airSpeed + SuperJumpSpeedModifier ) );
 					}
 				}
 				else

@@ -148,6 +148,7 @@ public class StoreItem : MonoBehaviour {
     transform.position = OriginalPosition;
     transform.rotation = OriginalRotation;
     (TargetPosition.GetComponent(typeof(Rotate)) as Rotate).Speed = 0;
+    if(BodySuit)transform.localScale = new Vector3(7,7,7);
 
     if(!BodySuit){
       gameObject.renderer.enabled = false;

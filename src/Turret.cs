@@ -65,6 +65,8 @@ if(EnemyHit){
     if(Boss)return;
     
     if(AutoFire){
+        // A hit's splash still ends after 30 steps, though autofire keeps spinning.
+        if(HitSplashEmitter.emit) UpdateHit();
         // Autofire turrets spin at a fixed rate and shoot along local x every ShootingFequency+1
         // steps.
         transform.Rotate(new Vector3(0,0,1) * Time.deltaTime * - 50);
@@ -210,7 +212,7 @@ public void  KillEnemy (){
        
        PlayerPrefs.SetInt("TotalEnemiesDestroyed",totalEnemies);
     
-        RunTimeScripts.SendMessage("EnemyAchievements");
+        if(RunTimeScripts != null) RunTimeScripts.SendMessage("EnemyAchievements");
         
         Transform projectileShot = null;
           
@@ -256,7 +258,7 @@ ContactPoint contact = collision.contacts[0];
     if(collision.gameObject.CompareTag("Player")){
       // Contact from above, relative to gravity, counts as a stomp; any other contact hurts the
       // player and pushes them away along the normal's x.
-      if(-contact.normal.y * PlayerControl.GravityDirection > 0.7f * PlayerControl.GravityDirection){
+      if(-contact.normal.y * PlayerControl.GravityDirection > 0.7f){
         LevelManager.player.SendMessage("PlayerStomp");
         TakeDamage(PlayerControl.StompDamageAmount);
         }else {

@@ -1,7 +1,7 @@
 // The enemies level (Level1-3) as a player meets it: enemies woken by riding in, stomped from
 // above, shot from a step away (the shot lands on its first physics step), turrets, shots and
-// blasts, the alien and the spawn point; then the branches: stomp or side contact, the last hit,
-// a wall in a turret's way.
+// blasts, the alien and the spawn point; then the branches: stomp or side contact (under reversed
+// gravity too), the last hit, a hit officer that is no shooter, a wall in a turret's way.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -75,6 +75,22 @@ public class EnemyTest : GameTest
 		Assert.Equal(energy, Energy);
 		Assert.True(Find("Welder").transform.Find("EnemyHitSplash").particleEmitter.emit);
 		Assert.True(Robot.rigidbody.velocity.y > 0);
+		// Riding into the walker's side does not stomp it.
+		Put(-88, 10);
+		Input.Press(KeyCode.RightArrow);
+		Run(0.6f);
+		Input.Release(KeyCode.RightArrow);
+		Assert.NotNull(Find("Walker"));
+		Assert.False(Find("WalkerMesh").animation.IsPlaying("Stomp"));
+		// Under reversed gravity a turret's side still hurts the robot.
+		Put(-327.8f, 2);
+		Physics.gravity = new Vector3(0, 150, 0);
+		PlayerControl.GravityDirection = -1;
+		PlayerControl.PlayerHit = false;
+		Robot.rigidbody.velocity = new Vector3(-30, 0, 0);
+		Run(0.1f);
+		Assert.True(PlayerControl.PlayerHit);
+		Assert.False(Find("Turret").transform.Find("EnemyHitSplash").particleEmitter.emit);
 	}
 
 	[Fact]
@@ -88,6 +104,18 @@ public class EnemyTest : GameTest
 		Assert.Equal(1f, LevelManager.EnemiesKilled);
 		Assert.Equal(2, Count("OfficerPart(Clone)"));
 		Assert.Empty(Errors);
+	}
+
+	[Fact]
+	public void AnOfficerThatIsNoShooterHoldsFireAfterAHit()
+	{
+		Start();
+		Find("Officer").GetComponent<EnemyAI_Officer>().Shooter = false;
+		Stomp("Officer");
+		Put(-150, 2);
+		Run(1.5f);
+		Assert.NotNull(Find("Officer"));
+		Assert.Equal(0, Count("BlastShot(Clone)"));
 	}
 
 	[Fact]

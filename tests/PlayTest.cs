@@ -102,6 +102,26 @@ public class PlayTest : GameTest
 	}
 
 	[Fact]
+	public void InTheAirThePadsSteerAsTheArrowKeysDo()
+	{
+		Start();
+		Ride(KeyCode.Space, 0.1f);
+		Ride(KeyCode.RightArrow, 0.2f);
+		float keys = Robot.rigidbody.velocity.x;
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		PlayerPrefs.SetInt("JoystickControls", 0);
+		Start();
+		Rect right = Get<GUITexture>("ThumbPadR").GetScreenRect(), jump = Get<GUITexture>("JumpTouchPad").GetScreenRect();
+		Input.Touches.Add(new Touch { fingerId = 1, position = new Vector2(jump.x + 5, jump.y + 5), phase = TouchPhase.Began });
+		Run(0.1f);
+		Input.Touches.Clear();
+		Input.Touches.Add(new Touch { fingerId = 0, position = new Vector2(right.x + 5, right.y + 5), phase = TouchPhase.Began });
+		Run(0.2f);
+		Assert.False(PlayerControl.onGround);
+		Assert.InRange(Robot.rigidbody.velocity.x, keys - 3, keys + 3);
+	}
+
+	[Fact]
 	public void HoldingJumpHoversForItsTimeOnEnergy()
 	{
 		Start();
@@ -345,6 +365,22 @@ public class PlayTest : GameTest
 	}
 
 	[Fact]
+	public void ATripleBlockFiresItsBoltsFromItsMiddleAlongTheirPaths()
+	{
+		Start();
+		Find("BulletBlock").GetComponent<BulletBlock>().type = BulletType.Triple;
+		Put(-365);
+		Run(0.1f);
+		Ride(KeyCode.Space, 0.3f);
+		Run(0.3f);
+		Vector3 at = Find("BulletBlock").transform.position;
+		GameObject[] bolts = Engine.Objects.Where(o => o.name == "BlockBolt(Clone)").ToArray();
+		Assert.Equal(3, bolts.Length);
+		foreach (GameObject bolt in bolts)
+			Assert.True(Vector3.Angle(bolt.transform.position - at, bolt.rigidbody.velocity) < 1);
+	}
+
+	[Fact]
 	public void TheTutorialPopUpFreezesShowsItsPageAndResumes()
 	{
 		PlayerPrefs.SetInt("Tutorial", 1);
@@ -407,6 +443,7 @@ public class PlayTest : GameTest
 		PlayerPrefs.SetInt("WorldMap", 1);
 		PlayerPrefs.SetInt("Shotgun", 1);
 		PlayerPrefs.SetFloat("MusicVolume", 0.5f);
+		PlayerPrefs.SetFloat("ButtonVisible", 0.25f);
 		PlayerControl.CurrentGun = 0;
 		StartGame.PlayerTotalTries = 1;
 		Start();
@@ -417,9 +454,11 @@ public class PlayTest : GameTest
 		Click("\"Weapon2\"");
 		Assert.Equal(2, PlayerControl.CurrentGun);
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentGun"));
+		Assert.Equal(0f, Get<GUITexture>("ThumbStickBG").color.a);
 		Click("[Resume]");
 		Run(0.3f);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0.5f, Get<GUITexture>("ThumbStickBG").color.a);
 		Ride(KeyCode.Mouse0, 0.1f);
 		Assert.Equal(3, Count("PlayerProjectile 2(Clone)"));
 		Engine.SendToAll("OnApplicationPause", true);

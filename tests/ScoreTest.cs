@@ -48,10 +48,10 @@ public class ScoreTest : GameTest
 		Run(0.1f);
 		Assert.False(Shown("Next") || Shown("Retry"));
 		Run(6);
-		// 77% energy, 50% enemies, 100% gears and 8396 hundredths: 6314 + 5850 + 3100 + 6604, and 500 for the gears.
-		Assert.Equal(new[] { "1", "23", "77%", "50%", "100%", "22368", "22868" },
+		// 77% energy, 50% enemies, 100% gears and 8396 hundredths: 6314 + 5850 + 3100 + 6604, and 500 for the gears, on the total too.
+		Assert.Equal(new[] { "1", "23", "77%", "50%", "100%", "22368", "23368" },
 			new[] { "TimeMin", "TimeSec", "Energy", "Enemies", "Gears", "LevelPoints", "TotalPoints" }.Select(Text));
-		Assert.Equal(22868, PlayerPrefs.GetInt("PlayerPoints"));
+		Assert.Equal(23368, PlayerPrefs.GetInt("PlayerPoints"));
 		Assert.Equal(35, PlayerPrefs.GetInt("PlayerCoins"));
 		Assert.Equal(3, PlayerPrefs.GetInt("Level1-1"));
 		Assert.Equal("Silver", Get<Renderer>("Coin").material.name);
