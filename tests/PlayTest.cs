@@ -28,6 +28,13 @@ public class PlayTest : GameTest
 
 	static void Ride(KeyCode key, float seconds) { Input.Press(key); Run(seconds); Input.Release(key); }
 
+	/// <summary>Puts a finger down just inside the on-screen pad's bottom left corner.</summary>
+	static void TouchPad(string pad, int finger)
+	{
+		Rect at = Get<GUITexture>(pad).GetScreenRect();
+		Input.Touches.Add(new Touch { fingerId = finger, position = new Vector2(at.x + 5, at.y + 5), phase = TouchPhase.Began });
+	}
+
 	[Fact]
 	public void RidingAndJumpingMoveTheRobotAndTheCamera()
 	{
@@ -91,11 +98,10 @@ public class PlayTest : GameTest
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		PlayerPrefs.SetInt("JoystickControls", 0);
 		Start();
-		Rect right = Get<GUITexture>("ThumbPadR").GetScreenRect(), jump = Get<GUITexture>("JumpTouchPad").GetScreenRect();
-		Input.Touches.Add(new Touch { fingerId = 0, position = new Vector2(right.x + 5, right.y + 5), phase = TouchPhase.Began });
+		TouchPad("ThumbPadR", 0);
 		Run(1f);
 		Assert.True(Robot.transform.position.x < -10);
-		Input.Touches.Add(new Touch { fingerId = 1, position = new Vector2(jump.x + 5, jump.y + 5), phase = TouchPhase.Began });
+		TouchPad("JumpTouchPad", 1);
 		Run(0.2f);
 		Assert.True(Robot.transform.position.y > 8);
 		Assert.Empty(Errors);
@@ -111,11 +117,10 @@ public class PlayTest : GameTest
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		PlayerPrefs.SetInt("JoystickControls", 0);
 		Start();
-		Rect right = Get<GUITexture>("ThumbPadR").GetScreenRect(), jump = Get<GUITexture>("JumpTouchPad").GetScreenRect();
-		Input.Touches.Add(new Touch { fingerId = 1, position = new Vector2(jump.x + 5, jump.y + 5), phase = TouchPhase.Began });
+		TouchPad("JumpTouchPad", 1);
 		Run(0.1f);
 		Input.Touches.Clear();
-		Input.Touches.Add(new Touch { fingerId = 0, position = new Vector2(right.x + 5, right.y + 5), phase = TouchPhase.Began });
+		TouchPad("ThumbPadR", 0);
 		Run(0.2f);
 		Assert.False(PlayerControl.onGround);
 		Assert.InRange(Robot.rigidbody.velocity.x, keys - 3, keys + 3);
