@@ -17,19 +17,18 @@ public class DeviceFilter : MonoBehaviour
 	
 	public virtual void Awake () //Awake is called when the script instance is being loaded
 	{
-		DeviceType _switch1 = type;
-		if (_switch1 == DeviceType.IPhonePlayer) {
+		if (type == DeviceType.IPhonePlayer) {
 			if (Application.platform != RuntimePlatform.IPhonePlayer) {
 				// For any type other than these three, the object is left as it is.
 				gameObject.active = false;
 			}
 		}
-		else if (_switch1 == DeviceType.Android) {
+		else if (type == DeviceType.Android) {
 			if (Application.platform != RuntimePlatform.Android) {
 				gameObject.active = false;
 			}
 		}
-		else if (_switch1 == DeviceType.WebPlayer) {
+		else if (type == DeviceType.WebPlayer) {
 			// Web player means both the Windows and OS X web players.
 			if (Application.platform != RuntimePlatform.WindowsWebPlayer && Application.platform != RuntimePlatform.OSXWebPlayer) {
 				gameObject.active = false;

@@ -59,10 +59,8 @@ public class LocalizeText : MonoBehaviour
 			// Only x is scaled, so height stays fixed while long translations are narrowed.
 			float X = (this.transform.localScale.x * Scale);
 			Vector3 v = this.transform.localScale;
-			float num;
-			v.x = (num = X);
-			Vector3 vector;
-			this.transform.localScale = (vector = v);
+			v.x = X;
+			this.transform.localScale = v;
 			// For Asian languages, and for EN_Only labels in any non-English language, the text is
 			// emptied after scaling.
 			if (Language.useLang == LanguageCode.JA)

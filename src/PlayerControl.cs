@@ -1578,17 +1578,14 @@ public class PlayerControl : MonoBehaviour
 
 	public virtual void CreateLandingFX ()
 	{
-		float z = newRotation;
 		Vector3 landingAngles = LandingFX.transform.eulerAngles;
-		landingAngles.z = z;
+		landingAngles.z = newRotation;
 		LandingFX.transform.eulerAngles = landingAngles;
-		int x = 10 * direction;
 		Vector3 landingVelocity = LandingFX.localVelocity;
-		landingVelocity.x = x;
+		landingVelocity.x = 10 * direction;
 		LandingFX.localVelocity = landingVelocity;
-		float y = -Mathf.Sign( newRotation );
 		landingVelocity = LandingFX.localVelocity;
-		landingVelocity.y = y;
+		landingVelocity.y = -Mathf.Sign( newRotation );
 		LandingFX.localVelocity = landingVelocity;
 		LandingFX.Emit( 10 );
 		if ( EffectsOn == 1 )
@@ -1642,9 +1639,8 @@ public class PlayerControl : MonoBehaviour
 		{
 			ExhaustModifier = ( ExhaustModifier * -1 );
 		}
-		float x = ( ExhaustFXScale / 2 );
 		Vector3 exhaustScale = ExhaustFX.localScale;
-		exhaustScale.x = x;
+		exhaustScale.x = ( ExhaustFXScale / 2 );
 		ExhaustFX.localScale = exhaustScale;
 	}
 

@@ -30,10 +30,8 @@ public class ScaleExhaust : UnityEngine.MonoBehaviour
         // cycle.
         float newScaleX = UnityEngine.Mathf.PingPong(UnityEngine.Time.time, Speed) * Amount + DefaultScale;
         UnityEngine.Vector3 scale = transform.localScale;
-        float assignedX;
-        scale.x = assignedX = newScaleX;
-        UnityEngine.Vector3 assignedScale;
-        transform.localScale = assignedScale = scale;
+        scale.x = newScaleX;
+        transform.localScale = scale;
     }
 
     public virtual void Main()

@@ -92,18 +92,14 @@ public class SideScroll : UnityEngine.MonoBehaviour
         // world space.
         if (UnityEngine.GameObject.Find("NoiseNode") != null)
             transform.parent = UnityEngine.GameObject.Find("NoiseNode").transform;
-        float startX;
-        UnityEngine.Vector3 position;
         // After a halfway restart, x jumps to the halfway marker's start point instead of the
         // follow position.
         if (PlayerControl.Halfway)
         {
-            startX = HalfwayMarker.StartPointPosition.x;
-            position = transform.position;
-            float assignedX;
-            position.x = assignedX = startX;
-            UnityEngine.Vector3 assignedPosition;
-            transform.position = assignedPosition = position;
+            float startX = HalfwayMarker.StartPointPosition.x;
+            UnityEngine.Vector3 position = transform.position;
+            position.x = startX;
+            transform.position = position;
         }
     }
 
@@ -122,14 +118,8 @@ public class SideScroll : UnityEngine.MonoBehaviour
             // that is 10%.
             float newX = UnityEngine.Mathf.Lerp(transform.position.x, wantedX, movementDampingX * UnityEngine.Time.deltaTime);
             UnityEngine.Vector3 positionX = transform.position;
-            float newY;
-            UnityEngine.Vector3 positionY;
-            float newZ;
-            UnityEngine.Vector3 positionZ;
-            float assignedX;
-            positionX.x = assignedX = newX;
-            UnityEngine.Vector3 assignedPositionX;
-            transform.position = assignedPositionX = positionX;
+            positionX.x = newX;
+            transform.position = positionX;
             // topY is never below offsetY + bufferY, so wantedY is never below offsetY. With
             // offsetY 0 and bufferY 3, a target at y 10 gives 7, and a target at y -4 gives 0.
             topY = UnityEngine.Mathf.Max(target.transform.position.y, offsetY + bufferY);
@@ -138,19 +128,15 @@ public class SideScroll : UnityEngine.MonoBehaviour
             // + 5.
             if (PlayerControl.PlayerDead)
                 wantedY = UnityEngine.Mathf.Clamp(wantedY, offsetY - 5, offsetY + 5);
-            newY = UnityEngine.Mathf.Lerp(transform.position.y, wantedY, movementDampingY * UnityEngine.Time.deltaTime);
-            positionY = transform.position;
-            float assignedY;
-            positionY.y = assignedY = newY;
-            UnityEngine.Vector3 assignedPositionY;
-            transform.position = assignedPositionY = positionY;
+            float newY = UnityEngine.Mathf.Lerp(transform.position.y, wantedY, movementDampingY * UnityEngine.Time.deltaTime);
+            UnityEngine.Vector3 positionY = transform.position;
+            positionY.y = newY;
+            transform.position = positionY;
             wantedZ = target.transform.position.z + distance;
-            newZ = UnityEngine.Mathf.Lerp(transform.position.z, target.transform.position.z + distance, movementDampingZ * UnityEngine.Time.deltaTime);
-            positionZ = transform.position;
-            float assignedZ;
-            positionZ.z = assignedZ = newZ;
-            UnityEngine.Vector3 assignedPositionZ;
-            transform.position = assignedPositionZ = positionZ;
+            float newZ = UnityEngine.Mathf.Lerp(transform.position.z, target.transform.position.z + distance, movementDampingZ * UnityEngine.Time.deltaTime);
+            UnityEngine.Vector3 positionZ = transform.position;
+            positionZ.z = newZ;
+            transform.position = positionZ;
             // Recomputed every step with the camera's own z as the depth, replacing the
             // startDistance values set in Awake.
             LevelManager.LeftBorder = UnityEngine.Camera.main.ViewportToWorldPoint(new UnityEngine.Vector3(0, 0, transform.position.z)).x - 5;

@@ -106,14 +106,12 @@ public class TutorialPopUp : MonoBehaviour
 		// Japanese both description lines are narrowed, e.g. an x of 1 becomes 0.85.
 		if (Language.useLang != LanguageCode.JAPANESE)
 		{
-			TextMesh descriptionText1 = this.DescriptionText1;
-			Vector3 scale = descriptionText1.transform.localScale;
-			float num = (scale.x = this.DescriptionText1.transform.localScale.x * 0.85f);
-			Vector3 vector = descriptionText1.transform.localScale = scale;
-			TextMesh descriptionText2 = this.DescriptionText2;
-			Vector3 scale2 = descriptionText2.transform.localScale;
-			float num2 = (scale2.x = this.DescriptionText2.transform.localScale.x * 0.85f);
-			Vector3 vector2 = descriptionText2.transform.localScale = scale2;
+			Vector3 scale = this.DescriptionText1.transform.localScale;
+			scale.x = this.DescriptionText1.transform.localScale.x * 0.85f;
+			this.DescriptionText1.transform.localScale = scale;
+			Vector3 scale2 = this.DescriptionText2.transform.localScale;
+			scale2.x = this.DescriptionText2.transform.localScale.x * 0.85f;
+			this.DescriptionText2.transform.localScale = scale2;
 		}
 		if (Language.useLang == LanguageCode.ITALIAN || Language.useLang == LanguageCode.DUTCH || Language.useLang == LanguageCode.SPANISH || Language.useLang == LanguageCode.FRENCH)
 		{
@@ -198,10 +196,9 @@ public class TutorialPopUp : MonoBehaviour
 		audio.Play();
 		if (JoystickOverlay != null)
 		{
-			GUITexture joystickOverlay = this.JoystickOverlay;
-			Color color = joystickOverlay.color;
-			float num = (color.a = 0);
-			Color color2 = joystickOverlay.color = color;
+			Color color = this.JoystickOverlay.color;
+			color.a = 0;
+			this.JoystickOverlay.color = color;
 		}
 		PauseButton.active = false;
 		TutorialScreen.renderer.enabled = true;
@@ -237,10 +234,9 @@ public class TutorialPopUp : MonoBehaviour
 		// alpha, e.g. 0.25 gives 0.5.
 		if (PlayerPrefs.GetInt("KeyPadVisible") == 0)
 		{
-			GUITexture joystickOverlay = this.JoystickOverlay;
-			Color color = joystickOverlay.color;
-			float num = (color.a = PlayerPrefs.GetFloat("ButtonVisible") * 2);
-			Color color2 = joystickOverlay.color = color;
+			Color color = this.JoystickOverlay.color;
+			color.a = PlayerPrefs.GetFloat("ButtonVisible") * 2;
+			this.JoystickOverlay.color = color;
 		}
 		audio.Play();
 		Camera.main.audio.volume = 1f * PlayerPrefs.GetFloat("MusicVolume");
