@@ -18,7 +18,7 @@ public class DetectPlayer : MonoBehaviour
 	
 	public virtual void OnTriggerEnter (Collider other) //OnTriggerEnter is called when the Collider other enters the trigger
 	{
-		if (((Component)other).gameObject.tag == "Player") {
+		if (other.gameObject.tag == "Player") {
 			// The hit direction is always -1, whichever side the player comes in from.
 			PlayerControl.HitDirection = -1;
 			// The amount is sent as a negative value.

@@ -21,8 +21,8 @@ public class HalfwayMarker : MonoBehaviour
 			(GetComponent(typeof(ScrollUVs)) as ScrollUVs).enabled = false;
 			Destroy(GetComponent(typeof(ScrollUVs)));
 			Material thisMaterial = renderer.material;
-			thisMaterial.SetTextureScale("_MainTex", new Vector2((float) 1, (float) 1));
-			thisMaterial.SetTextureOffset("_MainTex", new Vector2((float) 0, 0.9f));
+			thisMaterial.SetTextureScale("_MainTex", new Vector2(1, 1));
+			thisMaterial.SetTextureOffset("_MainTex", new Vector2(0, 0.9f));
 			// Active turns false after the first trigger, so sound, animation and the Halfway flag
 			// happen once only.
 			PlayerControl.Halfway = true;

@@ -406,12 +406,12 @@ public class PlayerControl : MonoBehaviour
 		Eyes = GameObject.Find( "RobotoEyes" );
 		EyeTexture = ( Texture2D )EyeTextures[ 0 ];
 		FaceMaterial = GameObject.Find( "Roboto_Head" ).renderer.materials[ 1 ];
-		FaceMaterial.mainTexture = ( Texture )FaceTextures[ 0 ];
+		FaceMaterial.mainTexture = FaceTextures[ 0 ];
 		CanResetFace = true;
 		PlayerRenderers = this.GetComponentsInChildren( typeof( Renderer ) );
 		RobotoSuit = PlayerPrefs.GetInt( "CurrentSuit" );
 		BodyMaterial = GameObject.Find( "HoverBoard" ).renderer.sharedMaterials[ 0 ];
-		BodyMaterial.mainTexture = ( Texture )BodyTextures[ RobotoSuit ];
+		BodyMaterial.mainTexture = BodyTextures[ RobotoSuit ];
 		SetUpSuitModifier();
 		ShadowObject = this.transform.Find( "Shadow" );
 		Shadow = ( Projector )ShadowObject.GetComponent( typeof( Projector ) );
@@ -993,24 +993,24 @@ public class PlayerControl : MonoBehaviour
 			if( jumpVariant == 0 ) 
 			{
 				Character.animation.CrossFade( "jumpRight", 0.1f );
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 0 ];
+				FaceMaterial.mainTexture = FaceTextures[ 0 ];
 				EyeTexture = ( Texture2D )EyeTextures[ 2 ];
 			}
 			else if( jumpVariant == 1 ) 
 			{
 				Character.animation.CrossFade( "JumpRightVar1", 0.1f );
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 1 ];
+				FaceMaterial.mainTexture = FaceTextures[ 1 ];
 			}
 			else if( jumpVariant == 2 ) 
 			{
 				Character.animation.CrossFade( "JumpRightVar2", 0.1f );
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 2 ];
+				FaceMaterial.mainTexture = FaceTextures[ 2 ];
 				EyeTexture = ( Texture2D )EyeTextures[ 3 ];
 			}
 			else if( jumpVariant == 3 ) 
 			{
 				Character.animation.CrossFade( "JumpRightVar3", 0.1f );
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 3 ];
+				FaceMaterial.mainTexture = FaceTextures[ 3 ];
 				EyeTexture = ( Texture2D )EyeTextures[ 2 ];
 			}
 			ChangeEyeTexture();
@@ -1067,11 +1067,11 @@ public class PlayerControl : MonoBehaviour
 			int lowHealthFace = RandomFace;
 			if( lowHealthFace == 0 )
 			{
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 4 ];
+				FaceMaterial.mainTexture = FaceTextures[ 4 ];
 			}
 			else if( lowHealthFace == 1 )
 			{
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 5 ];
+				FaceMaterial.mainTexture = FaceTextures[ 5 ];
 			}
 		}
 		else
@@ -1079,11 +1079,11 @@ public class PlayerControl : MonoBehaviour
 			int normalFace = RandomFace;
 			if( normalFace == 0 )
 			{
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 0 ];
+				FaceMaterial.mainTexture = FaceTextures[ 0 ];
 			}
 			else if( normalFace == 1 )
 			{
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 6 ];
+				FaceMaterial.mainTexture = FaceTextures[ 6 ];
 			}
 		}
 	}
@@ -1103,7 +1103,7 @@ public class PlayerControl : MonoBehaviour
 		StompSplashEmitter.Emit( 1 );
 		Eyes.animation.Play( "BigEyes" );
 		EyeTexture = ( Texture2D )EyeTextures[ 2 ];
-		FaceMaterial.mainTexture = ( Texture )FaceTextures[ 7 ];
+		FaceMaterial.mainTexture = FaceTextures[ 7 ];
 		ChangeEyeTexture();
 		// The stomp bounce pushes away from the gravity side and doubles the current horizontal
 		// speed as force.
@@ -1244,7 +1244,7 @@ public class PlayerControl : MonoBehaviour
 			HitSplashEmitter.emit = true;
 			Eyes.animation.Play( "BigEyes" );
 			EyeTexture = ( Texture2D )EyeTextures[ 2 ];
-			FaceMaterial.mainTexture = ( Texture )FaceTextures[ 7 ];
+			FaceMaterial.mainTexture = FaceTextures[ 7 ];
 			ChangeEyeTexture();
 			// The knockback base is 200 in the air and 500 on the ground, scaled by the suit
 			// modifier and by the damage. For example, 500 × 0.75 × 2 gives 750.
@@ -1366,7 +1366,7 @@ public class PlayerControl : MonoBehaviour
 			EndLevel.SendMessage( "TurnOffLock" );
 		}
 		EyeTexture = ( Texture2D )EyeTextures[ 3 ];
-		FaceMaterial.mainTexture = ( Texture )FaceTextures[ 2 ];
+		FaceMaterial.mainTexture = FaceTextures[ 2 ];
 		ChangeEyeTexture();
 		StartCoroutine( FinishPlayerGetGear() );
 		yield return new WaitForSeconds( 0.75f );
@@ -1447,7 +1447,7 @@ public class PlayerControl : MonoBehaviour
 		this.audio.PlayOneShot(sound);
 		Eyes.animation.Play( "BigEyes" );
 		EyeTexture = ( Texture2D )EyeTextures[ 2 ];
-		FaceMaterial.mainTexture = ( Texture )FaceTextures[ 3 ];
+		FaceMaterial.mainTexture = FaceTextures[ 3 ];
 		ChangeEyeTexture();
 	}
 
@@ -1606,7 +1606,7 @@ public class PlayerControl : MonoBehaviour
 			SparkObjectInstance.rigidbody.angularVelocity = new Vector3( UnityEngine.Random.Range(-0.5f, 0.5f), UnityEngine.Random.Range(-0.5f, 0.5f), UnityEngine.Random.Range(-0.5f, 0.5f) ) * 150;
 			Object.Destroy( SparkObjectInstance.gameObject, 3 );
 		}
-		Transform ExplosionFX = ( Transform )Object.Instantiate( ( Transform )Resources.Load( "FX/PlayerDeathFX", typeof( Transform ) ) );
+		Transform ExplosionFX = ( Transform )Object.Instantiate( Resources.Load( "FX/PlayerDeathFX", typeof( Transform ) ) );
 		ExplosionFX.position = this.transform.position;
 		for (int i = 0; i < TotalGears; ++i)
 		{
@@ -1676,7 +1676,7 @@ public class PlayerControl : MonoBehaviour
 		canJump = true;
 		inAirCounter = 0;
 		// Only the first contact is used for the ground angle.
-		contactStay = ( ContactPoint )collision.contacts[ 0 ];
+		contactStay = collision.contacts[ 0 ];
 		CalculateNewRotation( contactStay.normal );
 	}
 
@@ -1704,14 +1704,14 @@ public class PlayerControl : MonoBehaviour
 		if ( inAirCounter > 20 && collision.gameObject.tag != "Enemy" )
 		{
 			Character.animation.Play( "landRight" );
-			contactEnter = ( ContactPoint )collision.contacts[ 0 ];
+			contactEnter = collision.contacts[ 0 ];
 			CalculateNewRotation( contactEnter.normal );
 			if ( Time.time > NextLanding )
 			{
 				CreateLandingFX();
 			}
 			EyeTexture = ( Texture2D )EyeTextures[ 5 ];
-			FaceMaterial.mainTexture = ( Texture )FaceTextures[ 6 ];
+			FaceMaterial.mainTexture = FaceTextures[ 6 ];
 			ChangeEyeTexture();
 			if ( inAirCounter > 60 )
 			{
@@ -1735,8 +1735,8 @@ public class PlayerControl : MonoBehaviour
 
 	public virtual void OnApplicationQuit ()
 	{
-		FaceMaterial.mainTexture = ( Texture )FaceTextures[ 0 ];
-		BodyMaterial.mainTexture = ( Texture )BodyTextures[ 0 ];
+		FaceMaterial.mainTexture = FaceTextures[ 0 ];
+		BodyMaterial.mainTexture = BodyTextures[ 0 ];
 	}
 
 	public virtual void XperiaPlaySetup ( int KeyBoardOn )
