@@ -35,8 +35,8 @@ public class NewGameButton : MonoBehaviour
 	{
 		Time.timeScale = 1;
 		// Height is also scaled by screen width so buttons keep their shape.
-		percentageX = checked((Screen.width * percentageX) / 100);
-		percentageY = checked((Screen.height * percentageY) / 100);
+		percentageX = (Screen.width * percentageX) / 100;
+		percentageY = (Screen.height * percentageY) / 100;
 		size.x = ((size.x / 1000) * Screen.width);
 		size.y = ((size.y / 1000) * Screen.width);
 	}

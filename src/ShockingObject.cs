@@ -59,7 +59,7 @@ public class ShockingObject : UnityEngine.MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        ShockTimer = checked(ShockTimer + 1);
+        ShockTimer = ShockTimer + 1;
         // The count resets to 0 once it passes 100, so each on or off phase lasts 101 fixed steps,
         // which is about 2 s at a 0.02 s step.
         if (ShockTimer > 100)
@@ -101,7 +101,7 @@ public class ShockingObject : UnityEngine.MonoBehaviour
         {
             // Mathf.Sign returns 1 for zero or positive input, so a contact normal x of 0 counts
             // as +1.
-            PlayerControl.HitDirection = checked((int) UnityEngine.Mathf.Sign(contact.normal.x));
+            PlayerControl.HitDirection = (int) UnityEngine.Mathf.Sign(contact.normal.x);
             // The damage is sent as a negative amount.
             LevelManager.player.SendMessage("TakeDamage", -DamageAmount);
         }
