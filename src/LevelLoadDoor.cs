@@ -123,7 +123,7 @@ public class LevelLoadDoor : MonoBehaviour
 					// second number.
 					if (LevelToLoad == "LevelSelect_W")
 					{
-						LevelToLoad = string.Empty + LevelToLoad + PlayerPrefs.GetInt("WorldMap");
+						LevelToLoad = LevelToLoad + PlayerPrefs.GetInt("WorldMap");
 					}
 					currentLevel = LevelToLoad;
 					Application.LoadLevel("LevelSplash");

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class NewGameButton : MonoBehaviour
@@ -56,7 +55,7 @@ public class NewGameButton : MonoBehaviour
 		{
 			SetPlayerPrefValues();
 			// Appends World, which SetPlayerPrefValues has just set to 1.
-			levelToLoad = (string.Empty + levelToLoad + World);
+			levelToLoad = (levelToLoad + World);
 			if (loadSelected)
 			{
 				Application.LoadLevel(MapButton.currentLevel);

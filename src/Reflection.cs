@@ -23,7 +23,7 @@ public class Reflection : MonoBehaviour
     float x = Camera.main.transform.position.x * this.scrollSpeedX;
     float y = Camera.main.transform.position.y * this.scrollSpeedY;
     // The enum name is used as the shader texture property name.
-    this.renderer.materials[this.materialID].SetTextureOffset(string.Empty + this.Type, new Vector2(x, y));
+    this.renderer.materials[this.materialID].SetTextureOffset(this.Type.ToString(), new Vector2(x, y));
   }
 
   public virtual void Main()

@@ -4,7 +4,6 @@
  * Awake and on quit.
  */
 using System;
-using UnityScript.Lang;
 
 [Serializable]
 public class ScrollUVsManager : UnityEngine.MonoBehaviour
@@ -46,7 +45,7 @@ public class ScrollUVsManager : UnityEngine.MonoBehaviour
             // Repeat wraps to [0, 1). At time 3.0 with speed 0.5, 1.5 becomes 0.5.
             offsetX = UnityEngine.Mathf.Repeat(currentTime * scrollSpeedX, 1);
             offsetY = UnityEngine.Mathf.Repeat(currentTime * scrollSpeedY, 1);
-            for (int i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array) ScrollMaterial); i = checked(i + 1))
+            for (int i = 0; i < ScrollMaterial.Length; i++)
                 ScrollMaterial[i].SetTextureOffset("_MainTex", new UnityEngine.Vector2(offsetX, offsetY));
         }
     }
@@ -58,7 +57,7 @@ public class ScrollUVsManager : UnityEngine.MonoBehaviour
 
     public virtual void ResetTextureOffset()
     {
-        for (int i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array) ScrollMaterial); i = checked(i + 1))
+        for (int i = 0; i < ScrollMaterial.Length; i++)
             ScrollMaterial[i].SetTextureOffset("_MainTex", new UnityEngine.Vector2(0, 0));
     }
 

@@ -3,7 +3,6 @@
  * whole number, so a speed of 12.7 displays as 12.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 
@@ -18,7 +17,7 @@ public class Speedometer : UnityEngine.MonoBehaviour
     {
     }
     
-    public virtual void Update() => Display.text = Boo.Lang.Runtime.RuntimeServices.op_Addition((string) string.Empty, (object) UnityScript.Lang.UnityBuiltins.parseInt(PlayerObject.rigidbody.velocity.magnitude));
+    public virtual void Update() => Display.text = UnityScript.Lang.UnityBuiltins.parseInt(PlayerObject.rigidbody.velocity.magnitude).ToString();
 
     public virtual void Main()
     {
