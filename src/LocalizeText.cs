@@ -56,9 +56,9 @@ public class LocalizeText : MonoBehaviour
 				Scale = PT;
 			}
 			// Only x is scaled, so height stays fixed while long translations are narrowed.
-			float X = (this.transform.localScale.x * Scale);
+			float scaledX = (this.transform.localScale.x * Scale);
 			Vector3 v = this.transform.localScale;
-			v.x = X;
+			v.x = scaledX;
 			this.transform.localScale = v;
 			// For Asian languages, and for EN_Only labels in any non-English language, the text is
 			// emptied after scaling.

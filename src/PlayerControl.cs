@@ -226,7 +226,7 @@ public class PlayerControl : MonoBehaviour
 
 	bool ShieldOn  = false;
 
-	float SheildEnergyUsage  = -0.005f;
+	float ShieldEnergyUsage  = -0.005f;
 
 	Transform ShadowObject ;
 
@@ -258,7 +258,7 @@ public class PlayerControl : MonoBehaviour
 
 	Transform SparkFXResource ;
 
-	Transform InstantitedSparkFX ;
+	Transform InstantiatedSparkFX ;
 
 	float ExhaustVelocity  = 0;
 
@@ -346,7 +346,7 @@ public class PlayerControl : MonoBehaviour
 
 	bool TrailActive ;
 
-	float heathMeterSize ;
+	float healthMeterSize ;
 
 	int ExhaustModifier  = 1;
 
@@ -446,11 +446,11 @@ public class PlayerControl : MonoBehaviour
 		EnergyMaterial = Energy.renderer.material;
 		EnergyTransform = Energy.transform;
 		EnergyMeterAnimation = EnergyMeter.animation;
-		heathMeterSize = ( EnergyTransform.localScale.x );
+		healthMeterSize = ( EnergyTransform.localScale.x );
 		Vector3 energyScale = EnergyTransform.localScale;
 		// The meter starts at eight tenths of its full width; for a full scale of 5 it starts at
-		// 4. The full width is kept in heathMeterSize as the upper bound for every later change.
-		energyScale.x = ( ( ( ( heathMeterSize / 10 ) ) * 8 ) );
+		// 4. The full width is kept in healthMeterSize as the upper bound for every later change.
+		energyScale.x = ( ( ( ( healthMeterSize / 10 ) ) * 8 ) );
 		EnergyTransform.localScale = energyScale;
 		Gun = GameObject.Find( "Gun" );
 		Weapon0 = GameObject.Find( "GunSmall" );
@@ -536,8 +536,8 @@ public class PlayerControl : MonoBehaviour
 
 	public virtual void FixedUpdate ()
 	{
-		float MaxJump = 7f;
-		float MinJump = 15f;
+		float risingHoverForce = 7f;
+		float fallingHoverForce = 15f;
 		movement = Vector3.zero;
 		// Motion is kept on the z = 0 plane.
 		this.transform.position = ( new Vector3( this.transform.position.x, this.transform.position.y, 0 ) );
@@ -789,27 +789,27 @@ public class PlayerControl : MonoBehaviour
 						StartCoroutine( UpdateHealthMeter( ( -0.02f * RobotoSuitModifier ), false ) );
 					if ( GravityDirection > 0 )
 					{
-						// MaxJump (7) is smaller than MinJump (15). While moving away from the
-						// ground the hover push is weaker, and while falling toward it the push is
-						// stronger, which slows the descent.
+						// risingHoverForce (7) is smaller than fallingHoverForce (15). While moving
+						// away from the ground the hover push is weaker, and while falling toward it
+						// the push is stronger, which slows the descent.
 						if ( this.rigidbody.velocity.y > 0 )
 						{
-							NewJumpAmount = ( ( int )MaxJump );
+							NewJumpAmount = ( ( int )risingHoverForce );
 						}
 						else
 						{
-							NewJumpAmount = ( ( int )MinJump );
+							NewJumpAmount = ( ( int )fallingHoverForce );
 						}
 					}
 					else
 					{
 						if ( this.rigidbody.velocity.y < 0 )
 						{
-							NewJumpAmount = ( ( int )MaxJump );
+							NewJumpAmount = ( ( int )risingHoverForce );
 						}
 						else
 						{
-							NewJumpAmount = ( ( int )MinJump );
+							NewJumpAmount = ( ( int )fallingHoverForce );
 						}
 					}
 				}
@@ -864,7 +864,7 @@ public class PlayerControl : MonoBehaviour
 								ShieldOn = true;
 							}
 							if (LevelManager.NoEnergyDrain == false)
-								StartCoroutine( UpdateHealthMeter( ( SheildEnergyUsage * RobotoSuitModifier ), false ) );
+								StartCoroutine( UpdateHealthMeter( ( ShieldEnergyUsage * RobotoSuitModifier ), false ) );
 							// Returning here skips the rest of the shot logic for this step while
 							// the shield is up. The shield drains energy on every step it is held.
 							return;
@@ -1289,8 +1289,8 @@ public class PlayerControl : MonoBehaviour
 		int rendererCount = renderers.Length;
 		for (; rendererIndex < rendererCount; ++rendererIndex)
 		{
-			Renderer Renderers = (Renderer)renderers[ rendererIndex ];
-			Renderers.enabled = false;
+			Renderer playerRenderer = (Renderer)renderers[ rendererIndex ];
+			playerRenderer.enabled = false;
 		}
 		Shadow.enabled = false;
 	}
@@ -1456,12 +1456,12 @@ public class PlayerControl : MonoBehaviour
 		Vector3 energyScale = EnergyTransform.localScale;
 		// The amount is measured in tenths of the full meter. With a full width of 5, an amount of
 		// -0.2 takes off 0.1, and an amount of 1 adds 0.5.
-		energyScale.x = ( energyScale.x + ( ( heathMeterSize / 10 ) * amount ) );
+		energyScale.x = ( energyScale.x + ( ( healthMeterSize / 10 ) * amount ) );
 		EnergyTransform.localScale = energyScale;
 		energyScale = EnergyTransform.localScale;
 		// The width is clamped to the range 0 to full. Energy checks elsewhere test for a width
 		// above 0, so an empty meter is exactly 0.
-		energyScale.x = ( Mathf.Clamp( energyScale.x, 0, heathMeterSize ) );
+		energyScale.x = ( Mathf.Clamp( energyScale.x, 0, healthMeterSize ) );
 		EnergyTransform.localScale = energyScale;
 		if ( animation )
 		{
@@ -1469,7 +1469,7 @@ public class PlayerControl : MonoBehaviour
 		}
 		// The meter counts as low below one fifth of full, so below 1 for a full width of 5. While
 		// it is low, the colour pulse runs; leaving that state restores the start colour.
-		if ( EnergyTransform.localScale.x < ( heathMeterSize / 5 ) )
+		if ( EnergyTransform.localScale.x < ( healthMeterSize / 5 ) )
 		{
 			HealthMeterLow = true;
 		}
@@ -1523,11 +1523,11 @@ public class PlayerControl : MonoBehaviour
 		// count of sparks varies between 2 and 3.
 		for (int i = 0; i < UnityEngine.Random.Range(2, 4); ++i)
 		{
-			InstantitedSparkFX = ( Transform )Object.Instantiate( SparkFXResource, SparkFXTarget.position, Quaternion.identity );
+			InstantiatedSparkFX = ( Transform )Object.Instantiate( SparkFXResource, SparkFXTarget.position, Quaternion.identity );
 			int SparkRandomness = UnityEngine.Random.Range(1, 30);
 			// Sparks spawn at the player and would otherwise collide with them.
-			Physics.IgnoreCollision( InstantitedSparkFX.gameObject.collider, this.collider );
-			InstantitedSparkFX.rigidbody.velocity = new Vector3( ( this.rigidbody.velocity.x + SparkRandomness ), ( ( SparkRandomness + 20 ) * GravityDirection ), SparkRandomness );
+			Physics.IgnoreCollision( InstantiatedSparkFX.gameObject.collider, this.collider );
+			InstantiatedSparkFX.rigidbody.velocity = new Vector3( ( this.rigidbody.velocity.x + SparkRandomness ), ( ( SparkRandomness + 20 ) * GravityDirection ), SparkRandomness );
 		}
 	}
 

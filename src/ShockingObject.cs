@@ -16,13 +16,13 @@ public class ShockingObject : UnityEngine.MonoBehaviour
 
     private bool InflictDamage;
 
-    private UnityEngine.Transform HitSplash1;
+    private UnityEngine.Transform Zapper1;
 
-    private UnityEngine.Transform HitSplash2;
+    private UnityEngine.Transform Zapper2;
 
-    private UnityEngine.Transform HitSplash3;
+    private UnityEngine.Transform Zapper3;
 
-    private UnityEngine.Transform HitSplash4;
+    private UnityEngine.Transform Zapper4;
 
     private bool HasFour;
 
@@ -32,25 +32,25 @@ public class ShockingObject : UnityEngine.MonoBehaviour
     {
         // Zapper1 and Zapper2 children are required, because their renderers are used below with
         // no check.
-        HitSplash1 = transform.Find("Zapper1");
-        HitSplash2 = transform.Find("Zapper2");
+        Zapper1 = transform.Find("Zapper1");
+        Zapper2 = transform.Find("Zapper2");
         // HasFour is set from Zapper3 alone, so the four-zapper path also needs a Zapper4 child
         // whenever Zapper3 exists.
         if (transform.Find("Zapper3") != null)
         {
-            HitSplash3 = transform.Find("Zapper3");
+            Zapper3 = transform.Find("Zapper3");
             HasFour = true;
         }
 
         if (transform.Find("Zapper4") != null)
-            HitSplash4 = transform.Find("Zapper4");
+            Zapper4 = transform.Find("Zapper4");
         InflictDamage = false;
-        HitSplash1.renderer.enabled = false;
-        HitSplash2.renderer.enabled = false;
+        Zapper1.renderer.enabled = false;
+        Zapper2.renderer.enabled = false;
         if (HasFour)
         {
-            HitSplash3.renderer.enabled = false;
-            HitSplash4.renderer.enabled = false;
+            Zapper3.renderer.enabled = false;
+            Zapper4.renderer.enabled = false;
         }
 
         audio.Stop();
@@ -68,12 +68,12 @@ public class ShockingObject : UnityEngine.MonoBehaviour
             if (InflictDamage)
             {
                 InflictDamage = false;
-                HitSplash1.renderer.enabled = false;
-                HitSplash2.renderer.enabled = false;
+                Zapper1.renderer.enabled = false;
+                Zapper2.renderer.enabled = false;
                 if (HasFour)
                 {
-                    HitSplash3.renderer.enabled = false;
-                    HitSplash4.renderer.enabled = false;
+                    Zapper3.renderer.enabled = false;
+                    Zapper4.renderer.enabled = false;
                 }
 
                 audio.Stop();
@@ -81,12 +81,12 @@ public class ShockingObject : UnityEngine.MonoBehaviour
             else
             {
                 InflictDamage = true;
-                HitSplash1.renderer.enabled = true;
-                HitSplash2.renderer.enabled = true;
+                Zapper1.renderer.enabled = true;
+                Zapper2.renderer.enabled = true;
                 if (HasFour)
                 {
-                    HitSplash3.renderer.enabled = true;
-                    HitSplash4.renderer.enabled = true;
+                    Zapper3.renderer.enabled = true;
+                    Zapper4.renderer.enabled = true;
                 }
 
                 audio.Play();
