@@ -12,7 +12,7 @@ public class NoiseMovement : MonoBehaviour
 
 	private Vector3 NewPosition;
 
-	private bool NoiseActive = default(bool);
+	private bool NoiseActive;
 
 	public NoiseMovement()
 	{
