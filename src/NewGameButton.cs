@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class NewGameButton : MonoBehaviour
@@ -35,8 +34,8 @@ public class NewGameButton : MonoBehaviour
 	{
 		Time.timeScale = 1;
 		// Height is also scaled by screen width so buttons keep their shape.
-		percentageX = checked((Screen.width * percentageX) / 100);
-		percentageY = checked((Screen.height * percentageY) / 100);
+		percentageX = (Screen.width * percentageX) / 100;
+		percentageY = (Screen.height * percentageY) / 100;
 		size.x = ((size.x / 1000) * Screen.width);
 		size.y = ((size.y / 1000) * Screen.width);
 	}
@@ -56,7 +55,7 @@ public class NewGameButton : MonoBehaviour
 		{
 			SetPlayerPrefValues();
 			// Appends World, which SetPlayerPrefValues has just set to 1.
-			levelToLoad = (string.Empty + levelToLoad + World);
+			levelToLoad = (levelToLoad + World);
 			if (loadSelected)
 			{
 				Application.LoadLevel(MapButton.currentLevel);

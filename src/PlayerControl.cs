@@ -226,7 +226,7 @@ public class PlayerControl : MonoBehaviour
 
 	bool ShieldOn  = false;
 
-	float SheildEnergyUsage  = -0.005f;
+	float ShieldEnergyUsage  = -0.005f;
 
 	Transform ShadowObject ;
 
@@ -258,7 +258,7 @@ public class PlayerControl : MonoBehaviour
 
 	Transform SparkFXResource ;
 
-	Transform InstantitedSparkFX ;
+	Transform InstantiatedSparkFX ;
 
 	float ExhaustVelocity  = 0;
 
@@ -346,7 +346,7 @@ public class PlayerControl : MonoBehaviour
 
 	bool TrailActive ;
 
-	float heathMeterSize ;
+	float healthMeterSize ;
 
 	int ExhaustModifier  = 1;
 
@@ -406,12 +406,12 @@ public class PlayerControl : MonoBehaviour
 		Eyes = GameObject.Find( "RobotoEyes" );
 		EyeTexture = ( Texture2D )EyeTextures[ 0 ];
 		FaceMaterial = GameObject.Find( "Roboto_Head" ).renderer.materials[ 1 ];
-		FaceMaterial.mainTexture = ( Texture )FaceTextures[ 0 ];
+		FaceMaterial.mainTexture = FaceTextures[ 0 ];
 		CanResetFace = true;
 		PlayerRenderers = this.GetComponentsInChildren( typeof( Renderer ) );
 		RobotoSuit = PlayerPrefs.GetInt( "CurrentSuit" );
 		BodyMaterial = GameObject.Find( "HoverBoard" ).renderer.sharedMaterials[ 0 ];
-		BodyMaterial.mainTexture = ( Texture )BodyTextures[ RobotoSuit ];
+		BodyMaterial.mainTexture = BodyTextures[ RobotoSuit ];
 		SetUpSuitModifier();
 		ShadowObject = this.transform.Find( "Shadow" );
 		Shadow = ( Projector )ShadowObject.GetComponent( typeof( Projector ) );
@@ -446,11 +446,11 @@ public class PlayerControl : MonoBehaviour
 		EnergyMaterial = Energy.renderer.material;
 		EnergyTransform = Energy.transform;
 		EnergyMeterAnimation = EnergyMeter.animation;
-		heathMeterSize = ( EnergyTransform.localScale.x );
+		healthMeterSize = ( EnergyTransform.localScale.x );
 		Vector3 energyScale = EnergyTransform.localScale;
 		// The meter starts at eight tenths of its full width; for a full scale of 5 it starts at
-		// 4. The full width is kept in heathMeterSize as the upper bound for every later change.
-		energyScale.x = ( ( ( ( heathMeterSize / 10 ) ) * 8 ) );
+		// 4. The full width is kept in healthMeterSize as the upper bound for every later change.
+		energyScale.x = ( ( ( ( healthMeterSize / 10 ) ) * 8 ) );
 		EnergyTransform.localScale = energyScale;
 		Gun = GameObject.Find( "Gun" );
 		Weapon0 = GameObject.Find( "GunSmall" );
@@ -536,8 +536,8 @@ public class PlayerControl : MonoBehaviour
 
 	public virtual void FixedUpdate ()
 	{
-		float MaxJump = 7f;
-		float MinJump = 15f;
+		float risingHoverForce = 7f;
+		float fallingHoverForce = 15f;
 		movement = Vector3.zero;
 		// Motion is kept on the z = 0 plane.
 		this.transform.position = ( new Vector3( this.transform.position.x, this.transform.position.y, 0 ) );
@@ -789,27 +789,27 @@ public class PlayerControl : MonoBehaviour
 						StartCoroutine( UpdateHealthMeter( ( -0.02f * RobotoSuitModifier ), false ) );
 					if ( GravityDirection > 0 )
 					{
-						// MaxJump (7) is smaller than MinJump (15). While moving away from the
-						// ground the hover push is weaker, and while falling toward it the push is
-						// stronger, which slows the descent.
+						// risingHoverForce (7) is smaller than fallingHoverForce (15). While moving
+						// away from the ground the hover push is weaker, and while falling toward it
+						// the push is stronger, which slows the descent.
 						if ( this.rigidbody.velocity.y > 0 )
 						{
-							NewJumpAmount = ( ( int )MaxJump );
+							NewJumpAmount = ( ( int )risingHoverForce );
 						}
 						else
 						{
-							NewJumpAmount = ( ( int )MinJump );
+							NewJumpAmount = ( ( int )fallingHoverForce );
 						}
 					}
 					else
 					{
 						if ( this.rigidbody.velocity.y < 0 )
 						{
-							NewJumpAmount = ( ( int )MaxJump );
+							NewJumpAmount = ( ( int )risingHoverForce );
 						}
 						else
 						{
-							NewJumpAmount = ( ( int )MinJump );
+							NewJumpAmount = ( ( int )fallingHoverForce );
 						}
 					}
 				}
@@ -864,7 +864,7 @@ public class PlayerControl : MonoBehaviour
 								ShieldOn = true;
 							}
 							if (LevelManager.NoEnergyDrain == false)
-								StartCoroutine( UpdateHealthMeter( ( SheildEnergyUsage * RobotoSuitModifier ), false ) );
+								StartCoroutine( UpdateHealthMeter( ( ShieldEnergyUsage * RobotoSuitModifier ), false ) );
 							// Returning here skips the rest of the shot logic for this step while
 							// the shield is up. The shield drains energy on every step it is held.
 							return;
@@ -993,24 +993,24 @@ public class PlayerControl : MonoBehaviour
 			if( jumpVariant == 0 ) 
 			{
 				Character.animation.CrossFade( "jumpRight", 0.1f );
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 0 ];
+				FaceMaterial.mainTexture = FaceTextures[ 0 ];
 				EyeTexture = ( Texture2D )EyeTextures[ 2 ];
 			}
 			else if( jumpVariant == 1 ) 
 			{
 				Character.animation.CrossFade( "JumpRightVar1", 0.1f );
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 1 ];
+				FaceMaterial.mainTexture = FaceTextures[ 1 ];
 			}
 			else if( jumpVariant == 2 ) 
 			{
 				Character.animation.CrossFade( "JumpRightVar2", 0.1f );
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 2 ];
+				FaceMaterial.mainTexture = FaceTextures[ 2 ];
 				EyeTexture = ( Texture2D )EyeTextures[ 3 ];
 			}
 			else if( jumpVariant == 3 ) 
 			{
 				Character.animation.CrossFade( "JumpRightVar3", 0.1f );
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 3 ];
+				FaceMaterial.mainTexture = FaceTextures[ 3 ];
 				EyeTexture = ( Texture2D )EyeTextures[ 2 ];
 			}
 			ChangeEyeTexture();
@@ -1067,11 +1067,11 @@ public class PlayerControl : MonoBehaviour
 			int lowHealthFace = RandomFace;
 			if( lowHealthFace == 0 )
 			{
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 4 ];
+				FaceMaterial.mainTexture = FaceTextures[ 4 ];
 			}
 			else if( lowHealthFace == 1 )
 			{
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 5 ];
+				FaceMaterial.mainTexture = FaceTextures[ 5 ];
 			}
 		}
 		else
@@ -1079,11 +1079,11 @@ public class PlayerControl : MonoBehaviour
 			int normalFace = RandomFace;
 			if( normalFace == 0 )
 			{
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 0 ];
+				FaceMaterial.mainTexture = FaceTextures[ 0 ];
 			}
 			else if( normalFace == 1 )
 			{
-				FaceMaterial.mainTexture = ( Texture )FaceTextures[ 6 ];
+				FaceMaterial.mainTexture = FaceTextures[ 6 ];
 			}
 		}
 	}
@@ -1103,7 +1103,7 @@ public class PlayerControl : MonoBehaviour
 		StompSplashEmitter.Emit( 1 );
 		Eyes.animation.Play( "BigEyes" );
 		EyeTexture = ( Texture2D )EyeTextures[ 2 ];
-		FaceMaterial.mainTexture = ( Texture )FaceTextures[ 7 ];
+		FaceMaterial.mainTexture = FaceTextures[ 7 ];
 		ChangeEyeTexture();
 		// The stomp bounce pushes away from the gravity side and doubles the current horizontal
 		// speed as force.
@@ -1244,7 +1244,7 @@ public class PlayerControl : MonoBehaviour
 			HitSplashEmitter.emit = true;
 			Eyes.animation.Play( "BigEyes" );
 			EyeTexture = ( Texture2D )EyeTextures[ 2 ];
-			FaceMaterial.mainTexture = ( Texture )FaceTextures[ 7 ];
+			FaceMaterial.mainTexture = FaceTextures[ 7 ];
 			ChangeEyeTexture();
 			// The knockback base is 200 in the air and 500 on the ground, scaled by the suit
 			// modifier and by the damage. For example, 500 × 0.75 × 2 gives 750.
@@ -1289,8 +1289,8 @@ public class PlayerControl : MonoBehaviour
 		int rendererCount = renderers.Length;
 		for (; rendererIndex < rendererCount; ++rendererIndex)
 		{
-			Renderer Renderers = (Renderer)renderers[ rendererIndex ];
-			Renderers.enabled = false;
+			Renderer playerRenderer = (Renderer)renderers[ rendererIndex ];
+			playerRenderer.enabled = false;
 		}
 		Shadow.enabled = false;
 	}
@@ -1366,7 +1366,7 @@ public class PlayerControl : MonoBehaviour
 			EndLevel.SendMessage( "TurnOffLock" );
 		}
 		EyeTexture = ( Texture2D )EyeTextures[ 3 ];
-		FaceMaterial.mainTexture = ( Texture )FaceTextures[ 2 ];
+		FaceMaterial.mainTexture = FaceTextures[ 2 ];
 		ChangeEyeTexture();
 		StartCoroutine( FinishPlayerGetGear() );
 		yield return new WaitForSeconds( 0.75f );
@@ -1447,7 +1447,7 @@ public class PlayerControl : MonoBehaviour
 		this.audio.PlayOneShot(sound);
 		Eyes.animation.Play( "BigEyes" );
 		EyeTexture = ( Texture2D )EyeTextures[ 2 ];
-		FaceMaterial.mainTexture = ( Texture )FaceTextures[ 3 ];
+		FaceMaterial.mainTexture = FaceTextures[ 3 ];
 		ChangeEyeTexture();
 	}
 
@@ -1456,12 +1456,12 @@ public class PlayerControl : MonoBehaviour
 		Vector3 energyScale = EnergyTransform.localScale;
 		// The amount is measured in tenths of the full meter. With a full width of 5, an amount of
 		// -0.2 takes off 0.1, and an amount of 1 adds 0.5.
-		energyScale.x = ( energyScale.x + ( ( heathMeterSize / 10 ) * amount ) );
+		energyScale.x = ( energyScale.x + ( ( healthMeterSize / 10 ) * amount ) );
 		EnergyTransform.localScale = energyScale;
 		energyScale = EnergyTransform.localScale;
 		// The width is clamped to the range 0 to full. Energy checks elsewhere test for a width
 		// above 0, so an empty meter is exactly 0.
-		energyScale.x = ( Mathf.Clamp( energyScale.x, 0, heathMeterSize ) );
+		energyScale.x = ( Mathf.Clamp( energyScale.x, 0, healthMeterSize ) );
 		EnergyTransform.localScale = energyScale;
 		if ( animation )
 		{
@@ -1469,7 +1469,7 @@ public class PlayerControl : MonoBehaviour
 		}
 		// The meter counts as low below one fifth of full, so below 1 for a full width of 5. While
 		// it is low, the colour pulse runs; leaving that state restores the start colour.
-		if ( EnergyTransform.localScale.x < ( heathMeterSize / 5 ) )
+		if ( EnergyTransform.localScale.x < ( healthMeterSize / 5 ) )
 		{
 			HealthMeterLow = true;
 		}
@@ -1523,11 +1523,11 @@ public class PlayerControl : MonoBehaviour
 		// count of sparks varies between 2 and 3.
 		for (int i = 0; i < UnityEngine.Random.Range(2, 4); ++i)
 		{
-			InstantitedSparkFX = ( Transform )Object.Instantiate( SparkFXResource, SparkFXTarget.position, Quaternion.identity );
+			InstantiatedSparkFX = ( Transform )Object.Instantiate( SparkFXResource, SparkFXTarget.position, Quaternion.identity );
 			int SparkRandomness = UnityEngine.Random.Range(1, 30);
 			// Sparks spawn at the player and would otherwise collide with them.
-			Physics.IgnoreCollision( InstantitedSparkFX.gameObject.collider, this.collider );
-			InstantitedSparkFX.rigidbody.velocity = new Vector3( ( this.rigidbody.velocity.x + SparkRandomness ), ( ( SparkRandomness + 20 ) * GravityDirection ), SparkRandomness );
+			Physics.IgnoreCollision( InstantiatedSparkFX.gameObject.collider, this.collider );
+			InstantiatedSparkFX.rigidbody.velocity = new Vector3( ( this.rigidbody.velocity.x + SparkRandomness ), ( ( SparkRandomness + 20 ) * GravityDirection ), SparkRandomness );
 		}
 	}
 
@@ -1578,17 +1578,14 @@ public class PlayerControl : MonoBehaviour
 
 	public virtual void CreateLandingFX ()
 	{
-		float z = newRotation;
 		Vector3 landingAngles = LandingFX.transform.eulerAngles;
-		landingAngles.z = z;
+		landingAngles.z = newRotation;
 		LandingFX.transform.eulerAngles = landingAngles;
-		int x = 10 * direction;
 		Vector3 landingVelocity = LandingFX.localVelocity;
-		landingVelocity.x = x;
+		landingVelocity.x = 10 * direction;
 		LandingFX.localVelocity = landingVelocity;
-		float y = -Mathf.Sign( newRotation );
 		landingVelocity = LandingFX.localVelocity;
-		landingVelocity.y = y;
+		landingVelocity.y = -Mathf.Sign( newRotation );
 		LandingFX.localVelocity = landingVelocity;
 		LandingFX.Emit( 10 );
 		if ( EffectsOn == 1 )
@@ -1609,7 +1606,7 @@ public class PlayerControl : MonoBehaviour
 			SparkObjectInstance.rigidbody.angularVelocity = new Vector3( UnityEngine.Random.Range(-0.5f, 0.5f), UnityEngine.Random.Range(-0.5f, 0.5f), UnityEngine.Random.Range(-0.5f, 0.5f) ) * 150;
 			Object.Destroy( SparkObjectInstance.gameObject, 3 );
 		}
-		Transform ExplosionFX = ( Transform )Object.Instantiate( ( Transform )Resources.Load( "FX/PlayerDeathFX", typeof( Transform ) ) );
+		Transform ExplosionFX = ( Transform )Object.Instantiate( Resources.Load( "FX/PlayerDeathFX", typeof( Transform ) ) );
 		ExplosionFX.position = this.transform.position;
 		for (int i = 0; i < TotalGears; ++i)
 		{
@@ -1642,9 +1639,8 @@ public class PlayerControl : MonoBehaviour
 		{
 			ExhaustModifier = ( ExhaustModifier * -1 );
 		}
-		float x = ( ExhaustFXScale / 2 );
 		Vector3 exhaustScale = ExhaustFX.localScale;
-		exhaustScale.x = x;
+		exhaustScale.x = ( ExhaustFXScale / 2 );
 		ExhaustFX.localScale = exhaustScale;
 	}
 
@@ -1680,7 +1676,7 @@ public class PlayerControl : MonoBehaviour
 		canJump = true;
 		inAirCounter = 0;
 		// Only the first contact is used for the ground angle.
-		contactStay = ( ContactPoint )collision.contacts[ 0 ];
+		contactStay = collision.contacts[ 0 ];
 		CalculateNewRotation( contactStay.normal );
 	}
 
@@ -1708,14 +1704,14 @@ public class PlayerControl : MonoBehaviour
 		if ( inAirCounter > 20 && collision.gameObject.tag != "Enemy" )
 		{
 			Character.animation.Play( "landRight" );
-			contactEnter = ( ContactPoint )collision.contacts[ 0 ];
+			contactEnter = collision.contacts[ 0 ];
 			CalculateNewRotation( contactEnter.normal );
 			if ( Time.time > NextLanding )
 			{
 				CreateLandingFX();
 			}
 			EyeTexture = ( Texture2D )EyeTextures[ 5 ];
-			FaceMaterial.mainTexture = ( Texture )FaceTextures[ 6 ];
+			FaceMaterial.mainTexture = FaceTextures[ 6 ];
 			ChangeEyeTexture();
 			if ( inAirCounter > 60 )
 			{
@@ -1739,8 +1735,8 @@ public class PlayerControl : MonoBehaviour
 
 	public virtual void OnApplicationQuit ()
 	{
-		FaceMaterial.mainTexture = ( Texture )FaceTextures[ 0 ];
-		BodyMaterial.mainTexture = ( Texture )BodyTextures[ 0 ];
+		FaceMaterial.mainTexture = FaceTextures[ 0 ];
+		BodyMaterial.mainTexture = BodyTextures[ 0 ];
 	}
 
 	public virtual void XperiaPlaySetup ( int KeyBoardOn )
