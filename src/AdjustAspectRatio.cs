@@ -18,9 +18,7 @@ public class AdjustAspectRatio : MonoBehaviour
 		// (about 1.78) gives about 1.17.
 		float scaleFactor = (1f + (UnityBuiltins.parseFloat(Screen.width) / UnityBuiltins.parseFloat(Screen.height) - 1.5f) * 0.6f);
 		Vector3 scale = transform.localScale;
-		float scaleX;
-		scale.x = scaleX = scaleFactor;
-		Vector3 newScale;
-		transform.localScale = newScale = scale;
+		scale.x = scaleFactor;
+		transform.localScale = scale;
 	}
 }

@@ -66,10 +66,8 @@ public class AlienVulnerable : MonoBehaviour
 		// Puts the splash 25 units further along Z than this object.
 		float newZ = hitFlash.transform.position.z + 25;
 		Vector3 position = hitFlash.transform.position;
-		float positionZ;
-		position.z = positionZ = newZ;
-		Vector3 newPosition;
-		hitFlash.transform.position = newPosition = position;
+		position.z = newZ;
+		hitFlash.transform.position = position;
 		// Parenting keeps the splash moving with the alien; it is removed after 2 seconds either
 		// way.
 		hitFlash.parent = transform;

@@ -123,18 +123,14 @@ public class EndBoss1 : MonoBehaviour {
         // width of 5 that is 1 per hit.
         var _energyMeter = Energy.transform.localScale.x - heathMeterSize / 10 * 2;
         var _localScale = Energy.transform.localScale;
-        float _width;
-        Vector3 _scale;
-        _localScale.x = _width = _energyMeter;
-        Energy.transform.localScale = _scale = _localScale;
+        _localScale.x = _energyMeter;
+        Energy.transform.localScale = _localScale;
         // Clamping keeps the bar from going negative after the last hit, so repeated hits leave it
         // at zero.
         var _newEnergyMeter = Mathf.Clamp(Energy.transform.localScale.x, 0, heathMeterSize);
-        var _localScale1 = Energy.transform.localScale;
-        float _width1;
-        Vector3 _scale1;
-        _localScale1.x = _width1 = _newEnergyMeter;
-        Energy.transform.localScale = _scale1 = _localScale1;
+        var _clampedScale = Energy.transform.localScale;
+        _clampedScale.x = _newEnergyMeter;
+        Energy.transform.localScale = _clampedScale;
         EnergyMeter.animation.Play("SquashHit_Unit1");
         BossMesh.animation.CrossFade("EndBoss1_Hit_copy", 0.2f);
     }
@@ -206,12 +202,9 @@ public class EndBoss1 : MonoBehaviour {
         // Resetting the rotation and z scale to 1 returns the beam to its rest pose once the sweep
         // ends.
         Laser.transform.rotation = Quaternion.identity;
-        var _scaleZ = 1;
         var _localScale = Laser.transform.localScale;
-        float _z;
-        Vector3 _scale;
-        _localScale.z = _z = _scaleZ;
-        Laser.transform.localScale = _scale = _localScale;
+        _localScale.z = 1;
+        Laser.transform.localScale = _localScale;
         ShakeOff();
         audio.loop = false;
         audio.Stop();
@@ -224,10 +217,8 @@ public class EndBoss1 : MonoBehaviour {
             Laser.transform.LookAt(LaserEnd.transform);
             var _currentDistance = Vector3.Distance(Laser.transform.position, LaserEnd.transform.position);
             var _localScale = Laser.transform.localScale;
-            float _z;
-            Vector3 _scale;
-            _localScale.z = _z = _currentDistance;
-            Laser.transform.localScale = _scale = _localScale;
+            _localScale.z = _currentDistance;
+            Laser.transform.localScale = _localScale;
         }
         // The player is hurt by 2 each physics step while within 10 units of the beam's end.
         if (!(Vector3.Distance(LaserEnd.transform.position, LevelManager.playerTransform.position) >= 10)) DamagePlayer(LaserEnd.transform.position, 2);
@@ -246,9 +237,7 @@ public class EndBoss1 : MonoBehaviour {
                 // The int Range excludes its upper bound, so only 0, 1 and 2 are drawn; the case
                 // for 3 never runs.
                 _randomAttack = UnityEngine.Random.Range(0, 3);
-                var _attackSwitch = _randomAttack;
-                var _attackCase = _attackSwitch;
-                if (_attackCase == 0) BossMesh.animation.CrossFadeQueued("EndBoss1_AttackL_copy", 0.2f, QueueMode.PlayNow); else if (_attackCase == 1) BossMesh.animation.CrossFadeQueued("EndBoss1_AttackR_copy", 0.2f, QueueMode.PlayNow); else if (_attackCase == 2) BossMesh.animation.CrossFadeQueued("EndBoss1_LaserAttack_copy", 0.2f, QueueMode.PlayNow); else if (_attackCase == 3) BossMesh.animation.CrossFadeQueued("EndBoss1_LaserAttack_copy", 0.2f, QueueMode.PlayNow);
+                if (_randomAttack == 0) BossMesh.animation.CrossFadeQueued("EndBoss1_AttackL_copy", 0.2f, QueueMode.PlayNow); else if (_randomAttack == 1) BossMesh.animation.CrossFadeQueued("EndBoss1_AttackR_copy", 0.2f, QueueMode.PlayNow); else if (_randomAttack == 2) BossMesh.animation.CrossFadeQueued("EndBoss1_LaserAttack_copy", 0.2f, QueueMode.PlayNow); else if (_randomAttack == 3) BossMesh.animation.CrossFadeQueued("EndBoss1_LaserAttack_copy", 0.2f, QueueMode.PlayNow);
             } else {
                 AttackCounter = 0;
                 AttachPlatform();

@@ -347,12 +347,9 @@ public class Pause : UnityEngine.MonoBehaviour
 		// The joystick overlay is hidden by zero alpha until resume.
 		if (JoystickOverlay != null)
 		{
-			int a = 0;
 			UnityEngine.Color color = JoystickOverlay.color;
-			float a2;
-			color.a = a2 = a;
-			UnityEngine.Color color2;
-			JoystickOverlay.color = color2 = color;
+			color.a = 0;
+			JoystickOverlay.color = color;
 		}
 	}
 

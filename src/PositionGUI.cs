@@ -33,12 +33,10 @@ public class PositionGUI : MonoBehaviour
     {
       this.GUIObject = (GUITexture) this.GetComponent(typeof (GUITexture));
       // The stored ButtonVisible value is doubled to give the alpha, e.g. 0.25 becomes 0.5.
-      float num = PlayerPrefs.GetFloat("ButtonVisible") * 2f;
+      float alpha = PlayerPrefs.GetFloat("ButtonVisible") * 2f;
       Color color = this.GUIObject.color;
-      float num2;
-      color.a = num2 = num;
-      Color color2;
-      this.GUIObject.color = color2 = color;
+      color.a = alpha;
+      this.GUIObject.color = color;
     }
     int num3 = PlayerPrefs.GetInt("JoystickControls");
     // The thumbstick background is switched off when JoystickControls is 0 or was never saved.

@@ -106,7 +106,7 @@ public class Projectile : MonoBehaviour
 
   public virtual void Explode()
   {
-    Transform transform = (Transform) UnityEngine.Object.Instantiate((UnityEngine.Object) this.BlastFX, this.transform.position, Quaternion.identity);
+    UnityEngine.Object.Instantiate(this.BlastFX, this.transform.position, Quaternion.identity);
     UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
   }
 
