@@ -100,8 +100,8 @@ public class Pause : UnityEngine.MonoBehaviour
 
 	public Pause()
 	{
-		pos = new UnityEngine.Vector2((float)20, (float)40);
-		size = new UnityEngine.Vector2((float)60, (float)20);
+		pos = new UnityEngine.Vector2(20, 40);
+		size = new UnityEngine.Vector2(60, 20);
 		// Set here and in Start; nothing shown reads it.
 		WeaponButtonActive = true;
 	}
@@ -110,8 +110,8 @@ public class Pause : UnityEngine.MonoBehaviour
 	{
 		// Forces normal speed on scene load, since a level may have been left while paused at
 		// timeScale 0.
-		UnityEngine.Time.timeScale = (float)1;
-		((UnityEngine.Component)this).renderer.enabled = false;
+		UnityEngine.Time.timeScale = 1;
+		this.renderer.enabled = false;
 		gamePaused = false;
 		ScreenWidth = UnityEngine.Screen.width;
 		ScreenHeight = UnityEngine.Screen.height;
@@ -123,10 +123,10 @@ public class Pause : UnityEngine.MonoBehaviour
 		IndicatorSize = ScreenWidth * 0.15f;
 		// PlayerPrefs.GetInt returns 0 for a missing key, so a gun never recorded counts as
 		// locked; slot 0 needs no key and is always available.
-		HasWeapon1 = UnityEngine.PlayerPrefs.GetInt((string)"Laser");
-		HasWeapon2 = UnityEngine.PlayerPrefs.GetInt((string)"Shotgun");
-		HasWeapon3 = UnityEngine.PlayerPrefs.GetInt((string)"DoubleLaser");
-		HasWeapon4 = UnityEngine.PlayerPrefs.GetInt((string)"Bazooka");
+		HasWeapon1 = UnityEngine.PlayerPrefs.GetInt("Laser");
+		HasWeapon2 = UnityEngine.PlayerPrefs.GetInt("Shotgun");
+		HasWeapon3 = UnityEngine.PlayerPrefs.GetInt("DoubleLaser");
+		HasWeapon4 = UnityEngine.PlayerPrefs.GetInt("Bazooka");
 		if (UnityEngine.GameObject.Find("ThumbStickBG") != null)
 		{
 			JoystickOverlay = (UnityEngine.GUITexture)UnityEngine.GameObject.Find("ThumbStickBG").GetComponent(typeof(UnityEngine.GUITexture));
@@ -192,20 +192,20 @@ public class Pause : UnityEngine.MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		UnityEngine.Vector3 val = GUIcamera.WorldToScreenPoint(((UnityEngine.Component)this).transform.position);
+		UnityEngine.Vector3 val = GUIcamera.WorldToScreenPoint(this.transform.position);
 		// While running, only the square pause button in the top-right corner is drawn.
 		if (!gamePaused)
 		{
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth - size.x, (float)0, size.x, size.x), btnTexture, (UnityEngine.GUIStyle)customPause))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth - size.x, 0, size.x, size.x), btnTexture, customPause))
 			{
 				PauseGame();
 			}
 			return;
 		}
-		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)0, (float)0, ScreenWidth, (float)UnityEngine.Screen.height), (UnityEngine.Texture)(object)fadeOutTexture);
+		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, ScreenWidth, UnityEngine.Screen.height), fadeOutTexture);
 		if (!LevelManager.LevelSelectScreen)
 		{
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth / 2, ScreenHeight * 0.45f, LargeButtonSize, LargeButtonSize), string.Empty, (UnityEngine.GUIStyle)customResume))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth / 2, ScreenHeight * 0.45f, LargeButtonSize, LargeButtonSize), string.Empty, customResume))
 			{
 				this.StartCoroutine(this.ResumeLevel());
 			}
@@ -213,66 +213,66 @@ public class Pause : UnityEngine.MonoBehaviour
 			// to show the keyboard press.
 			if (KeyPressed)
 			{
-				UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth / 2, ScreenHeight * 0.45f, LargeButtonSize, LargeButtonSize), string.Empty, (UnityEngine.GUIStyle)PauseActive);
+				UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth / 2, ScreenHeight * 0.45f, LargeButtonSize, LargeButtonSize), string.Empty, PauseActive);
 			}
 		}
 		else
 		{
 			// On the level-select screen there is no map button, so resume is centered instead of
 			// sitting right of center.
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth / 2 - LargeButtonSize / 2, ScreenHeight * 0.45f, LargeButtonSize, LargeButtonSize), string.Empty, (UnityEngine.GUIStyle)customResume))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth / 2 - LargeButtonSize / 2, ScreenHeight * 0.45f, LargeButtonSize, LargeButtonSize), string.Empty, customResume))
 			{
 				this.StartCoroutine(this.ResumeLevel());
 			}
 			if (KeyPressed)
 			{
-				UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth / 2 - LargeButtonSize / 2, ScreenHeight * 0.45f, LargeButtonSize, LargeButtonSize), string.Empty, (UnityEngine.GUIStyle)PauseActive);
+				UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth / 2 - LargeButtonSize / 2, ScreenHeight * 0.45f, LargeButtonSize, LargeButtonSize), string.Empty, PauseActive);
 			}
 		}
 		// The gun range level hides weapon selection.
 		if (!LevelManager.GunRangeLevel)
 		{
-			if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.2f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), (UnityEngine.Texture)(object)OnWeapon0, (UnityEngine.GUIStyle)customWeapon))
+			if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.2f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OnWeapon0, customWeapon))
 			{
 				IndicatorOffest = ScreenWidth * 0.2f;
 				UnityEngine.PlayerPrefs.SetInt("CurrentGun", 0);
 				PlayerControl.CurrentGun = 0;
 				LevelManager.player.SendMessage("ChangeGun");
-				((UnityEngine.Component)this).audio.Play();
+				this.audio.Play();
 			}
 			// Locked slots draw the Off texture as a button that does nothing, keeping the row
 			// layout fixed.
 			if (HasWeapon1 != 0)
 			{
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.35f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), (UnityEngine.Texture)(object)OnWeapon1, (UnityEngine.GUIStyle)customWeapon))
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.35f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OnWeapon1, customWeapon))
 				{
 					IndicatorOffest = ScreenWidth * 0.35f;
 					UnityEngine.PlayerPrefs.SetInt("CurrentGun", 1);
 					PlayerControl.CurrentGun = 1;
 					LevelManager.player.SendMessage("ChangeGun");
-					((UnityEngine.Component)this).audio.Play();
+					this.audio.Play();
 				}
 			}
-			else if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.35f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), (UnityEngine.Texture)(object)OffWeapon1, (UnityEngine.GUIStyle)customWeapon))
+			else if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.35f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OffWeapon1, customWeapon))
 			{
 			}
 			if (HasWeapon2 != 0)
 			{
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.5f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), (UnityEngine.Texture)(object)OnWeapon2, (UnityEngine.GUIStyle)customWeapon))
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.5f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OnWeapon2, customWeapon))
 				{
 					IndicatorOffest = ScreenWidth * 0.5f;
 					UnityEngine.PlayerPrefs.SetInt("CurrentGun", 2);
 					PlayerControl.CurrentGun = 2;
 					LevelManager.player.SendMessage("ChangeGun");
-					((UnityEngine.Component)this).audio.Play();
+					this.audio.Play();
 				}
 			}
-			else if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.5f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), (UnityEngine.Texture)(object)OffWeapon2, (UnityEngine.GUIStyle)customWeapon))
+			else if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.5f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OffWeapon2, customWeapon))
 			{
 			}
 			if (HasWeapon3 != 0)
 			{
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.65f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), (UnityEngine.Texture)(object)OnWeapon3, (UnityEngine.GUIStyle)customWeapon))
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.65f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OnWeapon3, customWeapon))
 				{
 					IndicatorOffest = ScreenWidth * 0.65f;
 					// Gun and PlayerPrefs are written in either order before ChangeGun is sent;
@@ -280,35 +280,35 @@ public class Pause : UnityEngine.MonoBehaviour
 					PlayerControl.CurrentGun = 3;
 					UnityEngine.PlayerPrefs.SetInt("CurrentGun", 3);
 					LevelManager.player.SendMessage("ChangeGun");
-					((UnityEngine.Component)this).audio.Play();
+					this.audio.Play();
 				}
 			}
-			else if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.65f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), (UnityEngine.Texture)(object)OffWeapon3, (UnityEngine.GUIStyle)customWeapon))
+			else if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.65f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OffWeapon3, customWeapon))
 			{
 			}
 			if (HasWeapon4 != 0)
 			{
-				if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.8f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), (UnityEngine.Texture)(object)OnWeapon4, (UnityEngine.GUIStyle)customWeapon))
+				if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.8f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OnWeapon4, customWeapon))
 				{
 					IndicatorOffest = ScreenWidth * 0.8f;
 					PlayerControl.CurrentGun = 4;
 					UnityEngine.PlayerPrefs.SetInt("CurrentGun", 4);
 					LevelManager.player.SendMessage("ChangeGun");
-					((UnityEngine.Component)this).audio.Play();
+					this.audio.Play();
 				}
 			}
-			else if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.8f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), (UnityEngine.Texture)(object)OffWeapon4, (UnityEngine.GUIStyle)customWeapon))
+			else if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.8f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OffWeapon4, customWeapon))
 			{
 			}
 			// The indicator is centered on the chosen slot; 0.47 rather than 0.5 shifts it
 			// slightly below the slot center.
-			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(IndicatorOffest - IndicatorSize * 0.5f, ScreenHeight * 0.3f - IndicatorSize * 0.47f, IndicatorSize, IndicatorSize), (UnityEngine.Texture)(object)Indicator);
+			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(IndicatorOffest - IndicatorSize * 0.5f, ScreenHeight * 0.3f - IndicatorSize * 0.47f, IndicatorSize, IndicatorSize), Indicator);
 		}
 		if (LevelManager.LevelSelectScreen)
 		{
 			return;
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth / 2 - LargeButtonSize, ScreenHeight * 0.45f, LargeButtonSize, LargeButtonSize), string.Empty, (UnityEngine.GUIStyle)customMap))
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth / 2 - LargeButtonSize, ScreenHeight * 0.45f, LargeButtonSize, LargeButtonSize), string.Empty, customMap))
 		{
 			// Leaving the gun range restores the saved default gun so the range's gun does not
 			// carry over.
@@ -320,7 +320,7 @@ public class Pause : UnityEngine.MonoBehaviour
 		}
 		if (KeyPressedMap)
 		{
-			UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth / 2 - LargeButtonSize, ScreenHeight * 0.45f, LargeButtonSize, LargeButtonSize), string.Empty, (UnityEngine.GUIStyle)MapActive);
+			UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth / 2 - LargeButtonSize, ScreenHeight * 0.45f, LargeButtonSize, LargeButtonSize), string.Empty, MapActive);
 		}
 	}
 
@@ -328,10 +328,10 @@ public class Pause : UnityEngine.MonoBehaviour
 	{
 		// timeScale 0 freezes time-based play; ResumeLevel's WaitForSeconds therefore must come
 		// after timeScale is set back to 1.
-		UnityEngine.Time.timeScale = (float)0;
+		UnityEngine.Time.timeScale = 0;
 		gamePaused = true;
-		((UnityEngine.Component)UnityEngine.Camera.main).audio.volume = 0.2f * UnityEngine.PlayerPrefs.GetFloat("MusicVolume");
-		((UnityEngine.Component)this).audio.Play();
+		UnityEngine.Camera.main.audio.volume = 0.2f * UnityEngine.PlayerPrefs.GetFloat("MusicVolume");
+		this.audio.Play();
 		if (LevelManager.LevelSelectScreen)
 		{
 			((NavButton)BackButton.GetComponent(typeof(NavButton))).Visible = false;
@@ -357,7 +357,7 @@ public class Pause : UnityEngine.MonoBehaviour
 	{
 		// Time is restored first so the 0.2 s wait can elapse; the menu stays up for that wait, so
 		// the button press stays visible.
-		UnityEngine.Time.timeScale = (float)1;
+		UnityEngine.Time.timeScale = 1;
 		yield return new UnityEngine.WaitForSeconds(0.2f);
 		gamePaused = false;
 		// As after a tutorial pop-up, the thumbstick returns at twice the saved ButtonVisible
@@ -368,8 +368,8 @@ public class Pause : UnityEngine.MonoBehaviour
 			color.a = UnityEngine.PlayerPrefs.GetFloat("ButtonVisible") * 2;
 			JoystickOverlay.color = color;
 		}
-		((UnityEngine.Component)this).audio.Play();
-		((UnityEngine.Component)UnityEngine.Camera.main).audio.volume = 1f * UnityEngine.PlayerPrefs.GetFloat("MusicVolume");
+		this.audio.Play();
+		UnityEngine.Camera.main.audio.volume = 1f * UnityEngine.PlayerPrefs.GetFloat("MusicVolume");
 		if (LevelManager.LevelSelectScreen)
 		{
 			((NavButton)BackButton.GetComponent(typeof(NavButton))).Visible = true;
@@ -386,7 +386,7 @@ public class Pause : UnityEngine.MonoBehaviour
 
 	public virtual void GoBackToMapScreen()
 	{
-		((UnityEngine.Component)this).audio.Play();
+		this.audio.Play();
 		PlayerControl.Halfway = false;
 		checked
 		{
@@ -403,7 +403,7 @@ public class Pause : UnityEngine.MonoBehaviour
 
 	public virtual void RestartLevel()
 	{
-		((UnityEngine.Component)this).audio.Play();
+		this.audio.Play();
 		UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevel);
 	}
 
@@ -465,7 +465,7 @@ public class Pause : UnityEngine.MonoBehaviour
 		}
 		WeaponCursorPos += offsetDir;
 		WeaponCursorPos = UnityEngine.Mathf.Clamp(WeaponCursorPos, 0, 4);
-		UnityEngine.MonoBehaviour.print((object)WeaponCursorPos);
+		UnityEngine.MonoBehaviour.print(WeaponCursorPos);
 		int num = WeaponCursorPos;
 		if (num == 0)
 		{
@@ -610,7 +610,7 @@ public class Pause : UnityEngine.MonoBehaviour
 		PlayerControl.CurrentGun = CurrentGun;
 		UnityEngine.PlayerPrefs.SetInt("CurrentGun", CurrentGun);
 		LevelManager.player.SendMessage("ChangeGun");
-		((UnityEngine.Component)this).audio.Play();
+		this.audio.Play();
 	}
 
 	public virtual void OnApplicationPause()

@@ -13,7 +13,7 @@ public class PlayerSpawnPoint : MonoBehaviour
   /// </summary>
   public virtual void Start()
   {
-    UnityEngine.Object.Instantiate((UnityEngine.Object) this.prefab, this.transform.position, Quaternion.identity);
+    UnityEngine.Object.Instantiate(this.prefab, this.transform.position, Quaternion.identity);
   }
 
   public virtual void Main()

@@ -44,14 +44,14 @@ public class PlayerUpgrade : MonoBehaviour
   {
     if (PlayerUpgrade.ItemLookAt)
     {
-      if (GUI.Button(new Rect((float) Screen.width * 0.05f, (float) Screen.height * 0.35f, (float) Screen.width * 0.2f, (float) Screen.width * 0.2f), string.Empty, this.customDontBuy))
+      if (GUI.Button(new Rect(Screen.width * 0.05f, Screen.height * 0.35f, Screen.width * 0.2f, Screen.width * 0.2f), string.Empty, this.customDontBuy))
       {
         // The selected object receives PutBack; SelectObject must be set whenever ItemLookAt is
         // true.
         PlayerUpgrade.SelectObject.SendMessage("PutBack");
         this.audio.PlayOneShot(this.BackSound);
       }
-      if (GUI.Button(new Rect((float) Screen.width * 0.75f, (float) Screen.height * 0.35f, (float) Screen.width * 0.2f, (float) Screen.width * 0.2f), string.Empty, this.customBuy))
+      if (GUI.Button(new Rect(Screen.width * 0.75f, Screen.height * 0.35f, Screen.width * 0.2f, Screen.width * 0.2f), string.Empty, this.customBuy))
       {
         // A cost equal to the balance is allowed, leaving exactly 0 coins.
         if (PlayerPrefs.GetInt("PlayerCoins") >= PlayerUpgrade.ObjectCost)

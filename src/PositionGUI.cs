@@ -46,10 +46,10 @@ public class PositionGUI : MonoBehaviour
     this.percentageY = Screen.height * this.percentageY / 100;
     // Width and height both scale by screen width over 1000, keeping the aspect; at 800 pixels
     // wide a 100 by 50 inset becomes 80 by 40.
-    this.sizeX = (float) Screen.width / 1000f * this.guiTexture.pixelInset.width;
-    this.sizeY = (float) Screen.width / 1000f * this.guiTexture.pixelInset.height;
-    this.paddingX = (int) ((double) Screen.width / 1000.0 * (double) this.paddingX);
-    this.paddingY = (int) ((double) Screen.width / 1000.0 * (double) this.paddingY);
+    this.sizeX = Screen.width / 1000f * this.guiTexture.pixelInset.width;
+    this.sizeY = Screen.width / 1000f * this.guiTexture.pixelInset.height;
+    this.paddingX = (int) (Screen.width / 1000.0 * this.paddingX);
+    this.paddingY = (int) (Screen.width / 1000.0 * this.paddingY);
     // Below 1000 pixels wide the small-screen percentages replace the normal ones and sizeModifier
     // scales the size; padding is kept.
     if (Screen.width < 1000)
@@ -59,7 +59,7 @@ public class PositionGUI : MonoBehaviour
       this.sizeX *= this.sizeModifier;
       this.sizeY *= this.sizeModifier;
     }
-    this.guiTexture.pixelInset = new Rect((float) (this.percentageX + this.paddingX), (float) (this.percentageY + this.paddingY), this.sizeX, this.sizeY);
+    this.guiTexture.pixelInset = new Rect(this.percentageX + this.paddingX, this.percentageY + this.paddingY, this.sizeX, this.sizeY);
   }
 
   public virtual void Main()

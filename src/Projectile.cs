@@ -27,7 +27,7 @@ public class Projectile : MonoBehaviour
       this.ShakeNode = GameObject.Find("NoiseNode");
     if (!this.Bomb)
     {
-      UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject, this.lifeAmount);
+      UnityEngine.Object.Destroy(this.gameObject, this.lifeAmount);
     }
     else
     {
@@ -55,7 +55,7 @@ public class Projectile : MonoBehaviour
     {
       this.rigidbody.velocity = Vector3.zero;
       PlayerControl.HitDirection = (int) Mathf.Sign(contactPoint.normal.x);
-      LevelManager.player.SendMessage("TakeDamage", (object) (float) (-1.0 * (double) this.DamageAmount));
+      LevelManager.player.SendMessage("TakeDamage", (float) (-1.0 * this.DamageAmount));
     }
     if (this.Explosion)
       this.Blast();
@@ -64,7 +64,7 @@ public class Projectile : MonoBehaviour
     if (!this.Bomb)
     {
       this.MakeSparks();
-      UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+      UnityEngine.Object.Destroy(this.gameObject);
     }
   }
 
@@ -73,41 +73,41 @@ public class Projectile : MonoBehaviour
   /// </summary>
   public virtual void Blast()
   {
-    UnityEngine.Object.Instantiate((UnityEngine.Object) this.BlastFX, this.transform.position, Quaternion.identity);
+    UnityEngine.Object.Instantiate(this.BlastFX, this.transform.position, Quaternion.identity);
     // Damage applies only strictly inside BlastRadius of the blast centre.
-    if ((double) Vector3.Distance(this.transform.position, LevelManager.playerTransform.position) < (double) this.BlastRadius)
+    if (Vector3.Distance(this.transform.position, LevelManager.playerTransform.position) < this.BlastRadius)
       this.DamagePlayer(this.transform.position, this.DamageAmount);
-    this.ShakeNode.SendMessage("NoiseTimed", (object) 0.5f);
+    this.ShakeNode.SendMessage("NoiseTimed", 0.5f);
   }
 
   public virtual void DamagePlayer(Vector3 DamagePosition, float DamageAmount)
   {
     // The hit direction is 1 when the player is left of the damage point, otherwise -1.
     int num = -1;
-    if ((double) LevelManager.playerTransform.position.x < (double) DamagePosition.x)
+    if (LevelManager.playerTransform.position.x < DamagePosition.x)
       num = 1;
-    PlayerControl.HitDirection = (int) Mathf.Sign((float) num);
-    LevelManager.player.SendMessage("TakeDamage", (object) (float) (-1.0 * (double) DamageAmount));
+    PlayerControl.HitDirection = (int) Mathf.Sign(num);
+    LevelManager.player.SendMessage("TakeDamage", (float) (-1.0 * DamageAmount));
   }
 
   public virtual void MakeSparks()
   {
-    Transform transform = (Transform) null;
+    Transform transform = null;
     for (int index = 0; index < 3; ++index)
     {
-      transform = (Transform) UnityEngine.Object.Instantiate((UnityEngine.Object) this.SparkFX, this.transform.position, Quaternion.identity);
+      transform = (Transform) UnityEngine.Object.Instantiate(this.SparkFX, this.transform.position, Quaternion.identity);
       Physics.IgnoreCollision(transform.gameObject.collider, this.collider);
       // Sparks fly opposite to current gravity, 40 to 80 units per second, and live 0.8 to 1.2
       // seconds.
-      transform.rigidbody.velocity = new Vector3((float) UnityEngine.Random.Range(-30, 30), (float) UnityEngine.Random.Range(40, 80) * -Mathf.Sign(Physics.gravity.y), (float) UnityEngine.Random.Range(-20, 20));
-      UnityEngine.Object.Destroy((UnityEngine.Object) transform.gameObject, UnityEngine.Random.Range(0.8f, 1.2f));
+      transform.rigidbody.velocity = new Vector3(UnityEngine.Random.Range(-30, 30), UnityEngine.Random.Range(40, 80) * -Mathf.Sign(Physics.gravity.y), UnityEngine.Random.Range(-20, 20));
+      UnityEngine.Object.Destroy(transform.gameObject, UnityEngine.Random.Range(0.8f, 1.2f));
     }
   }
 
   public virtual void Explode()
   {
     UnityEngine.Object.Instantiate(this.BlastFX, this.transform.position, Quaternion.identity);
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
 
   public virtual void ProjectileDeath()
