@@ -55,12 +55,12 @@ public class NavButton : MonoBehaviour
 	{
 		ButtonActive = true;
 		Time.timeScale = 1;
-		percentageX = checked((Screen.width * percentageX) / 100);
-		percentageY = checked((Screen.height * percentageY) / 100);
+		percentageX = (Screen.width * percentageX) / 100;
+		percentageY = (Screen.height * percentageY) / 100;
 		size.x = ((size.x / 1000) * Screen.width);
 		size.y = ((size.y / 1000) * Screen.width);
-		paddingX = checked((paddingX * Screen.width) / 1000);
-		paddingY = checked((paddingY * Screen.width) / 1000);
+		paddingX = (paddingX * Screen.width) / 1000;
+		paddingY = (paddingY * Screen.width) / 1000;
 	}
 
 	public virtual void OnGUI()

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -388,17 +387,13 @@ public class Pause : UnityEngine.MonoBehaviour
 	{
 		this.audio.Play();
 		PlayerControl.Halfway = false;
-		checked
-		{
-			// Leaving to the map counts as one attempt; checked makes an int overflow of the
-			// counter throw.
-			int num = UnityEngine.PlayerPrefs.GetInt("TotalAttempts") + 1;
-			UnityEngine.PlayerPrefs.SetInt("TotalAttempts", num);
-			StartGame.PlayerTotalTries++;
-			// Scene name is built from the saved world number, e.g. world 2 loads
-			// "LevelSelect_W2"; a missing key gives world 0.
-			UnityEngine.Application.LoadLevel(Boo.Lang.Runtime.RuntimeServices.op_Addition("LevelSelect_W", (object)UnityEngine.PlayerPrefs.GetInt("WorldMap")));
-		}
+		// Leaving to the map counts as one attempt.
+		int num = UnityEngine.PlayerPrefs.GetInt("TotalAttempts") + 1;
+		UnityEngine.PlayerPrefs.SetInt("TotalAttempts", num);
+		StartGame.PlayerTotalTries++;
+		// Scene name is built from the saved world number, e.g. world 2 loads
+		// "LevelSelect_W2"; a missing key gives world 0.
+		UnityEngine.Application.LoadLevel("LevelSelect_W" + UnityEngine.PlayerPrefs.GetInt("WorldMap"));
 	}
 
 	public virtual void RestartLevel()

@@ -4,7 +4,6 @@
  * to the RunTimeScripts object and then loads LevelToLoad.
  */
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class SpaceInvaders : UnityEngine.MonoBehaviour
@@ -35,7 +34,7 @@ public class SpaceInvaders : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        Display.text = Boo.Lang.Runtime.RuntimeServices.op_Addition((string) string.Empty, (object) Score);
+        Display.text = Score.ToString();
         if (Score <= 0)
         {
             // Requires a "RunTimeScripts" object in the scene, because the field is used here with
