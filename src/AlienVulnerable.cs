@@ -46,9 +46,9 @@ public class AlienVulnerable : MonoBehaviour
 	{
 		hitCounter++;
 		// Goes 0 to 1 and back every 0.2 seconds, so the tint flickers between white and grey.
-		float distanceAmount = UnityEngine.Mathf.PingPong(Time.time, 0.1f) / 0.1f;
+		float flickerAmount = UnityEngine.Mathf.PingPong(Time.time, 0.1f) / 0.1f;
 		if (renderer.material.color != Color.black) { // If the alien is already blocking, don't reset the material color to white
-			renderer.material.color = Color.Lerp(Color.white, Color.grey, distanceAmount);
+			renderer.material.color = Color.Lerp(Color.white, Color.grey, flickerAmount);
 		}
 		// The flicker lasts 50 calls before the colour is set back to white.
 		if (hitCounter > 50) {

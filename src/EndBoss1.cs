@@ -61,7 +61,7 @@ public class EndBoss1 : MonoBehaviour {
 
     public AudioClip BossSoundtrack;
 
-    private float heathMeterSize;
+    private float healthMeterSize;
 
     private int AttackCounter = 0;
 
@@ -88,7 +88,7 @@ public class EndBoss1 : MonoBehaviour {
     public virtual void Start() {
         // The full bar width is cached here so each hit can take a fixed share of it and the bar
         // can be clamped back into range.
-        heathMeterSize = Energy.transform.localScale.x;
+        healthMeterSize = Energy.transform.localScale.x;
         ShakeNode = GameObject.Find("NoiseNode");
         Transform RightArm = transform.Find("EndBoss1_RArm");
         if (GameObject.Find("RunTimeScripts") != null) RunTimeScripts = GameObject.Find("RunTimeScripts");
@@ -121,13 +121,13 @@ public class EndBoss1 : MonoBehaviour {
     public virtual void UpdateEnergyMeter() {
         // Each hit removes 2/10 of the starting width, so five hits empty the bar; for a start
         // width of 5 that is 1 per hit.
-        var _energyMeter = Energy.transform.localScale.x - heathMeterSize / 10 * 2;
+        var _energyMeter = Energy.transform.localScale.x - healthMeterSize / 10 * 2;
         var _localScale = Energy.transform.localScale;
         _localScale.x = _energyMeter;
         Energy.transform.localScale = _localScale;
         // Clamping keeps the bar from going negative after the last hit, so repeated hits leave it
         // at zero.
-        var _newEnergyMeter = Mathf.Clamp(Energy.transform.localScale.x, 0, heathMeterSize);
+        var _newEnergyMeter = Mathf.Clamp(Energy.transform.localScale.x, 0, healthMeterSize);
         var _clampedScale = Energy.transform.localScale;
         _clampedScale.x = _newEnergyMeter;
         Energy.transform.localScale = _clampedScale;
@@ -157,9 +157,9 @@ public class EndBoss1 : MonoBehaviour {
         SendAchievement("1008182");
         PlayerPrefs.SetInt("WorldMap", 2);
         PlayerPrefs.SetInt("EndBossDead", 1);
-        int _temp = PlayerPrefs.GetInt("TotalEnemiesDestroyed");
-        ++_temp;
-        PlayerPrefs.SetInt("TotalEnemiesDestroyed", _temp);
+        int _enemiesDestroyed = PlayerPrefs.GetInt("TotalEnemiesDestroyed");
+        ++_enemiesDestroyed;
+        PlayerPrefs.SetInt("TotalEnemiesDestroyed", _enemiesDestroyed);
         // RunTimeScripts is set in Start only when that object exists.
         if (RunTimeScripts != null) RunTimeScripts.SendMessage("EnemyAchievements");
         BossMesh.animation.CrossFade("EndBoss1_Death_copy", 0.2f);
@@ -229,7 +229,7 @@ public class EndBoss1 : MonoBehaviour {
         int _randomAttack;
         // Below a quarter of the bar, the boss always plays the full attack sequence in place of a
         // random one.
-        if (!(Energy.transform.localScale.x >= heathMeterSize / 4)) BossMesh.animation.CrossFadeQueued("EndBoss1_FullAttack_copy", 0.5f, QueueMode.PlayNow); else {
+        if (!(Energy.transform.localScale.x >= healthMeterSize / 4)) BossMesh.animation.CrossFadeQueued("EndBoss1_FullAttack_copy", 0.5f, QueueMode.PlayNow); else {
             ++AttackCounter;
             // Four random attacks run, then the fifth call resets the counter and grabs the
             // platform.
@@ -297,12 +297,12 @@ public class EndBoss1 : MonoBehaviour {
             // Each debris prefab is spawned once at the point, thrown upward with a random
             // sideways spread and removed after 3 seconds.
             DebrisObject = ((Transform)(Instantiate(DeathObject[i], EmitPosition, Quaternion.identity)));
-            float _randomRandge = UnityEngine.Random.Range(-1f, 1f);
-            float _randomRandgeX = UnityEngine.Random.Range(-1f, 1f);
+            float _randomX = UnityEngine.Random.Range(-1f, 1f);
+            float _randomZ = UnityEngine.Random.Range(-1f, 1f);
             // The same two random values are reused for the spin, so the spin follows the launch
             // direction.
-            DebrisObject.rigidbody.velocity = new Vector3(_randomRandge, 1, _randomRandgeX) * 150;
-            DebrisObject.rigidbody.angularVelocity = (new Vector3(_randomRandge, _randomRandgeX, _randomRandge) * 150);
+            DebrisObject.rigidbody.velocity = new Vector3(_randomX, 1, _randomZ) * 150;
+            DebrisObject.rigidbody.angularVelocity = (new Vector3(_randomX, _randomZ, _randomX) * 150);
             Destroy(DebrisObject.gameObject, 3);
         }
     }

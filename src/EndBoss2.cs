@@ -29,7 +29,7 @@ public class EndBoss2 : MonoBehaviour
 	public AudioClip DeathSound;
 	public AudioClip BossSoundtrack;
 	
-	private float heathMeterSize;
+	private float healthMeterSize;
 	private int AttackCounter = 0;
 	private bool Active = false;
 	private GameObject ShakeNode;
@@ -44,7 +44,7 @@ public class EndBoss2 : MonoBehaviour
 	
 	void Start()
 	{
-		heathMeterSize = Energy.transform.localScale.x;	
+		healthMeterSize = Energy.transform.localScale.x;	
 		ShakeNode = GameObject.Find("NoiseNode");
 		if (GameObject.Find("RunTimeScripts") != null)
 			RunTimeScripts = GameObject.Find("RunTimeScripts");
@@ -75,20 +75,20 @@ public class EndBoss2 : MonoBehaviour
 	
 	void UpdateEnergyMeter()
 	{
-		float heathMeterPercent;
+		float clampedWidth;
 	
 		Vector3 energyScale = Energy.transform.localScale;
 		// Each hit removes one fifth of the full width: with a full scale of 1.0 that is 0.2 per
 		// hit, so five hits empty the meter.
-		energyScale.x -= heathMeterSize / 10 * 2;
+		energyScale.x -= healthMeterSize / 10 * 2;
 		Energy.transform.localScale = energyScale;
 			
 		// Clamping keeps the scale from going negative once the meter is already empty, since a
 		// negative scale would flip the bar.
-		heathMeterPercent = Mathf.Clamp(Energy.transform.localScale.x, 0, heathMeterSize);
+		clampedWidth = Mathf.Clamp(Energy.transform.localScale.x, 0, healthMeterSize);
 	
 		energyScale = Energy.transform.localScale;
-		energyScale.x = heathMeterPercent;
+		energyScale.x = clampedWidth;
 		Energy.transform.localScale = energyScale;
 			
 		EnergyMeter.animation.Play("SquashHit_Unit1");	
@@ -196,11 +196,11 @@ public class EndBoss2 : MonoBehaviour
 		{
 			// The Android route needs the achievement id as an int, while the iPhone route takes
 			// the string as given.
-			int AchievementString = UnityScript.Lang.UnityBuiltins.parseInt(Achievement);
+			int AchievementID = UnityScript.Lang.UnityBuiltins.parseInt(Achievement);
 			if (GameObject.Find("AndroidOpenFeint") != null)
 			{
-				var GetAndroidOpenFeint = GameObject.Find("AndroidOpenFeint");
-				GetAndroidOpenFeint.SendMessage("PostAchievement", AchievementString);
+				var AndroidOpenFeintObject = GameObject.Find("AndroidOpenFeint");
+				AndroidOpenFeintObject.SendMessage("PostAchievement", AchievementID);
 			}
 		}
 	}
@@ -220,13 +220,13 @@ public class EndBoss2 : MonoBehaviour
 	IEnumerator LaserAttack()
 	{
 		audio.PlayOneShot(ShootSound);
-		Transform LaserAttack = (Transform)Instantiate(Projectile, ProjectileStart.position, Quaternion.identity);
+		Transform LaserShot = (Transform)Instantiate(Projectile, ProjectileStart.position, Quaternion.identity);
 		// The projectile spawns inside the boss, so it ignores the vulnerable collider to avoid
 		// hitting it straight away.
-		Physics.IgnoreCollision(LaserAttack.gameObject.collider, VulnerableObject.collider);
+		Physics.IgnoreCollision(LaserShot.gameObject.collider, VulnerableObject.collider);
 		Vector3 lookAt = VulnerableObject.transform.TransformDirection(Vector3.forward);
-		LaserAttack.LookAt(VulnerableObject.transform);
-		LaserAttack.rigidbody.velocity = lookAt * 100;
+		LaserShot.LookAt(VulnerableObject.transform);
+		LaserShot.rigidbody.velocity = lookAt * 100;
 		ShakeOn();
 		yield return new WaitForSeconds (0.5f);
 		ShakeOff();
@@ -235,11 +235,11 @@ public class EndBoss2 : MonoBehaviour
 	IEnumerator HugeLaserAttack()
 	{
 		audio.PlayOneShot(ShootSound);
-		Transform LaserAttack = (Transform)Instantiate(ProjectileHuge, ProjectileStart.position, Quaternion.identity);
-		Physics.IgnoreCollision(LaserAttack.gameObject.collider, VulnerableObject.collider);
+		Transform LaserShot = (Transform)Instantiate(ProjectileHuge, ProjectileStart.position, Quaternion.identity);
+		Physics.IgnoreCollision(LaserShot.gameObject.collider, VulnerableObject.collider);
 		// The huge laser travels along world +Z at a fixed speed and does not follow the eye's
 		// aim.
-		LaserAttack.rigidbody.velocity = new Vector3(0, 0, 100);
+		LaserShot.rigidbody.velocity = new Vector3(0, 0, 100);
 		ShakeOn();
 		yield return new WaitForSeconds (0.5f);
 		ShakeOff();

@@ -45,7 +45,7 @@ public class EndBoss3 : MonoBehaviour
 	public AudioClip QuickSound;
 	public AudioClip BossSoundtrack;
 
-	private float heathMeterSize;	
+	private float healthMeterSize;	
 	
 	private int AttackCounter = 0;
 	
@@ -79,7 +79,7 @@ public class EndBoss3 : MonoBehaviour
 	{	
 		// Full bar width, read once; UpdateEnergyMeter and the clamp in it measure damage against
 		// this value.
-		heathMeterSize = Energy.transform.localScale.x;
+		healthMeterSize = Energy.transform.localScale.x;
 		// Captured before anything moves the boss, because TakeDamage snaps back here after
 		// UpdateHit has pulled it down.
 		OriginalPosition = transform.position;
@@ -148,11 +148,11 @@ public class EndBoss3 : MonoBehaviour
 	{
 		Vector3 meterScale = Energy.transform.localScale;
 		// Each hit removes a fifth of the full width: with a width of 10, it goes 10, 8, 6, 4, 2.
-		meterScale.x -= (heathMeterSize)/10 * 2;
+		meterScale.x -= (healthMeterSize)/10 * 2;
 		Energy.transform.localScale = meterScale;
 		meterScale = Energy.transform.localScale;
 		// Clamped so the bar never goes negative or beyond full width.
-		meterScale.x = Mathf.Clamp(Energy.transform.localScale.x,0,heathMeterSize);
+		meterScale.x = Mathf.Clamp(Energy.transform.localScale.x,0,healthMeterSize);
 		Energy.transform.localScale = meterScale;
 		EnergyMeter.animation.Play("SquashHit_Unit1");
 	}
@@ -231,12 +231,12 @@ public class EndBoss3 : MonoBehaviour
 		{ 
 			// Android takes the ID as an int, so the ID string must be all digits or int.Parse
 			// throws.
-			int CombatAchievement = int.Parse(Achievement);   
+			int AchievementID = int.Parse(Achievement);   
 		
 			if( GameObject.Find("AndroidOpenFeint") != null ){ 
 		
 				GameObject AndroidOpenFeintObject = GameObject.Find("AndroidOpenFeint"); 
-				AndroidOpenFeintObject.SendMessage("PostAchievement",CombatAchievement);
+				AndroidOpenFeintObject.SendMessage("PostAchievement",AchievementID);
 		
 			}
 		}

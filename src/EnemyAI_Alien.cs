@@ -106,10 +106,10 @@ public class EnemyAI_Alien : MonoBehaviour
 			for(int n = 0; n<DeathObject.Length; n++)
 			{
 				DebrisObject = (Transform) Instantiate(DeathObject[n], ProjectileStart.position, Quaternion.identity);
-				float r = Random.Range(-1.0f, 1.0f);
-				float r2 = Random.Range(-1.0f, 1.0f);
-				DebrisObject.rigidbody.velocity = new Vector3(r, 0.5f, r2) * 150;
-				DebrisObject.rigidbody.angularVelocity = new Vector3(r, r2, r) * 150;
+				float randomX = Random.Range(-1.0f, 1.0f);
+				float randomZ = Random.Range(-1.0f, 1.0f);
+				DebrisObject.rigidbody.velocity = new Vector3(randomX, 0.5f, randomZ) * 150;
+				DebrisObject.rigidbody.angularVelocity = new Vector3(randomX, randomZ, randomX) * 150;
 				// Boss debris is tripled in size and spawns at the projectile origin.
 				DebrisObject.localScale*=3;
 				Physics.IgnoreCollision(DebrisObject.gameObject.collider, LevelManager.player.collider);
@@ -127,15 +127,15 @@ public class EnemyAI_Alien : MonoBehaviour
 					audio.PlayOneShot(ShootSound);
 
 					//Fire Bullet
-					Transform obj=null;
-					obj = (Transform) Instantiate(Projectile, ProjectileStart.position, Quaternion.identity);
-					Physics.IgnoreCollision(obj.gameObject.collider, VulnerableObject.collider);
+					Transform laser=null;
+					laser = (Transform) Instantiate(Projectile, ProjectileStart.position, Quaternion.identity);
+					Physics.IgnoreCollision(laser.gameObject.collider, VulnerableObject.collider);
 					
 					// Fires along the vulnerable part's facing, which FixedUpdate keeps aimed at
 					// the player.
 					Vector3 fwd = VulnerableObject.transform.TransformDirection(Vector3.forward);
-					obj.LookAt(VulnerableObject.transform);
-					obj.rigidbody.velocity = fwd * 80;
+					laser.LookAt(VulnerableObject.transform);
+					laser.rigidbody.velocity = fwd * 80;
 
 		}
 		//END RANGED ATTACK

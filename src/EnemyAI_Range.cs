@@ -70,10 +70,10 @@ public class EnemyAI_Range : MonoBehaviour {
 		while (i < DeathObject.Length) {		
 			DebrisObject = (Transform)Instantiate(DeathObject[i], this.transform.position, Quaternion.identity);
 			float RandomX = Random.Range(-1.0f, 1.0f);
-			float RandomY = Random.Range(-1.0f, 1.0f);
+			float RandomZ = Random.Range(-1.0f, 1.0f);
 			
-			DebrisObject.rigidbody.velocity = new Vector3(RandomX, 0.5f, RandomY) * 150;
-			DebrisObject.rigidbody.angularVelocity = new Vector3(RandomX, RandomY, RandomX) * 150;
+			DebrisObject.rigidbody.velocity = new Vector3(RandomX, 0.5f, RandomZ) * 150;
+			DebrisObject.rigidbody.angularVelocity = new Vector3(RandomX, RandomZ, RandomX) * 150;
 			Physics.IgnoreCollision(DebrisObject.gameObject.collider, LevelManager.player.collider);
 			
 			Destroy(DebrisObject.gameObject, 3);

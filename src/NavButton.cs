@@ -161,11 +161,11 @@ public class NavButton : MonoBehaviour
 		}
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			int num = UnityBuiltins.parseInt(Achievement);
+			int achievementID = UnityBuiltins.parseInt(Achievement);
 			if (GameObject.Find("AndroidOpenFeint") != null)
 			{
 				GameObject openFeint = GameObject.Find("AndroidOpenFeint");
-				openFeint.SendMessage("PostAchievement", num);
+				openFeint.SendMessage("PostAchievement", achievementID);
 			}
 		}
 	}

@@ -79,7 +79,7 @@ public class Pause : UnityEngine.MonoBehaviour
 
 	private int HasWeapon4;
 
-	private float IndicatorOffest;
+	private float IndicatorOffset;
 
 	private UnityEngine.GameObject BackButton;
 
@@ -136,37 +136,37 @@ public class Pause : UnityEngine.MonoBehaviour
 	{
 		// Maps gun index to the indicator's x position: slots sit at 0.2, 0.35, 0.5, 0.65 and 0.8
 		// of screen width. Any other index leaves the offset at 0.
-		int num = PlayerControl.CurrentGun;
-		if (num == 0)
+		int gun = PlayerControl.CurrentGun;
+		if (gun == 0)
 		{
-			IndicatorOffest = ScreenWidth * 0.2f;
+			IndicatorOffset = ScreenWidth * 0.2f;
 		}
 		else
 		{
-			if (num != 1)
+			if (gun != 1)
 			{
-				if (num != 2)
+				if (gun != 2)
 				{
-					if (num != 3)
+					if (gun != 3)
 					{
-						if (num == 4)
+						if (gun == 4)
 						{
-							IndicatorOffest = ScreenWidth * 0.8f;
+							IndicatorOffset = ScreenWidth * 0.8f;
 						}
 					}
 					else
 					{
-						IndicatorOffest = ScreenWidth * 0.65f;
+						IndicatorOffset = ScreenWidth * 0.65f;
 					}
 				}
 				else
 				{
-					IndicatorOffest = ScreenWidth * 0.5f;
+					IndicatorOffset = ScreenWidth * 0.5f;
 				}
 			}
 			else
 			{
-				IndicatorOffest = ScreenWidth * 0.35f;
+				IndicatorOffset = ScreenWidth * 0.35f;
 			}
 		}
 		// Map-screen nav buttons are looked up only on the level-select screen; PauseGame and
@@ -191,7 +191,7 @@ public class Pause : UnityEngine.MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		UnityEngine.Vector3 val = GUIcamera.WorldToScreenPoint(this.transform.position);
+		UnityEngine.Vector3 screenPoint = GUIcamera.WorldToScreenPoint(this.transform.position);
 		// While running, only the square pause button in the top-right corner is drawn.
 		if (!gamePaused)
 		{
@@ -233,7 +233,7 @@ public class Pause : UnityEngine.MonoBehaviour
 		{
 			if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.2f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OnWeapon0, customWeapon))
 			{
-				IndicatorOffest = ScreenWidth * 0.2f;
+				IndicatorOffset = ScreenWidth * 0.2f;
 				UnityEngine.PlayerPrefs.SetInt("CurrentGun", 0);
 				PlayerControl.CurrentGun = 0;
 				LevelManager.player.SendMessage("ChangeGun");
@@ -245,7 +245,7 @@ public class Pause : UnityEngine.MonoBehaviour
 			{
 				if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.35f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OnWeapon1, customWeapon))
 				{
-					IndicatorOffest = ScreenWidth * 0.35f;
+					IndicatorOffset = ScreenWidth * 0.35f;
 					UnityEngine.PlayerPrefs.SetInt("CurrentGun", 1);
 					PlayerControl.CurrentGun = 1;
 					LevelManager.player.SendMessage("ChangeGun");
@@ -259,7 +259,7 @@ public class Pause : UnityEngine.MonoBehaviour
 			{
 				if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.5f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OnWeapon2, customWeapon))
 				{
-					IndicatorOffest = ScreenWidth * 0.5f;
+					IndicatorOffset = ScreenWidth * 0.5f;
 					UnityEngine.PlayerPrefs.SetInt("CurrentGun", 2);
 					PlayerControl.CurrentGun = 2;
 					LevelManager.player.SendMessage("ChangeGun");
@@ -273,7 +273,7 @@ public class Pause : UnityEngine.MonoBehaviour
 			{
 				if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.65f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OnWeapon3, customWeapon))
 				{
-					IndicatorOffest = ScreenWidth * 0.65f;
+					IndicatorOffset = ScreenWidth * 0.65f;
 					// Gun and PlayerPrefs are written in either order before ChangeGun is sent;
 					// the player reads the new value on that message.
 					PlayerControl.CurrentGun = 3;
@@ -289,7 +289,7 @@ public class Pause : UnityEngine.MonoBehaviour
 			{
 				if (UnityEngine.GUI.Button(new UnityEngine.Rect(ScreenWidth * 0.8f - SmallButtonSize / 2, ScreenHeight * 0.3f - SmallButtonSize / 2, SmallButtonSize, SmallButtonSize), OnWeapon4, customWeapon))
 				{
-					IndicatorOffest = ScreenWidth * 0.8f;
+					IndicatorOffset = ScreenWidth * 0.8f;
 					PlayerControl.CurrentGun = 4;
 					UnityEngine.PlayerPrefs.SetInt("CurrentGun", 4);
 					LevelManager.player.SendMessage("ChangeGun");
@@ -301,7 +301,7 @@ public class Pause : UnityEngine.MonoBehaviour
 			}
 			// The indicator is centered on the chosen slot; 0.47 rather than 0.5 shifts it
 			// slightly below the slot center.
-			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(IndicatorOffest - IndicatorSize * 0.5f, ScreenHeight * 0.3f - IndicatorSize * 0.47f, IndicatorSize, IndicatorSize), Indicator);
+			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(IndicatorOffset - IndicatorSize * 0.5f, ScreenHeight * 0.3f - IndicatorSize * 0.47f, IndicatorSize, IndicatorSize), Indicator);
 		}
 		if (LevelManager.LevelSelectScreen)
 		{
@@ -388,8 +388,8 @@ public class Pause : UnityEngine.MonoBehaviour
 		this.audio.Play();
 		PlayerControl.Halfway = false;
 		// Leaving to the map counts as one attempt.
-		int num = UnityEngine.PlayerPrefs.GetInt("TotalAttempts") + 1;
-		UnityEngine.PlayerPrefs.SetInt("TotalAttempts", num);
+		int totalAttempts = UnityEngine.PlayerPrefs.GetInt("TotalAttempts") + 1;
+		UnityEngine.PlayerPrefs.SetInt("TotalAttempts", totalAttempts);
 		StartGame.PlayerTotalTries++;
 		// Scene name is built from the saved world number, e.g. world 2 loads
 		// "LevelSelect_W2"; a missing key gives world 0.
@@ -461,19 +461,19 @@ public class Pause : UnityEngine.MonoBehaviour
 		WeaponCursorPos += offsetDir;
 		WeaponCursorPos = UnityEngine.Mathf.Clamp(WeaponCursorPos, 0, 4);
 		UnityEngine.MonoBehaviour.print(WeaponCursorPos);
-		int num = WeaponCursorPos;
-		if (num == 0)
+		int slot = WeaponCursorPos;
+		if (slot == 0)
 		{
 			ChangeGun(0.2f, WeaponCursorPos);
 			return;
 		}
-		if (num != 1)
+		if (slot != 1)
 		{
-			if (num != 2)
+			if (slot != 2)
 			{
-				if (num != 3)
+				if (slot != 3)
 				{
-					if (num == 4)
+					if (slot == 4)
 					{
 						if (HasWeapon4 != 0)
 						{
@@ -601,7 +601,7 @@ public class Pause : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void ChangeGun(float OffsetAmount, int CurrentGun)
 	{
-		IndicatorOffest = ScreenWidth * OffsetAmount;
+		IndicatorOffset = ScreenWidth * OffsetAmount;
 		PlayerControl.CurrentGun = CurrentGun;
 		UnityEngine.PlayerPrefs.SetInt("CurrentGun", CurrentGun);
 		LevelManager.player.SendMessage("ChangeGun");

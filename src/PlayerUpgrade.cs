@@ -59,8 +59,8 @@ public class PlayerUpgrade : MonoBehaviour
           // The item's PrefName flag is written before coins are deducted, e.g. 120 coins minus
           // cost 50 saves 70.
           PlayerPrefs.SetInt(PlayerUpgrade.PrefName, 1);
-          int x = PlayerPrefs.GetInt("PlayerCoins") - PlayerUpgrade.ObjectCost;
-          PlayerPrefs.SetInt("PlayerCoins", x);
+          int coinsLeft = PlayerPrefs.GetInt("PlayerCoins") - PlayerUpgrade.ObjectCost;
+          PlayerPrefs.SetInt("PlayerCoins", coinsLeft);
           this.PlayerCoinText.text = (string.Empty + PlayerPrefs.GetInt("PlayerCoins"));
           PlayerUpgrade.SelectObject.SendMessage("Purchase");
           this.audio.PlayOneShot(this.PurchaseSound);

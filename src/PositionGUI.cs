@@ -38,9 +38,9 @@ public class PositionGUI : MonoBehaviour
       color.a = alpha;
       this.GUIObject.color = color;
     }
-    int num3 = PlayerPrefs.GetInt("JoystickControls");
+    int joystickControls = PlayerPrefs.GetInt("JoystickControls");
     // The thumbstick background is switched off when JoystickControls is 0 or was never saved.
-    if (this.gameObject.name == "ThumbStickBG" && num3 == 0)
+    if (this.gameObject.name == "ThumbStickBG" && joystickControls == 0)
       this.gameObject.active = false;
     this.percentageX = Screen.width * this.percentageX / 100;
     this.percentageY = Screen.height * this.percentageY / 100;

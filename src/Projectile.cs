@@ -41,8 +41,8 @@ public class Projectile : MonoBehaviour
     if (!this.Bomb)
       return;
     // Flashes bombs between red and dark red, a full cycle every 0.4 seconds.
-    float num = Mathf.PingPong(Time.time, 0.2f) / 0.2f;
-    this.renderer.materials[0].color = Color.Lerp(Color.red, new Color(0.25f, 0.0f, 0.0f), num);
+    float lerp = Mathf.PingPong(Time.time, 0.2f) / 0.2f;
+    this.renderer.materials[0].color = Color.Lerp(Color.red, new Color(0.25f, 0.0f, 0.0f), lerp);
   }
 
   public virtual void OnCollisionEnter(Collision collision)
@@ -83,24 +83,24 @@ public class Projectile : MonoBehaviour
   public virtual void DamagePlayer(Vector3 DamagePosition, float DamageAmount)
   {
     // The hit direction is 1 when the player is left of the damage point, otherwise -1.
-    int num = -1;
+    int side = -1;
     if (LevelManager.playerTransform.position.x < DamagePosition.x)
-      num = 1;
-    PlayerControl.HitDirection = (int) Mathf.Sign(num);
+      side = 1;
+    PlayerControl.HitDirection = (int) Mathf.Sign(side);
     LevelManager.player.SendMessage("TakeDamage", (float) (-1.0 * DamageAmount));
   }
 
   public virtual void MakeSparks()
   {
-    Transform transform = null;
+    Transform spark = null;
     for (int index = 0; index < 3; ++index)
     {
-      transform = (Transform) UnityEngine.Object.Instantiate(this.SparkFX, this.transform.position, Quaternion.identity);
-      Physics.IgnoreCollision(transform.gameObject.collider, this.collider);
+      spark = (Transform) UnityEngine.Object.Instantiate(this.SparkFX, this.transform.position, Quaternion.identity);
+      Physics.IgnoreCollision(spark.gameObject.collider, this.collider);
       // Sparks fly opposite to current gravity, 40 to 80 units per second, and live 0.8 to 1.2
       // seconds.
-      transform.rigidbody.velocity = new Vector3(UnityEngine.Random.Range(-30, 30), UnityEngine.Random.Range(40, 80) * -Mathf.Sign(Physics.gravity.y), UnityEngine.Random.Range(-20, 20));
-      UnityEngine.Object.Destroy(transform.gameObject, UnityEngine.Random.Range(0.8f, 1.2f));
+      spark.rigidbody.velocity = new Vector3(UnityEngine.Random.Range(-30, 30), UnityEngine.Random.Range(40, 80) * -Mathf.Sign(Physics.gravity.y), UnityEngine.Random.Range(-20, 20));
+      UnityEngine.Object.Destroy(spark.gameObject, UnityEngine.Random.Range(0.8f, 1.2f));
     }
   }
 

@@ -158,13 +158,13 @@ public void  BossShoot (){
 
 
 public void  MakeSparks (){
-  Transform explosion = null;
+  Transform spark = null;
     for(int i = 0;i < 5;i++){
-        explosion = Instantiate(SparkFX, transform.position , Quaternion.identity) as Transform;
-        Physics.IgnoreCollision(explosion.gameObject.collider,collider);
+        spark = Instantiate(SparkFX, transform.position , Quaternion.identity) as Transform;
+        Physics.IgnoreCollision(spark.gameObject.collider,collider);
         // Sparks always fly up against gravity and are destroyed after about one second.
-        explosion.rigidbody.velocity = new Vector3(Random.Range(-30,30),Random.Range(40,80) * -Mathf.Sign(Physics.gravity.y),Random.Range(-20,20));    
-        Destroy(explosion.gameObject, Random.Range(0.8f,1.2f));
+        spark.rigidbody.velocity = new Vector3(Random.Range(-30,30),Random.Range(40,80) * -Mathf.Sign(Physics.gravity.y),Random.Range(-20,20));    
+        Destroy(spark.gameObject, Random.Range(0.8f,1.2f));
         }
 }
 
@@ -214,27 +214,27 @@ public void  KillEnemy (){
     
         if(RunTimeScripts != null) RunTimeScripts.SendMessage("EnemyAchievements");
         
-        Transform projectileShot = null;
+        Transform pickUpObject = null;
           
           for(int i = 0;i < PickUpAmout;i++){
-              projectileShot = Instantiate(PickUp, transform.position, Quaternion.identity) as Transform;
+              pickUpObject = Instantiate(PickUp, transform.position, Quaternion.identity) as Transform;
               float sprayVelocity = Random.Range(-1f,1f);
               float randomDirection = Random.Range(-1f,1f);
 
               // Horizontal spread grows with PickUpAmout, and the vertical speed always points
               // along PlayerControl.GravityDirection.
-              projectileShot.rigidbody.velocity = new Vector3(randomDirection * PickUpAmout * .1f,(1.5f + sprayVelocity * 0.5f) * PlayerControl.GravityDirection,0) * 50f;
-              projectileShot.rigidbody.angularVelocity = new Vector3(sprayVelocity,randomDirection,sprayVelocity) * 50f;
+              pickUpObject.rigidbody.velocity = new Vector3(randomDirection * PickUpAmout * .1f,(1.5f + sprayVelocity * 0.5f) * PlayerControl.GravityDirection,0) * 50f;
+              pickUpObject.rigidbody.angularVelocity = new Vector3(sprayVelocity,randomDirection,sprayVelocity) * 50f;
           }
         
           for(int j = 0;j < DeathObject.Length;j++){
           
              DebrisObject = Instantiate(DeathObject[j],transform.position,Quaternion.identity) as Transform;
               float randomDirectionX = Random.Range(-1f,1f);
-              float randomDirectionY = Random.Range(-1f,1f);
+              float randomDirectionZ = Random.Range(-1f,1f);
               
-              DebrisObject.rigidbody.velocity = new Vector3(randomDirectionX,.5f * PlayerControl.GravityDirection,randomDirectionY) * 150f;
-              DebrisObject.rigidbody.angularVelocity = new Vector3(randomDirectionX,randomDirectionY,randomDirectionX) * 150f;
+              DebrisObject.rigidbody.velocity = new Vector3(randomDirectionX,.5f * PlayerControl.GravityDirection,randomDirectionZ) * 150f;
+              DebrisObject.rigidbody.angularVelocity = new Vector3(randomDirectionX,randomDirectionZ,randomDirectionX) * 150f;
               
               Physics.IgnoreCollision(DebrisObject.gameObject.collider,LevelManager.player.collider);
               
