@@ -46,7 +46,7 @@ public class EndBoss3_Events : MonoBehaviour
 	{
 		AttackNumber = UnityEngine.Random.Range(0,100);
 		
-		// 100 * 0.42 is 42, so rolls 0..41 (42%) pick a laser and 43..99... rolls 42..99 (58%)
+		// 100 * 0.42 is 42, so rolls 0..41 (42%) pick a laser and rolls 42..99 (58%)
 		// pick the claws.
 		if( AttackNumber < 100 * 0.42 ){ 
 			RandomLaser(); 
