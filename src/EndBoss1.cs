@@ -61,7 +61,7 @@ public class EndBoss1 : MonoBehaviour {
 
     public AudioClip BossSoundtrack;
 
-    private float heathMeterSize;
+    private float healthMeterSize;
 
     private int AttackCounter = 0;
 
@@ -88,7 +88,7 @@ public class EndBoss1 : MonoBehaviour {
     public virtual void Start() {
         // The full bar width is cached here so each hit can take a fixed share of it and the bar
         // can be clamped back into range.
-        heathMeterSize = Energy.transform.localScale.x;
+        healthMeterSize = Energy.transform.localScale.x;
         ShakeNode = GameObject.Find("NoiseNode");
         Transform RightArm = transform.Find("EndBoss1_RArm");
         if (GameObject.Find("RunTimeScripts") != null) RunTimeScripts = GameObject.Find("RunTimeScripts");
@@ -121,20 +121,16 @@ public class EndBoss1 : MonoBehaviour {
     public virtual void UpdateEnergyMeter() {
         // Each hit removes 2/10 of the starting width, so five hits empty the bar; for a start
         // width of 5 that is 1 per hit.
-        var _energyMeter = Energy.transform.localScale.x - heathMeterSize / 10 * 2;
+        var _energyMeter = Energy.transform.localScale.x - healthMeterSize / 10 * 2;
         var _localScale = Energy.transform.localScale;
-        float _width;
-        Vector3 _scale;
-        _localScale.x = _width = _energyMeter;
-        Energy.transform.localScale = _scale = _localScale;
+        _localScale.x = _energyMeter;
+        Energy.transform.localScale = _localScale;
         // Clamping keeps the bar from going negative after the last hit, so repeated hits leave it
         // at zero.
-        var _newEnergyMeter = Mathf.Clamp(Energy.transform.localScale.x, 0, heathMeterSize);
-        var _localScale1 = Energy.transform.localScale;
-        float _width1;
-        Vector3 _scale1;
-        _localScale1.x = _width1 = _newEnergyMeter;
-        Energy.transform.localScale = _scale1 = _localScale1;
+        var _newEnergyMeter = Mathf.Clamp(Energy.transform.localScale.x, 0, healthMeterSize);
+        var _clampedScale = Energy.transform.localScale;
+        _clampedScale.x = _newEnergyMeter;
+        Energy.transform.localScale = _clampedScale;
         EnergyMeter.animation.Play("SquashHit_Unit1");
         BossMesh.animation.CrossFade("EndBoss1_Hit_copy", 0.2f);
     }
@@ -161,9 +157,9 @@ public class EndBoss1 : MonoBehaviour {
         SendAchievement("1008182");
         PlayerPrefs.SetInt("WorldMap", 2);
         PlayerPrefs.SetInt("EndBossDead", 1);
-        int _temp = PlayerPrefs.GetInt("TotalEnemiesDestroyed");
-        ++_temp;
-        PlayerPrefs.SetInt("TotalEnemiesDestroyed", _temp);
+        int _enemiesDestroyed = PlayerPrefs.GetInt("TotalEnemiesDestroyed");
+        ++_enemiesDestroyed;
+        PlayerPrefs.SetInt("TotalEnemiesDestroyed", _enemiesDestroyed);
         // RunTimeScripts is set in Start only when that object exists.
         if (RunTimeScripts != null) RunTimeScripts.SendMessage("EnemyAchievements");
         BossMesh.animation.CrossFade("EndBoss1_Death_copy", 0.2f);
@@ -206,12 +202,9 @@ public class EndBoss1 : MonoBehaviour {
         // Resetting the rotation and z scale to 1 returns the beam to its rest pose once the sweep
         // ends.
         Laser.transform.rotation = Quaternion.identity;
-        var _scaleZ = 1;
         var _localScale = Laser.transform.localScale;
-        float _z;
-        Vector3 _scale;
-        _localScale.z = _z = _scaleZ;
-        Laser.transform.localScale = _scale = _localScale;
+        _localScale.z = 1;
+        Laser.transform.localScale = _localScale;
         ShakeOff();
         audio.loop = false;
         audio.Stop();
@@ -224,10 +217,8 @@ public class EndBoss1 : MonoBehaviour {
             Laser.transform.LookAt(LaserEnd.transform);
             var _currentDistance = Vector3.Distance(Laser.transform.position, LaserEnd.transform.position);
             var _localScale = Laser.transform.localScale;
-            float _z;
-            Vector3 _scale;
-            _localScale.z = _z = _currentDistance;
-            Laser.transform.localScale = _scale = _localScale;
+            _localScale.z = _currentDistance;
+            Laser.transform.localScale = _localScale;
         }
         // The player is hurt by 2 each physics step while within 10 units of the beam's end.
         if (!(Vector3.Distance(LaserEnd.transform.position, LevelManager.playerTransform.position) >= 10)) DamagePlayer(LaserEnd.transform.position, 2);
@@ -238,7 +229,7 @@ public class EndBoss1 : MonoBehaviour {
         int _randomAttack;
         // Below a quarter of the bar, the boss always plays the full attack sequence in place of a
         // random one.
-        if (!(Energy.transform.localScale.x >= heathMeterSize / 4)) BossMesh.animation.CrossFadeQueued("EndBoss1_FullAttack_copy", 0.5f, QueueMode.PlayNow); else {
+        if (!(Energy.transform.localScale.x >= healthMeterSize / 4)) BossMesh.animation.CrossFadeQueued("EndBoss1_FullAttack_copy", 0.5f, QueueMode.PlayNow); else {
             ++AttackCounter;
             // Four random attacks run, then the fifth call resets the counter and grabs the
             // platform.
@@ -246,9 +237,7 @@ public class EndBoss1 : MonoBehaviour {
                 // The int Range excludes its upper bound, so only 0, 1 and 2 are drawn; the case
                 // for 3 never runs.
                 _randomAttack = UnityEngine.Random.Range(0, 3);
-                var _attackSwitch = _randomAttack;
-                var _attackCase = _attackSwitch;
-                if (_attackCase == 0) BossMesh.animation.CrossFadeQueued("EndBoss1_AttackL_copy", 0.2f, QueueMode.PlayNow); else if (_attackCase == 1) BossMesh.animation.CrossFadeQueued("EndBoss1_AttackR_copy", 0.2f, QueueMode.PlayNow); else if (_attackCase == 2) BossMesh.animation.CrossFadeQueued("EndBoss1_LaserAttack_copy", 0.2f, QueueMode.PlayNow); else if (_attackCase == 3) BossMesh.animation.CrossFadeQueued("EndBoss1_LaserAttack_copy", 0.2f, QueueMode.PlayNow);
+                if (_randomAttack == 0) BossMesh.animation.CrossFadeQueued("EndBoss1_AttackL_copy", 0.2f, QueueMode.PlayNow); else if (_randomAttack == 1) BossMesh.animation.CrossFadeQueued("EndBoss1_AttackR_copy", 0.2f, QueueMode.PlayNow); else if (_randomAttack == 2) BossMesh.animation.CrossFadeQueued("EndBoss1_LaserAttack_copy", 0.2f, QueueMode.PlayNow); else if (_randomAttack == 3) BossMesh.animation.CrossFadeQueued("EndBoss1_LaserAttack_copy", 0.2f, QueueMode.PlayNow);
             } else {
                 AttackCounter = 0;
                 AttachPlatform();
@@ -308,12 +297,12 @@ public class EndBoss1 : MonoBehaviour {
             // Each debris prefab is spawned once at the point, thrown upward with a random
             // sideways spread and removed after 3 seconds.
             DebrisObject = ((Transform)(Instantiate(DeathObject[i], EmitPosition, Quaternion.identity)));
-            float _randomRandge = UnityEngine.Random.Range(-1f, 1f);
-            float _randomRandgeX = UnityEngine.Random.Range(-1f, 1f);
+            float _randomX = UnityEngine.Random.Range(-1f, 1f);
+            float _randomZ = UnityEngine.Random.Range(-1f, 1f);
             // The same two random values are reused for the spin, so the spin follows the launch
             // direction.
-            DebrisObject.rigidbody.velocity = new Vector3(_randomRandge, 1, _randomRandgeX) * 150;
-            DebrisObject.rigidbody.angularVelocity = (new Vector3(_randomRandge, _randomRandgeX, _randomRandge) * 150);
+            DebrisObject.rigidbody.velocity = new Vector3(_randomX, 1, _randomZ) * 150;
+            DebrisObject.rigidbody.angularVelocity = (new Vector3(_randomX, _randomZ, _randomX) * 150);
             Destroy(DebrisObject.gameObject, 3);
         }
     }

@@ -33,25 +33,23 @@ public class PositionGUI : MonoBehaviour
     {
       this.GUIObject = (GUITexture) this.GetComponent(typeof (GUITexture));
       // The stored ButtonVisible value is doubled to give the alpha, e.g. 0.25 becomes 0.5.
-      float num = PlayerPrefs.GetFloat("ButtonVisible") * 2f;
+      float alpha = PlayerPrefs.GetFloat("ButtonVisible") * 2f;
       Color color = this.GUIObject.color;
-      float num2;
-      color.a = num2 = num;
-      Color color2;
-      this.GUIObject.color = color2 = color;
+      color.a = alpha;
+      this.GUIObject.color = color;
     }
-    int num3 = PlayerPrefs.GetInt("JoystickControls");
+    int joystickControls = PlayerPrefs.GetInt("JoystickControls");
     // The thumbstick background is switched off when JoystickControls is 0 or was never saved.
-    if (this.gameObject.name == "ThumbStickBG" && num3 == 0)
+    if (this.gameObject.name == "ThumbStickBG" && joystickControls == 0)
       this.gameObject.active = false;
     this.percentageX = Screen.width * this.percentageX / 100;
     this.percentageY = Screen.height * this.percentageY / 100;
     // Width and height both scale by screen width over 1000, keeping the aspect; at 800 pixels
     // wide a 100 by 50 inset becomes 80 by 40.
-    this.sizeX = (float) Screen.width / 1000f * this.guiTexture.pixelInset.width;
-    this.sizeY = (float) Screen.width / 1000f * this.guiTexture.pixelInset.height;
-    this.paddingX = (int) ((double) Screen.width / 1000.0 * (double) this.paddingX);
-    this.paddingY = (int) ((double) Screen.width / 1000.0 * (double) this.paddingY);
+    this.sizeX = Screen.width / 1000f * this.guiTexture.pixelInset.width;
+    this.sizeY = Screen.width / 1000f * this.guiTexture.pixelInset.height;
+    this.paddingX = (int) (Screen.width / 1000.0 * this.paddingX);
+    this.paddingY = (int) (Screen.width / 1000.0 * this.paddingY);
     // Below 1000 pixels wide the small-screen percentages replace the normal ones and sizeModifier
     // scales the size; padding is kept.
     if (Screen.width < 1000)
@@ -61,7 +59,7 @@ public class PositionGUI : MonoBehaviour
       this.sizeX *= this.sizeModifier;
       this.sizeY *= this.sizeModifier;
     }
-    this.guiTexture.pixelInset = new Rect((float) (this.percentageX + this.paddingX), (float) (this.percentageY + this.paddingY), this.sizeX, this.sizeY);
+    this.guiTexture.pixelInset = new Rect(this.percentageX + this.paddingX, this.percentageY + this.paddingY, this.sizeX, this.sizeY);
   }
 
   public virtual void Main()
