@@ -9,7 +9,7 @@ public class EndBossVulnerable : MonoBehaviour
 	public Transform HitSplash;
 	public GameObject Energy;
 	
-	private float heathMeterSize;
+	private float healthMeterSize;
 	
 	private bool isHit = false;
 	
@@ -17,7 +17,7 @@ public class EndBossVulnerable : MonoBehaviour
 	public GameObject RootObject;
 	public bool EndBoss3;
 		
-	void Start () { heathMeterSize = Energy.transform.localScale.x; }
+	void Start () { healthMeterSize = Energy.transform.localScale.x; }
 	
 	void OnCollisionEnter (Collision collision) {
 		
@@ -26,7 +26,7 @@ public class EndBossVulnerable : MonoBehaviour
 		{
 			// Below a quarter of full width the next hit kills instead of damaging; with width 10
 			// that is below 2.5.
-			if( Energy.transform.localScale.x < heathMeterSize/4 ){
+			if( Energy.transform.localScale.x < healthMeterSize/4 ){
 				RootObject.SendMessage("BossDead");
 				// The weak spot is removed, so BossDead is sent at most once from here.
 				Destroy(gameObject);

@@ -49,7 +49,7 @@ public class EnemyAI : MonoBehaviour
 		
 		int FlyerCounter;
        
-		Transform powerUp1;
+		Transform spawnedPickUp;
 		
 		Transform debrisObject;
 		
@@ -126,19 +126,19 @@ public class EnemyAI : MonoBehaviour
 						if(ShootingCounter > ShootingFrequency)
 						{
 							ShootingCounter = 0;
-							Transform obj=null;
-							obj = (Transform) Instantiate(Projectile, transform.position, Quaternion.identity);
+							Transform shot=null;
+							shot = (Transform) Instantiate(Projectile, transform.position, Quaternion.identity);
 							// Ground shooters always fire toward +x at 50 whatever their facing;
 							// flyers lob the shot forward and upward with a force.
 							if(!flyer)
 							{
-								obj.rigidbody. velocity = new Vector3(1,0,0) * 50;
+								shot.rigidbody. velocity = new Vector3(1,0,0) * 50;
 							}else{
-								obj.rigidbody.AddForce(100*movementDirection, 400, 0);
+								shot.rigidbody.AddForce(100*movementDirection, 400, 0);
 							}
 							
 							// Stops the new projectile from hitting the enemy that fired it.
-							Physics.IgnoreCollision(obj.gameObject.collider, collider);
+							Physics.IgnoreCollision(shot.gameObject.collider, collider);
 						}
 				}	
 				//ENDE SHOOTER		
@@ -240,15 +240,15 @@ public class EnemyAI : MonoBehaviour
 			//PICK UP GENERATION
 			for(int i = 0; i < PickUpAmout; i++)
 			{
-				powerUp1 = (Transform) Instantiate(PickUp, transform.position, Quaternion.identity);
-				Physics.IgnoreCollision(powerUp1.gameObject.collider, collider);
-				Physics.IgnoreCollision(powerUp1.gameObject.collider, LevelManager.player.collider);
+				spawnedPickUp = (Transform) Instantiate(PickUp, transform.position, Quaternion.identity);
+				Physics.IgnoreCollision(spawnedPickUp.gameObject.collider, collider);
+				Physics.IgnoreCollision(spawnedPickUp.gameObject.collider, LevelManager.player.collider);
 				// One random value drives all three spin axes, so pickups spin along a diagonal.
 				r = Random.Range(-1.0f, 1.0f);
 				// Pickups fly up 75 relative to gravity and ignore both enemy and player
 				// colliders.
-				powerUp1.rigidbody.velocity = new Vector3(0, 1.5f * gravityDirection, 0) * 50;
-				powerUp1.rigidbody.angularVelocity = new Vector3(r, r, r) * 50;
+				spawnedPickUp.rigidbody.velocity = new Vector3(0, 1.5f * gravityDirection, 0) * 50;
+				spawnedPickUp.rigidbody.angularVelocity = new Vector3(r, r, r) * 50;
 			}
 			//END PICKUP GENERATION
 			
@@ -275,12 +275,12 @@ public class EnemyAI : MonoBehaviour
 		
 		
 		public void MakeSparks(){
-			Transform obj=null;
+			Transform spark=null;
 			for(int i = 0; i < 5; i++){			
-				obj = (Transform) Instantiate(SparkFX, transform.position, Quaternion.identity);
-				Physics.IgnoreCollision(obj.gameObject.collider, collider);
-				obj.rigidbody.velocity = new Vector3(Random.Range(-30,30), 	Random.Range(40,80)*gravityDirection, Random.Range(-20,20));
-				GameObject.Destroy(obj.gameObject, Random.Range(0.8f,1.2f));
+				spark = (Transform) Instantiate(SparkFX, transform.position, Quaternion.identity);
+				Physics.IgnoreCollision(spark.gameObject.collider, collider);
+				spark.rigidbody.velocity = new Vector3(Random.Range(-30,30), 	Random.Range(40,80)*gravityDirection, Random.Range(-20,20));
+				GameObject.Destroy(spark.gameObject, Random.Range(0.8f,1.2f));
 			}
 		}	
 		
@@ -288,10 +288,10 @@ public class EnemyAI : MonoBehaviour
 		{
 			// Taking a hit restarts the shooting cycle, delaying the next shot.
 			ShootingCounter = 0;
-			Transform obj;
-			obj = (Transform) Instantiate(HitSplash,transform.position, transform.rotation);
-			obj.parent = transform;
-			Destroy(obj.gameObject,1);
+			Transform splash;
+			splash = (Transform) Instantiate(HitSplash,transform.position, transform.rotation);
+			splash.parent = transform;
+			Destroy(splash.gameObject,1);
 		}
 		
 		public void UpdateHit()

@@ -68,7 +68,7 @@ public class EnemyAI_Jumper : MonoBehaviour
 
     private Vector3 SmoothVelocity = Vector3.zero;
     private int RandomMove = 60;
-    private int RandomOffest = 15;
+    private int RandomOffset = 15;
 
 
     private int jumpCounter;
@@ -224,7 +224,7 @@ public class EnemyAI_Jumper : MonoBehaviour
             // Each wander period lasts 50 to 99 ticks and picks a new side and horizontal distance
             // (5 to 39) from the player.
             RandomMove = UnityEngine.Random.Range(50, 100);
-            RandomOffest = UnityEngine.Random.Range(5, 40);
+            RandomOffset = UnityEngine.Random.Range(5, 40);
             MovementDirection = UnityEngine.Random.Range(-100, 100);
 
             // Range can return 0, whose Mathf.Sign is 1, so the direction is always -1 or 1.
@@ -233,7 +233,7 @@ public class EnemyAI_Jumper : MonoBehaviour
         }
 
         if (LevelManager.player != null)
-            transform.position = Vector3.SmoothDamp(transform.position, new Vector3(LevelManager.player.transform.position.x - (RandomOffest * MovementDirection), StartingY, 0), ref SmoothVelocity, 0.5f, 50);
+            transform.position = Vector3.SmoothDamp(transform.position, new Vector3(LevelManager.player.transform.position.x - (RandomOffset * MovementDirection), StartingY, 0), ref SmoothVelocity, 0.5f, 50);
 
         UpdateShoot();
     }
@@ -245,24 +245,24 @@ public class EnemyAI_Jumper : MonoBehaviour
         if(ShootingCounter>ShootingFrequency)
         {
             ShootingCounter = 0;
-            Transform projection = null;
+            Transform shot = null;
 
-            projection=(Transform) GameObject.Instantiate(this.Projectile, transform.position, Quaternion.identity);
+            shot=(Transform) GameObject.Instantiate(this.Projectile, transform.position, Quaternion.identity);
             // Shooters fire straight at the player at speed 60; others lob the projectile forward
             // and upward.
             if(Shooter)
             {
-                projection.LookAt(LevelManager.player.transform);
-                Vector3 direction = projection.TransformDirection(new Vector3(0, 0, 1));
+                shot.LookAt(LevelManager.player.transform);
+                Vector3 direction = shot.TransformDirection(new Vector3(0, 0, 1));
 
-                projection.rigidbody.velocity = direction * 60;
+                shot.rigidbody.velocity = direction * 60;
             }
             else
             {
-                projection.rigidbody.AddForce((50 * MovementDirection), 400, 0);
+                shot.rigidbody.AddForce((50 * MovementDirection), 400, 0);
             }
             // Keeps the new projectile from colliding with the enemy that fired it.
-            Physics.IgnoreCollision(projection.gameObject.collider, this.collider);
+            Physics.IgnoreCollision(shot.gameObject.collider, this.collider);
         }
     }
 
@@ -391,12 +391,12 @@ public class EnemyAI_Jumper : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision collision)
     {
-        ContactPoint otherCollider = collision.contacts[0];
+        ContactPoint contact = collision.contacts[0];
         if (collision.gameObject.CompareTag("Player"))
         {
             // A contact normal pointing mostly along gravity toward the player means the player
             // landed from above, which counts as a stomp instead of damaging the player.
-            if ((-otherCollider.normal.y * PlayerControl.GravityDirection) > 0.7f)
+            if ((-contact.normal.y * PlayerControl.GravityDirection) > 0.7f)
             {
                 LevelManager.player.SendMessage("PlayerStomp");
                 HitAnimation = "Stomp";
@@ -405,7 +405,7 @@ public class EnemyAI_Jumper : MonoBehaviour
             }
 
             // Tells the player which way to be knocked back, from the side the contact came from.
-            PlayerControl.HitDirection = (int) Mathf.Sign(otherCollider.normal.x);
+            PlayerControl.HitDirection = (int) Mathf.Sign(contact.normal.x);
             // The damage is sent as a negative amount.
             LevelManager.player.SendMessage("TakeDamage", -DamageAmount);
             EnemyRenderer.materials[1].mainTexture = EyeTextures[1];

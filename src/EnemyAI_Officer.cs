@@ -338,18 +338,18 @@ public class EnemyAI_Officer : MonoBehaviour {
 		LevelManager.EnemiesKilled  = (LevelManager.EnemiesKilled + 1);
 		
 		//---let the achievement manager know we killed another enemy by updating the PlayerPref---
-		int PlayerPref = PlayerPrefs.GetInt("TotalEnemiesDestroyed");
-		PlayerPref = PlayerPref + 1;
-		PlayerPrefs.SetInt("TotalEnemiesDestroyed", PlayerPref);
+		int totalKills = PlayerPrefs.GetInt("TotalEnemiesDestroyed");
+		totalKills = totalKills + 1;
+		PlayerPrefs.SetInt("TotalEnemiesDestroyed", totalKills);
 
 		// Skipped if no object named RunTimeScripts was found in Awake.
 		if (RunTimeScripts != null) RunTimeScripts.SendMessage("EnemyAchievements");
 
-		Vector3 ZLock = EnemyTransform.position;
+		Vector3 spawnPosition = EnemyTransform.position;
 		
 		//---instantiate each pickup---
 		for (int k = 0; k < PickUpAmout; k++) {
-			this.PickUp = (Transform)Instantiate(PickUpResource, ZLock, Quaternion.identity);
+			this.PickUp = (Transform)Instantiate(PickUpResource, spawnPosition, Quaternion.identity);
 			this.PickUp.audio.Play();
 			
 			float RandomX = Random.Range(-1.0f, 1.0f);

@@ -232,32 +232,32 @@ public class LevelEnd_Score : MonoBehaviour
 				} else {
 					audio.Stop();
 					// Only full gear collection pays coins. Each branch reloads the stored coins
-					// and overwrites r, so the last matching branch sets the award: 25, 35, or 50
+					// and overwrites the sum, so the last matching branch sets the award: 25, 35, or 50
 					// when energy and enemies are also full. The awards do not add up.
 					if(levelGears >= 100) {
-						var r = PlayerPrefs.GetInt("PlayerCoins");
-						r += 25;
+						var coins = PlayerPrefs.GetInt("PlayerCoins");
+						coins += 25;
 						GoldTextNumber.text = "25";
 						// These bonuses count toward the medal, the level best and PlayerPoints.
 						levelScore += 500;
 						newPlayerScore += 500;
 						
 						if(levelEnergy >= 100) {
-							r = PlayerPrefs.GetInt("PlayerCoins");
-							r += 35;
+							coins = PlayerPrefs.GetInt("PlayerCoins");
+							coins += 35;
 							guiEnergy.renderer.material = GoldTextMaterial;
 							GoldTextNumber.text = "35";
 						}
 						if(levelEnemies >= 100) {
-							r = PlayerPrefs.GetInt("PlayerCoins");
-							r += 35;
+							coins = PlayerPrefs.GetInt("PlayerCoins");
+							coins += 35;
 							guiEnemy.renderer.material = GoldTextMaterial;
 							GoldTextNumber.text = "35";
 						}
 						
 						if(levelEnergy >= 100 && levelEnemies >= 100) {
-							r = PlayerPrefs.GetInt("PlayerCoins");
-							r += 50;
+							coins = PlayerPrefs.GetInt("PlayerCoins");
+							coins += 50;
 							GoldTextNumber.text = "50";
 							levelScore += 2000;
 							newPlayerScore += 2000;
@@ -272,7 +272,7 @@ public class LevelEnd_Score : MonoBehaviour
 						GoldNumber.audio.Play();
 						
 						
-						PlayerPrefs.SetInt("PlayerCoins", r);
+						PlayerPrefs.SetInt("PlayerCoins", coins);
 						PlayerPrefs.SetInt("PlayerPoints", newPlayerScore);
 						
 					}

@@ -557,11 +557,11 @@ public class LevelEnd_ScorePark : MonoBehaviour
 		}
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			int convertString = int.Parse(Achievement);
+			int achievementId = int.Parse(Achievement);
 			if (GameObject.Find("AndroidOpenFeint") != null)
 			{
 				GameObject Android = GameObject.Find("AndroidOpenFeint");
-				Android.SendMessage("PostAchievement", convertString);
+				Android.SendMessage("PostAchievement", achievementId);
 			}
 		}
 	}

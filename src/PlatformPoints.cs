@@ -27,9 +27,9 @@ public class PlatformPoints : MonoBehaviour
             {
                 isActive = false;
     
-                GameObject gom = GameObject.Find("GUI_Points");
+                GameObject guiPoints = GameObject.Find("GUI_Points");
                 
-                if(gom != null)
+                if(guiPoints != null)
                 {
                 }
             }
