@@ -32,7 +32,7 @@ public class DoorTrigger : MonoBehaviour
 					// so they are pruned here.
 					if (RuntimeServices.EqualityOperator((object)EnemiesArray[i], null))
 					{
-						((global::System.Collections.CollectionBase)EnemiesArray).RemoveAt(i);
+						EnemiesArray.RemoveAt(i);
 					}
 				}
 				// The door waits as long as any entry is left in the list.

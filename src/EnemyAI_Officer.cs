@@ -190,7 +190,7 @@ public class EnemyAI_Officer : MonoBehaviour {
 
 		Bullet = (Transform)Instantiate(Projectile, this.transform.position, Quaternion.identity);
 		// The bullet goes along MovementDirection, so the facing must be set before Shoot.
-		Bullet.GetComponent<Rigidbody>().velocity = Vector3.right * (float)MovementDirection * ProjectileSpeed;
+		Bullet.GetComponent<Rigidbody>().velocity = Vector3.right * MovementDirection * ProjectileSpeed;
 		Physics.IgnoreCollision(Bullet.gameObject.collider, this.GetComponent<Collider>());
 	}
 

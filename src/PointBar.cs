@@ -32,9 +32,9 @@ public class PointBar : MonoBehaviour
   {
     points /= 1000f;
     this.barDisplay += points;
-    if ((double) this.barDisplay < 1.0)
+    if (this.barDisplay < 1.0)
       return;
-    MonoBehaviour.print((object) "Finished Level!!!");
+    MonoBehaviour.print("Finished Level!!!");
   }
 
   public virtual void Main()
