@@ -26,7 +26,7 @@ public class DoorTrigger : MonoBehaviour
 		{
 			if (EnemiesArray.length > 0)
 			{
-				for (int i = 0; i < EnemiesArray.length; i = checked(i + 1))
+				for (int i = 0; i < EnemiesArray.length; i++)
 				{
 					// Destroyed enemies compare equal to null through Unity's overloaded equality,
 					// so they are pruned here.

@@ -40,8 +40,7 @@ public class RingToss : UnityEngine.MonoBehaviour
     {
         audio.Play();
         UnityEngine.Object.Instantiate(HitFX, transform.position, UnityEngine.Quaternion.identity);
-        // The checked addition throws on int overflow instead of wrapping.
-        RingTossController.Points = checked(RingTossController.Points + Points);
+        RingTossController.Points = RingTossController.Points + Points;
         UnityEngine.Object.Destroy(other.gameObject);
 
     }
