@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -40,17 +39,9 @@ public class CullingTrigger : MonoBehaviour
 	/// </summary>
 	public virtual void ActivateObjects (bool TurnOn) 
 	{
-		Transform i;
-		System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(transforms);
-		while (enumerator.MoveNext()) {
-			object item = (object)enumerator.Current;
-			if (!(item is Transform)) {
-				item = RuntimeServices.Coerce(item, typeof(Transform));
-			}
-			i = (Transform)item;
+		foreach (Transform i in transforms) {
 			if ((i != null) && (i.name != name)) {
-				((Component)i).gameObject.active = TurnOn;
-				UnityRuntimeServices.Update(enumerator, (object)i);
+				i.gameObject.active = TurnOn;
 			}
 		}
 	}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -30,7 +29,7 @@ public class DoorTrigger : MonoBehaviour
 				{
 					// Destroyed enemies compare equal to null through Unity's overloaded equality,
 					// so they are pruned here.
-					if (RuntimeServices.EqualityOperator((object)EnemiesArray[i], null))
+					if ((UnityEngine.Object)EnemiesArray[i] == null)
 					{
 						EnemiesArray.RemoveAt(i);
 					}

@@ -5,7 +5,6 @@
  * destroyed.
  */
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class RingToss : UnityEngine.MonoBehaviour

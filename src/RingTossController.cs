@@ -17,7 +17,7 @@ public class RingTossController : UnityEngine.MonoBehaviour
 
     public virtual void Awake() => Points = 0;
 
-    public virtual void Update() => Display.text = Boo.Lang.Runtime.RuntimeServices.op_Addition((string) string.Empty, (object) Points);
+    public virtual void Update() => Display.text = Points.ToString();
 
     public virtual void Main()
     {
