@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -26,13 +25,13 @@ public class DoorTrigger : MonoBehaviour
 		{
 			if (EnemiesArray.length > 0)
 			{
-				for (int i = 0; i < EnemiesArray.length; i = checked(i + 1))
+				for (int i = 0; i < EnemiesArray.length; i++)
 				{
 					// Destroyed enemies compare equal to null through Unity's overloaded equality,
 					// so they are pruned here.
-					if (RuntimeServices.EqualityOperator((object)EnemiesArray[i], null))
+					if ((UnityEngine.Object)EnemiesArray[i] == null)
 					{
-						((global::System.Collections.CollectionBase)EnemiesArray).RemoveAt(i);
+						EnemiesArray.RemoveAt(i);
 					}
 				}
 				// The door waits as long as any entry is left in the list.

@@ -5,7 +5,6 @@
  * destroyed.
  */
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class RingToss : UnityEngine.MonoBehaviour
@@ -40,8 +39,7 @@ public class RingToss : UnityEngine.MonoBehaviour
     {
         audio.Play();
         UnityEngine.Object.Instantiate(HitFX, transform.position, UnityEngine.Quaternion.identity);
-        // The checked addition throws on int overflow instead of wrapping.
-        RingTossController.Points = checked(RingTossController.Points + Points);
+        RingTossController.Points = RingTossController.Points + Points;
         UnityEngine.Object.Destroy(other.gameObject);
 
     }
