@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Shows TotalCoins, with a squash animation whenever the number changes.
@@ -24,6 +23,6 @@ public class CoinCounter : MonoBehaviour
 		if (count != PlayerControl.TotalCoins) {
 			animation.Play("SquashHit_Unit1");
 		}
-		Display.text = RuntimeServices.op_Addition(string.Empty, (object)PlayerControl.TotalCoins);
+		Display.text = PlayerControl.TotalCoins.ToString();
 	}
 }

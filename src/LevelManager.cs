@@ -109,7 +109,7 @@ public class LevelManager : MonoBehaviour
 			{
 				LevelManager.LevelGears += 1f;
 			}
-			i = checked(i + 1);
+			i = i + 1;
 		}
 		int j = 0;
 		// Every object tagged Enemy counts once, whatever its name; enemies spawned after Awake
@@ -119,7 +119,7 @@ public class LevelManager : MonoBehaviour
 		while (j < length)
 		{
 			LevelManager.LevelEnemies += 1f;
-			j = checked(j + 1);
+			j = j + 1;
 		}
 		MonoBehaviour.print(LevelManager.LevelEnemies);
 		// Throws if the scene has no object named Player, since its collider is read at once.
@@ -272,6 +272,6 @@ public class LevelManager : MonoBehaviour
 		PlayerPrefs.SetFloat("LevelEnemies", LevelManager.LevelEnemies);
 		PlayerPrefs.SetFloat("EnemiesKilled", LevelManager.EnemiesKilled);
 		PlayerPrefs.SetFloat("LevelGears", LevelManager.LevelGears);
-		PlayerPrefs.SetFloat("GearsCollected", (float)PlayerControl.TotalGears);
+		PlayerPrefs.SetFloat("GearsCollected", PlayerControl.TotalGears);
 	}
 }

@@ -48,7 +48,7 @@ public class ScrollUVsCameraManager : UnityEngine.MonoBehaviour
             offsetY = UnityEngine.Mathf.Repeat(currentTime * scrollSpeedY, 1);
             int i;
             // An empty ScrollMaterial array makes the loop do nothing.
-            for (i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array) ScrollMaterial); i = checked(i + 1))
+            for (i = 0; i < ScrollMaterial.Length; i++)
                 ScrollMaterial[i].SetTextureOffset("_Reflect", new UnityEngine.Vector2(offsetX, offsetY));
         }
     }
@@ -60,7 +60,7 @@ public class ScrollUVsCameraManager : UnityEngine.MonoBehaviour
 
     public virtual void ResetTextureOffset()
     {
-        for (int i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array) ScrollMaterial); i = checked(i + 1))
+        for (int i = 0; i < ScrollMaterial.Length; i++)
             ScrollMaterial[i].SetTextureOffset("_Reflect", new UnityEngine.Vector2(0, 0));
     }
 
