@@ -38,7 +38,7 @@ public class BulletBlock : MonoBehaviour
 				VisualObject.animation.Play("BlockHit");
 				audio.PlayOneShot(HitSound);
 				// Only the first contact point decides the firing direction.
-				ContactPoint contact = (ContactPoint)collision.contacts[0];
+				ContactPoint contact = collision.contacts[0];
 				Vector3 newAngle = default(Vector3);
 				// Rounding snaps the normal to one axis, so a side hit fires along X and anything
 				// else along Y.
@@ -60,49 +60,49 @@ public class BulletBlock : MonoBehaviour
 				switch (type) {
 					case BulletType.Single: makePowerUp1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
 						// Stops the new projectile hitting the block it comes out of.
-						Physics.IgnoreCollision(((Component)makePowerUp1).collider, collider);
-						((Component)makePowerUp1).rigidbody.velocity = newAngle* projectileSpeed;
+						Physics.IgnoreCollision(makePowerUp1.collider, collider);
+						makePowerUp1.rigidbody.velocity = newAngle* projectileSpeed;
 						yield return new WaitForSeconds(0.3f);
 						isActive = true;
 						break;
 					case BulletType.Double: makePowerUp1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
 						makePowerUp2 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
-						Physics.IgnoreCollision(((Component)makePowerUp1).collider, collider);
-						Physics.IgnoreCollision(((Component)makePowerUp2).collider, collider);
-						Physics.IgnoreCollision(((Component)makePowerUp1).collider, ((Component)makePowerUp2).collider);
-						((Component)makePowerUp1).rigidbody.velocity = Vector3.Project(newAngle, angle1)* projectileSpeed;
-						((Component)makePowerUp2).rigidbody.velocity = Vector3.Project(newAngle, angle2)* projectileSpeed;
+						Physics.IgnoreCollision(makePowerUp1.collider, collider);
+						Physics.IgnoreCollision(makePowerUp2.collider, collider);
+						Physics.IgnoreCollision(makePowerUp1.collider, makePowerUp2.collider);
+						makePowerUp1.rigidbody.velocity = Vector3.Project(newAngle, angle1)* projectileSpeed;
+						makePowerUp2.rigidbody.velocity = Vector3.Project(newAngle, angle2)* projectileSpeed;
 						yield return new WaitForSeconds(0.3f);
 						isActive = true;
 						break;
 					case BulletType.Triple: makePowerUp1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
 						makePowerUp2 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
 						makePowerUp3 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
-						Physics.IgnoreCollision(((Component)makePowerUp1).collider, collider);
-						Physics.IgnoreCollision(((Component)makePowerUp2).collider, collider);
-						Physics.IgnoreCollision(((Component)makePowerUp3).collider, collider);
-						Physics.IgnoreCollision(((Component)makePowerUp1).collider, ((Component)makePowerUp2).collider);
-						Physics.IgnoreCollision(((Component)makePowerUp1).collider, ((Component)makePowerUp3).collider);
-						Physics.IgnoreCollision(((Component)makePowerUp2).collider, ((Component)makePowerUp3).collider);
-						((Component)makePowerUp1).rigidbody.velocity = newAngle* projectileSpeed;
-						((Component)makePowerUp2).rigidbody.velocity = Vector3.Project(newAngle, angle1)* projectileSpeed;
-						((Component)makePowerUp3).rigidbody.velocity = Vector3.Project(newAngle, angle2)* projectileSpeed;
+						Physics.IgnoreCollision(makePowerUp1.collider, collider);
+						Physics.IgnoreCollision(makePowerUp2.collider, collider);
+						Physics.IgnoreCollision(makePowerUp3.collider, collider);
+						Physics.IgnoreCollision(makePowerUp1.collider, makePowerUp2.collider);
+						Physics.IgnoreCollision(makePowerUp1.collider, makePowerUp3.collider);
+						Physics.IgnoreCollision(makePowerUp2.collider, makePowerUp3.collider);
+						makePowerUp1.rigidbody.velocity = newAngle* projectileSpeed;
+						makePowerUp2.rigidbody.velocity = Vector3.Project(newAngle, angle1)* projectileSpeed;
+						makePowerUp3.rigidbody.velocity = Vector3.Project(newAngle, angle2)* projectileSpeed;
 						yield return new WaitForSeconds(0.3f);
 						isActive = true;
 						break;
 					// Animated fires along the block's own local up, whichever face was struck.
 					case BulletType.Animated: makePowerUp1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
-						Physics.IgnoreCollision(((Component)makePowerUp1).collider, collider);
-						((Component)makePowerUp1).rigidbody.velocity = transform.TransformDirection(new Vector3(0, 1, 0))* projectileSpeed;
+						Physics.IgnoreCollision(makePowerUp1.collider, collider);
+						makePowerUp1.rigidbody.velocity = transform.TransformDirection(new Vector3(0, 1, 0))* projectileSpeed;
 						yield return new WaitForSeconds(0.3f);
 						isActive = true;
 						break;
 					case BulletType.Cannon: makePowerUp1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
-						Physics.IgnoreCollision(((Component)makePowerUp1).collider, collider);
+						Physics.IgnoreCollision(makePowerUp1.collider, collider);
 						// Cannon applies a single force rather than setting a velocity, so the
 						// launch speed depends on the projectile's mass.
 						Vector3 fwd = transform.TransformDirection(new Vector3(0, 1, 0))* projectileSpeed;
-						((Component)makePowerUp1).rigidbody.AddForce(fwd);
+						makePowerUp1.rigidbody.AddForce(fwd);
 						yield return new WaitForSeconds(0.3f);
 						isActive = true;
 						break;

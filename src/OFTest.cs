@@ -21,30 +21,29 @@ public class OFTest : UnityEngine.MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		// Buttons are offset from center by fixed pixels; checked makes an overflow in the int
-		// subtraction throw rather than wrap.
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(centerx - 50), (float)25, (float)100, (float)50), (string)"Leaderboards"))
+		// Buttons are offset from center by fixed pixels.
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(centerx - 50, 25, 100, 50), "Leaderboards"))
 		{
 			OpenFeint.LaunchDashboard(OpenFeint.eDashboardPage.leaderboards);
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(centerx - 175), (float)50, (float)100, (float)50), (string)"Achievements"))
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(centerx - 175, 50, 100, 50), "Achievements"))
 		{
 			OpenFeint.LaunchDashboard(OpenFeint.eDashboardPage.achievements);
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(centerx + 100), (float)50, (float)100, (float)50), (string)"Dashboard"))
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(centerx + 100, 50, 100, 50), "Dashboard"))
 		{
 			OpenFeint.LaunchDashboard();
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(centerx - 50), (float)100, (float)100, (float)50), (string)"Update"))
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(centerx - 50, 100, 100, 50), "Update"))
 		{
 			// Same achievement id as Unlock below, so both paths can be compared on one entry.
 			OpenFeint.UpdateAchievement("889482", 10, true);
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(centerx - 175), (float)150, (float)100, (float)50), (string)"Unlock"))
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(centerx - 175, 150, 100, 50), "Unlock"))
 		{
 			OpenFeint.UnlockAchievement("889482");
 		}
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)checked(centerx + 100), (float)150, (float)100, (float)50), (string)"InGameNotification"))
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(centerx + 100, 150, 100, 50), "InGameNotification"))
 		{
 			OpenFeint.InGameNotification("notification", string.Empty);
 		}

@@ -20,10 +20,10 @@ public class OpenFeintAndroid : UnityEngine.MonoBehaviour
 
 	public OpenFeintAndroid()
 	{
-		appName = (string)"Roboto";
-		key = (string)"YOUR_PRODUCT_KEY";
-		secret = (string)"YOUR_PRODUCT_SECRET";
-		id = (string)"YOUR_APP_ID";
+		appName = "Roboto";
+		key = "YOUR_PRODUCT_KEY";
+		secret = "YOUR_PRODUCT_SECRET";
+		id = "YOUR_APP_ID";
 	}
 
 	public virtual void Awake()
@@ -41,7 +41,7 @@ public class OpenFeintAndroid : UnityEngine.MonoBehaviour
 			{
 				// A second copy from a reloaded scene removes its whole object so only the first
 				// bridge stays.
-				UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+				UnityEngine.Object.Destroy(this.gameObject);
 			}
 		}
 	}
@@ -65,14 +65,14 @@ public class OpenFeintAndroid : UnityEngine.MonoBehaviour
 			{
 				return;
 			}
-			UnityEngine.Debug.Log((object)"---- INIT OpenFeint ----");
+			UnityEngine.Debug.Log("---- INIT OpenFeint ----");
 			openFeint.Init(appName, key, secret, id, 0);
 		}
 	}
 
 	public virtual bool IsUserLoggedIn()
 	{
-		return ((!openFeint.isUserLoggedIn()) ? 0 : 1) != 0;
+		return openFeint.isUserLoggedIn();
 	}
 
 	public virtual void ShowLeaderboard(string leaderboard)

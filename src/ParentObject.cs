@@ -11,7 +11,7 @@ public class ParentObject : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		((UnityEngine.Component)this).transform.parent = Parent;
+		this.transform.parent = Parent;
 	}
 
 	public virtual void Main()

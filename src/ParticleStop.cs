@@ -20,14 +20,14 @@ public class ParticleStop : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator Start()
 	{
-		UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject, effectTime);
-		if (!((UnityEngine.Component)this).particleEmitter)
+		UnityEngine.Object.Destroy(this.gameObject, effectTime);
+		if (!this.particleEmitter)
 		{
 			yield break;
 		}
-		((UnityEngine.Component)this).particleEmitter.emit = true;
+		this.particleEmitter.emit = true;
 		yield return new UnityEngine.WaitForSeconds(0.5f);
-		((UnityEngine.Component)this).particleEmitter.emit = false;
+		this.particleEmitter.emit = false;
 	}
 
 	public virtual void Main()

@@ -25,7 +25,7 @@ public class PowerUpBlock : MonoBehaviour
   /// </summary>
   public virtual void Awake()
   {
-    this.VisualObject = (Transform) this.transform.Find("VisualBox");
+    this.VisualObject = this.transform.Find("VisualBox");
     this.VisualObjectRenderer = this.VisualObject.renderer;
     if (this.invisible)
       this.VisualObjectRenderer.enabled = false;
@@ -65,31 +65,31 @@ public class PowerUpBlock : MonoBehaviour
         this.VisualObject.animation.Play("BlockHit");
         // The pickup spawns 7 units above the block, mirrored when GravityDirection flips, and
         // moves against gravity.
-        this.StartPosition = new Vector3(this.transform.position.x, this.transform.position.y + (float) (7 * PlayerControl.GravityDirection), this.transform.position.z);
-        this.PickUp = (Transform) UnityEngine.Object.Instantiate((UnityEngine.Object) this.PickUpResource, this.StartPosition, Quaternion.identity);
+        this.StartPosition = new Vector3(this.transform.position.x, this.transform.position.y + 7 * PlayerControl.GravityDirection, this.transform.position.z);
+        this.PickUp = (Transform) UnityEngine.Object.Instantiate(this.PickUpResource, this.StartPosition, Quaternion.identity);
         this.PickUp.audio.Play();
         // Collision with the block is ignored for 0.2 seconds so the new pickup can leave it.
         Physics.IgnoreCollision(this.gameObject.collider, this.PickUp.collider, true);
-        this.PickUp.rigidbody.velocity = new Vector3(-0.5f, 1f * PlayerControl.GravityDirection, 0.0f) * (float) (this.projectileSpeed + 30);
-        this.PickUp.rigidbody.angularVelocity = new Vector3(0.5f, 0.5f * PlayerControl.GravityDirection, 0.5f) * (float) this.projectileSpeed;
+        this.PickUp.rigidbody.velocity = new Vector3(-0.5f, 1f * PlayerControl.GravityDirection, 0.0f) * (this.projectileSpeed + 30);
+        this.PickUp.rigidbody.angularVelocity = new Vector3(0.5f, 0.5f * PlayerControl.GravityDirection, 0.5f) * this.projectileSpeed;
         yield return new WaitForSeconds(0.2f);
         Physics.IgnoreCollision(this.gameObject.collider, this.PickUp.collider, false);
         break;
       case PowerUpType.MultiBolt:
-        this.StartPosition = new Vector3(this.transform.position.x, this.transform.position.y + (float) (7 * PlayerControl.GravityDirection), this.transform.position.z);
+        this.StartPosition = new Vector3(this.transform.position.x, this.transform.position.y + 7 * PlayerControl.GravityDirection, this.transform.position.z);
         // x starts at 1 and drops 0.4 before each use, so the five coins get x speeds 0.6, 0.2,
         // -0.2, -0.6, -1.0 times projectileSpeed.
         float x = 1f;
         for (int i = 0; i < 5; ++i)
         {
           this.VisualObject.animation.Play("BlockHit");
-          this.PickUp = (Transform) UnityEngine.Object.Instantiate((UnityEngine.Object) this.PickUpResource, this.StartPosition, Quaternion.identity);
+          this.PickUp = (Transform) UnityEngine.Object.Instantiate(this.PickUpResource, this.StartPosition, Quaternion.identity);
           this.PickUp.audio.Play();
           Physics.IgnoreCollision(this.gameObject.collider, this.PickUp.collider, true);
           this.r = UnityEngine.Random.Range(-1f, 1f);
           x -= 0.4f;
-          this.PickUp.rigidbody.velocity = new Vector3(x, (float) (2 * PlayerControl.GravityDirection), 0.0f) * (float) this.projectileSpeed;
-          this.PickUp.rigidbody.angularVelocity = new Vector3(this.r, this.r, this.r) * (float) (this.projectileSpeed * 2);
+          this.PickUp.rigidbody.velocity = new Vector3(x, 2 * PlayerControl.GravityDirection, 0.0f) * this.projectileSpeed;
+          this.PickUp.rigidbody.angularVelocity = new Vector3(this.r, this.r, this.r) * (this.projectileSpeed * 2);
           yield return new WaitForSeconds(0.2f);
           Physics.IgnoreCollision(this.gameObject.collider, this.PickUp.collider, false);
         }
@@ -97,13 +97,13 @@ public class PowerUpBlock : MonoBehaviour
       case PowerUpType.MegaBolt:
         this.VisualObject.animation.Play("BlockHit");
         // The mega coin spawns 12 units out, is doubled in scale and spins about the y axis.
-        this.StartPosition = new Vector3(this.transform.position.x, this.transform.position.y + (float) (12 * PlayerControl.GravityDirection), this.transform.position.z);
-        this.PickUp = (Transform) UnityEngine.Object.Instantiate((UnityEngine.Object) this.PickUpResource, this.StartPosition, Quaternion.identity);
+        this.StartPosition = new Vector3(this.transform.position.x, this.transform.position.y + 12 * PlayerControl.GravityDirection, this.transform.position.z);
+        this.PickUp = (Transform) UnityEngine.Object.Instantiate(this.PickUpResource, this.StartPosition, Quaternion.identity);
         this.PickUp.audio.Play();
         Physics.IgnoreCollision(this.gameObject.collider, this.PickUp.collider, true);
         this.PickUp.localScale = this.PickUp.localScale * 2f;
-        this.PickUp.rigidbody.velocity = new Vector3(-0.5f, 1.5f * PlayerControl.GravityDirection, 0.0f) * (float) this.projectileSpeed;
-        this.PickUp.rigidbody.angularVelocity = new Vector3(0.0f, 1f, 0.0f) * (float) this.projectileSpeed;
+        this.PickUp.rigidbody.velocity = new Vector3(-0.5f, 1.5f * PlayerControl.GravityDirection, 0.0f) * this.projectileSpeed;
+        this.PickUp.rigidbody.angularVelocity = new Vector3(0.0f, 1f, 0.0f) * this.projectileSpeed;
         yield return new WaitForSeconds(0.2f);
         Physics.IgnoreCollision(this.gameObject.collider, this.PickUp.collider, false);
         break;

@@ -34,9 +34,9 @@ public class ProjectilePlayer : MonoBehaviour
   /// </summary>
   public virtual void Update()
   {
-    if ((double) this.transform.position.x < (double) (LevelManager.LeftBorder + 50) && (double) this.transform.position.x > (double) (LevelManager.RightBorder - 50))
+    if (this.transform.position.x < LevelManager.LeftBorder + 50 && this.transform.position.x > LevelManager.RightBorder - 50)
       return;
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
 
   /// <summary>
@@ -48,9 +48,9 @@ public class ProjectilePlayer : MonoBehaviour
     this.audio.Play();
     this.lifeAmount -= 1f;
     // Sparks appear only when the saved FogOn setting is exactly 1.
-    if ((double) this.EffectsOn == 1.0 && this.SparkAmount > 0)
+    if (this.EffectsOn == 1.0 && this.SparkAmount > 0)
       this.MakeSparks();
-    if ((double) this.lifeAmount > 0.0)
+    if (this.lifeAmount > 0.0)
       return;
     this.ProjectileDeath();
   }
@@ -59,10 +59,10 @@ public class ProjectilePlayer : MonoBehaviour
   {
     for (int index = 0; index < this.SparkAmount; ++index)
     {
-      this.InstantitedSparkFX = (Transform) UnityEngine.Object.Instantiate((UnityEngine.Object) this.SparkFXResource, this.transform.position, Quaternion.identity);
+      this.InstantitedSparkFX = (Transform) UnityEngine.Object.Instantiate(this.SparkFXResource, this.transform.position, Quaternion.identity);
       int num = UnityEngine.Random.Range(-50, 50);
       // The x and z speeds share one random value, so sparks spread along the diagonal.
-      this.InstantitedSparkFX.rigidbody.velocity = new Vector3((float) num, (float) (40 * (int) PlayerControl.GravityDirection), (float) num);
+      this.InstantitedSparkFX.rigidbody.velocity = new Vector3(num, 40 * PlayerControl.GravityDirection, num);
     }
   }
 
@@ -70,8 +70,8 @@ public class ProjectilePlayer : MonoBehaviour
   {
     // The emitter is detached before the object is destroyed so its 30 particles keep playing.
     this.DeathFXEmitter.Emit(30);
-    this.DeathFXEmitter.gameObject.transform.parent = (Transform) null;
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    this.DeathFXEmitter.gameObject.transform.parent = null;
+    UnityEngine.Object.Destroy(this.gameObject);
   }
 
   public virtual void Main()

@@ -10,13 +10,13 @@ public class TurnOnInViewParticles : MonoBehaviour {
   /// Particles are emitted only while this renderer is visible.
   /// </summary>
   public void  OnBecameVisible (){
-    (Emitter as Transform).particleEmitter.emit = true;
+    Emitter.particleEmitter.emit = true;
 
   }
   
      public void  OnBecameInvisible (){
 
-           (Emitter as Transform).particleEmitter.emit = false;
+           Emitter.particleEmitter.emit = false;
       }
 
 }

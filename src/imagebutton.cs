@@ -147,7 +147,7 @@ public class ImageButton : MonoBehaviour
 				}
 				else
 				{
-					PlayerPrefs.SetFloat("FogOn",(float) 0);
+					PlayerPrefs.SetFloat("FogOn",0);
 				}
 			}
 			if (Application.platform == RuntimePlatform.Android)
@@ -211,7 +211,7 @@ public class ImageButton : MonoBehaviour
 			// the selected gun's button.
 			if (VolumeAdjustSide == PlayerPrefs.GetInt("CurrentGun"))
 			{
-				WeaponIndicator.transform.position = new Vector3(transform.position.x, transform.position.y, (float) -40);
+				WeaponIndicator.transform.position = new Vector3(transform.position.x, transform.position.y, -40);
 			}
 		}
 		LeaderBoardID = PlayerPrefs.GetInt("LeaderBoardID");
@@ -490,7 +490,7 @@ public class ImageButton : MonoBehaviour
 		if (PlayerPrefs.GetInt(WeaponName) > 0 || VolumeAdjustSide == 0)
 		{
 			audio.Play();
-			WeaponIndicator.transform.position = new Vector3(transform.position.x, transform.position.y, (float) -40);
+			WeaponIndicator.transform.position = new Vector3(transform.position.x, transform.position.y, -40);
 			PlayerPrefs.SetInt("CurrentGun",VolumeAdjustSide);
 		}
 		yield return new WaitForSeconds(1);
