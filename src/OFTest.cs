@@ -15,8 +15,7 @@ public class OFTest : UnityEngine.MonoBehaviour
 	/// </summary>
 	public OFTest()
 	{
-		int num = UnityEngine.Screen.width / 2;
-		centerx = num;
+		centerx = UnityEngine.Screen.width / 2;
 	}
 
 	public virtual void OnGUI()
