@@ -39,70 +39,70 @@ public class BulletBlock : MonoBehaviour
 				audio.PlayOneShot(HitSound);
 				// Only the first contact point decides the firing direction.
 				ContactPoint contact = collision.contacts[0];
-				Vector3 newAngle = default(Vector3);
+				Vector3 direction = default(Vector3);
 				// Rounding snaps the normal to one axis, so a side hit fires along X and anything
 				// else along Y.
 				if (!(Mathf.Abs(Mathf.Round(contact.normal.x)) <= 0)) {
-					newAngle = new Vector3(Mathf.Round(contact.normal.x), 0, 0);
+					direction = new Vector3(Mathf.Round(contact.normal.x), 0, 0);
 				}
 				else {
-					newAngle = new Vector3(0, Mathf.Round(contact.normal.y), 0);
+					direction = new Vector3(0, Mathf.Round(contact.normal.y), 0);
 				}
 				
-				Transform makePowerUp1;
-				Transform makePowerUp2;
-				Transform makePowerUp3;
+				Transform projectile1;
+				Transform projectile2;
+				Transform projectile3;
 				// Projecting onto these diagonals gives half-length vectors; a normal of (0,1,0)
 				// becomes (0.5,0.5,0) and (-0.5,0.5,0), a V-shaped spread.
-				Vector3 angle1 = new Vector3(0.5f, 0.5f, 0);
-				Vector3 angle2 = new Vector3(-0.5f, 0.5f, 0);
+				Vector3 diagonal1 = new Vector3(0.5f, 0.5f, 0);
+				Vector3 diagonal2 = new Vector3(-0.5f, 0.5f, 0);
 				
 				switch (type) {
-					case BulletType.Single: makePowerUp1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
+					case BulletType.Single: projectile1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
 						// Stops the new projectile hitting the block it comes out of.
-						Physics.IgnoreCollision(makePowerUp1.collider, collider);
-						makePowerUp1.rigidbody.velocity = newAngle* projectileSpeed;
+						Physics.IgnoreCollision(projectile1.collider, collider);
+						projectile1.rigidbody.velocity = direction* projectileSpeed;
 						yield return new WaitForSeconds(0.3f);
 						isActive = true;
 						break;
-					case BulletType.Double: makePowerUp1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
-						makePowerUp2 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
-						Physics.IgnoreCollision(makePowerUp1.collider, collider);
-						Physics.IgnoreCollision(makePowerUp2.collider, collider);
-						Physics.IgnoreCollision(makePowerUp1.collider, makePowerUp2.collider);
-						makePowerUp1.rigidbody.velocity = Vector3.Project(newAngle, angle1)* projectileSpeed;
-						makePowerUp2.rigidbody.velocity = Vector3.Project(newAngle, angle2)* projectileSpeed;
+					case BulletType.Double: projectile1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
+						projectile2 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
+						Physics.IgnoreCollision(projectile1.collider, collider);
+						Physics.IgnoreCollision(projectile2.collider, collider);
+						Physics.IgnoreCollision(projectile1.collider, projectile2.collider);
+						projectile1.rigidbody.velocity = Vector3.Project(direction, diagonal1)* projectileSpeed;
+						projectile2.rigidbody.velocity = Vector3.Project(direction, diagonal2)* projectileSpeed;
 						yield return new WaitForSeconds(0.3f);
 						isActive = true;
 						break;
-					case BulletType.Triple: makePowerUp1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
-						makePowerUp2 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
-						makePowerUp3 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
-						Physics.IgnoreCollision(makePowerUp1.collider, collider);
-						Physics.IgnoreCollision(makePowerUp2.collider, collider);
-						Physics.IgnoreCollision(makePowerUp3.collider, collider);
-						Physics.IgnoreCollision(makePowerUp1.collider, makePowerUp2.collider);
-						Physics.IgnoreCollision(makePowerUp1.collider, makePowerUp3.collider);
-						Physics.IgnoreCollision(makePowerUp2.collider, makePowerUp3.collider);
-						makePowerUp1.rigidbody.velocity = newAngle* projectileSpeed;
-						makePowerUp2.rigidbody.velocity = Vector3.Project(newAngle, angle1)* projectileSpeed;
-						makePowerUp3.rigidbody.velocity = Vector3.Project(newAngle, angle2)* projectileSpeed;
+					case BulletType.Triple: projectile1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
+						projectile2 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
+						projectile3 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
+						Physics.IgnoreCollision(projectile1.collider, collider);
+						Physics.IgnoreCollision(projectile2.collider, collider);
+						Physics.IgnoreCollision(projectile3.collider, collider);
+						Physics.IgnoreCollision(projectile1.collider, projectile2.collider);
+						Physics.IgnoreCollision(projectile1.collider, projectile3.collider);
+						Physics.IgnoreCollision(projectile2.collider, projectile3.collider);
+						projectile1.rigidbody.velocity = direction* projectileSpeed;
+						projectile2.rigidbody.velocity = Vector3.Project(direction, diagonal1)* projectileSpeed;
+						projectile3.rigidbody.velocity = Vector3.Project(direction, diagonal2)* projectileSpeed;
 						yield return new WaitForSeconds(0.3f);
 						isActive = true;
 						break;
 					// Animated fires along the block's own local up, whichever face was struck.
-					case BulletType.Animated: makePowerUp1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
-						Physics.IgnoreCollision(makePowerUp1.collider, collider);
-						makePowerUp1.rigidbody.velocity = transform.TransformDirection(new Vector3(0, 1, 0))* projectileSpeed;
+					case BulletType.Animated: projectile1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
+						Physics.IgnoreCollision(projectile1.collider, collider);
+						projectile1.rigidbody.velocity = transform.TransformDirection(new Vector3(0, 1, 0))* projectileSpeed;
 						yield return new WaitForSeconds(0.3f);
 						isActive = true;
 						break;
-					case BulletType.Cannon: makePowerUp1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
-						Physics.IgnoreCollision(makePowerUp1.collider, collider);
+					case BulletType.Cannon: projectile1 = (Transform)UnityEngine.Object.Instantiate(Projectile, transform.position, Quaternion.identity); 
+						Physics.IgnoreCollision(projectile1.collider, collider);
 						// Cannon applies a single force rather than setting a velocity, so the
 						// launch speed depends on the projectile's mass.
 						Vector3 fwd = transform.TransformDirection(new Vector3(0, 1, 0))* projectileSpeed;
-						makePowerUp1.rigidbody.AddForce(fwd);
+						projectile1.rigidbody.AddForce(fwd);
 						yield return new WaitForSeconds(0.3f);
 						isActive = true;
 						break;

@@ -104,9 +104,9 @@ public class DevicePrefs : MonoBehaviour
 				// stays in the scene.
 				if (KeyPad == 1 && JoystickOverlay != null)
 				{
-					Color g = JoystickOverlay.color;
-					g.a = 0f;
-					JoystickOverlay.color = g;
+					Color overlayColor = JoystickOverlay.color;
+					overlayColor.a = 0f;
+					JoystickOverlay.color = overlayColor;
 				}
 				// D-pad steps are accepted only once Time.time exceeds nextFire, so none fire
 				// within the starting frame.

@@ -90,8 +90,8 @@ public class LevelManager : MonoBehaviour
 		// PickUpGear or Gear count as gears; renamed copies such as "PickUp (1)" are skipped.
 		GameObject[] PickUps = GameObject.FindGameObjectsWithTag("PickUp");
 		int i = 0;
-		int num = PickUps.Length;
-		while (i < num)
+		int pickUpCount = PickUps.Length;
+		while (i < pickUpCount)
 		{
 			if (PickUps[i].name == "PickUp")
 			{
@@ -179,11 +179,11 @@ public class LevelManager : MonoBehaviour
 		}
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			int num = UnityBuiltins.parseInt(Achievement);
+			int achievementID = UnityBuiltins.parseInt(Achievement);
 			if (GameObject.Find("AndroidOpenFeint") != null)
 			{
 				GameObject openFeint = GameObject.Find("AndroidOpenFeint");
-				openFeint.SendMessage("PostAchievement", num);
+				openFeint.SendMessage("PostAchievement", achievementID);
 			}
 		}
 	}
@@ -210,8 +210,8 @@ public class LevelManager : MonoBehaviour
 	public virtual void CalculateTime()
 	{
 		LevelManager.levelTime += (Time.time - startTime);
-		float Temp = (LevelManager.levelTime + PlayerPrefs.GetInt("TotalTimePlayed"));
-		PlayerPrefs.SetInt("TotalTimePlayed", checked((int)(Temp)));
+		float totalTime = (LevelManager.levelTime + PlayerPrefs.GetInt("TotalTimePlayed"));
+		PlayerPrefs.SetInt("TotalTimePlayed", checked((int)(totalTime)));
 		// In Invaders mode the stored result is the remaining timer, and a higher value counts as
 		// better; otherwise a lower time is better.
 		if (Invaders)
@@ -247,8 +247,8 @@ public class LevelManager : MonoBehaviour
 		BestTime *= 100f;
 		int BestTimeMinutes = Mathf.FloorToInt((BestTime / 6000));
 		int BestTimeSeconds = Mathf.FloorToInt(((BestTime % 6000) / 100));
-		float BestTimeMilliSeconds = Mathf.FloorToInt((BestTime % 100) / 10);
-		string displayTimeBest = string.Format("{0:0}:{1:00}.{2:0}", BestTimeMinutes, BestTimeSeconds, BestTimeMilliSeconds);
+		float BestTimeTenths = Mathf.FloorToInt((BestTime % 100) / 10);
+		string displayTimeBest = string.Format("{0:0}:{1:00}.{2:0}", BestTimeMinutes, BestTimeSeconds, BestTimeTenths);
 		string displayTimeMinBest = string.Format("{0:0}", BestTimeMinutes);
 		string displayTimeSecBest = string.Format("{0:00}", BestTimeSeconds);
 		// From here levelTime holds hundredths, and that scaled value is what gets saved under
@@ -256,8 +256,8 @@ public class LevelManager : MonoBehaviour
 		LevelManager.levelTime *= 100f;
 		minutes = checked((int)(LevelManager.levelTime / 6000));
 		seconds = checked((int)((LevelManager.levelTime % 6000) / 100));
-		float milliSeconds = Mathf.FloorToInt((LevelManager.levelTime % 100) / 10);
-		LevelManager.displayTime = string.Format("{0:0}:{1:00}.{2:0}", minutes, seconds, milliSeconds);
+		float tenths = Mathf.FloorToInt((LevelManager.levelTime % 100) / 10);
+		LevelManager.displayTime = string.Format("{0:0}:{1:00}.{2:0}", minutes, seconds, tenths);
 		LevelManager.displayTimeMin = string.Format("{0:0}", minutes);
 		LevelManager.displayTimeSec = string.Format("{0:00}", seconds);
 		PlayerPrefs.SetString("displayTimeBest", displayTimeBest);

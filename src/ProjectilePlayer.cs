@@ -60,9 +60,9 @@ public class ProjectilePlayer : MonoBehaviour
     for (int index = 0; index < this.SparkAmount; ++index)
     {
       this.InstantitedSparkFX = (Transform) UnityEngine.Object.Instantiate(this.SparkFXResource, this.transform.position, Quaternion.identity);
-      int num = UnityEngine.Random.Range(-50, 50);
+      int spread = UnityEngine.Random.Range(-50, 50);
       // The x and z speeds share one random value, so sparks spread along the diagonal.
-      this.InstantitedSparkFX.rigidbody.velocity = new Vector3(num, 40 * PlayerControl.GravityDirection, num);
+      this.InstantitedSparkFX.rigidbody.velocity = new Vector3(spread, 40 * PlayerControl.GravityDirection, spread);
     }
   }
 

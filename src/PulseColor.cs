@@ -12,8 +12,8 @@ public class PulseColor : MonoBehaviour
   {
     // Moves from start to end colour and back over duration seconds each way; a duration of 0
     // divides by zero.
-    float num = Mathf.PingPong(Time.time, this.duration) / this.duration;
-    this.transform.renderer.material.color = Color.Lerp(this.colorStart, this.colorEnd, num);
+    float blend = Mathf.PingPong(Time.time, this.duration) / this.duration;
+    this.transform.renderer.material.color = Color.Lerp(this.colorStart, this.colorEnd, blend);
   }
 
   public virtual void Main()

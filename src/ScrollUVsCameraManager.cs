@@ -23,7 +23,7 @@ public class ScrollUVsCameraManager : UnityEngine.MonoBehaviour
 
     private float nextUpdate;
 
-    private float currentTime;
+    private float cameraX;
 
     public ScrollUVsCameraManager()
     {
@@ -40,12 +40,12 @@ public class ScrollUVsCameraManager : UnityEngine.MonoBehaviour
         {
             // The camera's world x, not time, sets the offset, so a still camera gives a fixed
             // offset.
-            currentTime = UnityEngine.Camera.main.transform.position.x;
+            cameraX = UnityEngine.Camera.main.transform.position.x;
             nextUpdate = UnityEngine.Time.time + updateRate;
             // Repeat keeps offsets in [0, 1). For example, camera x 13 with speed 0.5 gives 6.5,
             // which wraps to 0.5.
-            offsetX = UnityEngine.Mathf.Repeat(currentTime * scrollSpeedX, 1);
-            offsetY = UnityEngine.Mathf.Repeat(currentTime * scrollSpeedY, 1);
+            offsetX = UnityEngine.Mathf.Repeat(cameraX * scrollSpeedX, 1);
+            offsetY = UnityEngine.Mathf.Repeat(cameraX * scrollSpeedY, 1);
             int i;
             // An empty ScrollMaterial array makes the loop do nothing.
             for (i = 0; i < ScrollMaterial.Length; i++)

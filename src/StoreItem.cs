@@ -6,7 +6,7 @@ public class StoreItem : MonoBehaviour {
   public Transform TargetPosition;
   public Vector2 size = new Vector2(100, 100);
   private Vector3 screenPos;
-  private bool CurrentyLookingAt;
+  private bool CurrentlyLookingAt;
   private Vector3 OriginalPosition;
   private Quaternion OriginalRotation;
   private bool Active = true;
@@ -65,7 +65,7 @@ public class StoreItem : MonoBehaviour {
     if(Active && !PlayerUpgrade.ItemLookAt){
     // GUI y runs top-down while WorldToScreenPoint runs bottom-up, hence Screen.height minus y;
     // the button is centered on the item.
-    if(GUI.Button(new Rect(screenPos.x - size.x/2f,Screen.height - screenPos.y - size.y/2f,size.x,size.y),string.Empty,customBarBG) && !CurrentyLookingAt && !PlayerUpgrade.ItemLookAt){
+    if(GUI.Button(new Rect(screenPos.x - size.x/2f,Screen.height - screenPos.y - size.y/2f,size.x,size.y),string.Empty,customBarBG) && !CurrentlyLookingAt && !PlayerUpgrade.ItemLookAt){
       LookAt();
     }
 
@@ -82,7 +82,7 @@ public class StoreItem : MonoBehaviour {
 
        audio.Play();
     Vector3 Offset;
-    CurrentyLookingAt = true;
+    CurrentlyLookingAt = true;
     Active = false;
     PlayerUpgrade.ItemLookAt = true;
     
@@ -119,7 +119,7 @@ public class StoreItem : MonoBehaviour {
   /// </summary>
   public void  PutBack (){
 
-    CurrentyLookingAt = false;
+    CurrentlyLookingAt = false;
     Active = true;
     
     PlayerUpgrade.ItemLookAt = false;
@@ -142,7 +142,7 @@ public class StoreItem : MonoBehaviour {
   public void  Purchase (){
 
    Active = false;
-    CurrentyLookingAt = false;
+    CurrentlyLookingAt = false;
     PlayerUpgrade.ItemLookAt = false;
     transform.parent = null;
     transform.position = OriginalPosition;
