@@ -23,7 +23,7 @@ public class ScrollUVsCameraManager : UnityEngine.MonoBehaviour
 
     private float nextUpdate;
 
-    private float currentTime;
+    private float cameraX;
 
     public ScrollUVsCameraManager()
     {
@@ -40,15 +40,15 @@ public class ScrollUVsCameraManager : UnityEngine.MonoBehaviour
         {
             // The camera's world x, not time, sets the offset, so a still camera gives a fixed
             // offset.
-            currentTime = UnityEngine.Camera.main.transform.position.x;
+            cameraX = UnityEngine.Camera.main.transform.position.x;
             nextUpdate = UnityEngine.Time.time + updateRate;
             // Repeat keeps offsets in [0, 1). For example, camera x 13 with speed 0.5 gives 6.5,
             // which wraps to 0.5.
-            offsetX = UnityEngine.Mathf.Repeat(currentTime * scrollSpeedX, 1);
-            offsetY = UnityEngine.Mathf.Repeat(currentTime * scrollSpeedY, 1);
+            offsetX = UnityEngine.Mathf.Repeat(cameraX * scrollSpeedX, 1);
+            offsetY = UnityEngine.Mathf.Repeat(cameraX * scrollSpeedY, 1);
             int i;
             // An empty ScrollMaterial array makes the loop do nothing.
-            for (i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array) ScrollMaterial); i = checked(i + 1))
+            for (i = 0; i < ScrollMaterial.Length; i++)
                 ScrollMaterial[i].SetTextureOffset("_Reflect", new UnityEngine.Vector2(offsetX, offsetY));
         }
     }
@@ -60,7 +60,7 @@ public class ScrollUVsCameraManager : UnityEngine.MonoBehaviour
 
     public virtual void ResetTextureOffset()
     {
-        for (int i = 0; i < UnityScript.Lang.Extensions.get_length((System.Array) ScrollMaterial); i = checked(i + 1))
+        for (int i = 0; i < ScrollMaterial.Length; i++)
             ScrollMaterial[i].SetTextureOffset("_Reflect", new UnityEngine.Vector2(0, 0));
     }
 
