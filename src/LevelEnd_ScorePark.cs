@@ -586,7 +586,7 @@ public class LevelEnd_ScorePark : MonoBehaviour
 	/// </summary>
 	public virtual void SetLevelHighScores()
 	{
-		var BestScore = new System.Text.StringBuilder().Append(MapButton.currentPrefsLevel).Append(" BestScore").ToString();
+		var BestScore = MapButton.currentPrefsLevel + " BestScore";
 		if (PlayerPrefs.HasKey(BestScore))
 		{
 			if (PlayerPrefs.GetInt(BestScore) < PlayerControl.CurrentLevelPoints)

@@ -13,7 +13,7 @@ public class ProjectilePlayer : MonoBehaviour
   public float lifeTime = 5f;
   public int SparkAmount = 3;
   private Transform SparkFXResource;
-  private Transform InstantitedSparkFX;
+  private Transform InstantiatedSparkFX;
   private float EffectsOn;
 
   public virtual void Awake()
@@ -59,10 +59,10 @@ public class ProjectilePlayer : MonoBehaviour
   {
     for (int index = 0; index < this.SparkAmount; ++index)
     {
-      this.InstantitedSparkFX = (Transform) UnityEngine.Object.Instantiate(this.SparkFXResource, this.transform.position, Quaternion.identity);
+      this.InstantiatedSparkFX = (Transform) UnityEngine.Object.Instantiate(this.SparkFXResource, this.transform.position, Quaternion.identity);
       int spread = UnityEngine.Random.Range(-50, 50);
       // The x and z speeds share one random value, so sparks spread along the diagonal.
-      this.InstantitedSparkFX.rigidbody.velocity = new Vector3(spread, 40 * PlayerControl.GravityDirection, spread);
+      this.InstantiatedSparkFX.rigidbody.velocity = new Vector3(spread, 40 * PlayerControl.GravityDirection, spread);
     }
   }
 
