@@ -375,11 +375,11 @@ public class EnemyAI_Jumper : MonoBehaviour
         for (debrisIndex = 0; debrisIndex < DeathObject.Length; debrisIndex++)
         {
             DebrisObject = (Transform)GameObject.Instantiate(DeathObject[debrisIndex], transform.position, Quaternion.identity);
-            Single randomness3 = UnityEngine.Random.Range(-1f, 1f);
-            Single randomness4 = UnityEngine.Random.Range(-1f, 1f);
+            Single randomness = UnityEngine.Random.Range(-1f, 1f);
+            Single randomness2 = UnityEngine.Random.Range(-1f, 1f);
 
-            DebrisObject.rigidbody.velocity = new Vector3(randomness3, .5f*PlayerControl.GravityDirection, randomness4) * 150;
-            DebrisObject.rigidbody.angularVelocity = new Vector3(randomness3, randomness4, randomness3) * 150;
+            DebrisObject.rigidbody.velocity = new Vector3(randomness, .5f*PlayerControl.GravityDirection, randomness2) * 150;
+            DebrisObject.rigidbody.angularVelocity = new Vector3(randomness, randomness2, randomness) * 150;
             // Debris is made non-solid to the player and removed after 3 seconds.
             Physics.IgnoreCollision(DebrisObject.gameObject.collider, LevelManager.player.collider);
             UnityEngine.Object.Destroy(DebrisObject.gameObject, 3);

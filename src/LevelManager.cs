@@ -14,11 +14,11 @@ public class LevelManager : MonoBehaviour
 
 	public bool GunRange;
 
-	private float startTime = default(float);
+	private float startTime;
 
-	private int minutes = default(int);
+	private int minutes;
 
-	private int seconds = default(int);
+	private int seconds;
 
 	public static float LevelEnemies;
 

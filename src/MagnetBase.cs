@@ -10,7 +10,7 @@ public class MagnetBase : MonoBehaviour
 
 	public Vector3 startingPosition;
 
-	private bool magnetActive = default(bool);
+	private bool magnetActive;
 
 	public MagnetBase()
 	{

@@ -12,7 +12,7 @@ public class MusicController : MonoBehaviour
 
 	private GameObject PlayerObject;
 
-	private bool Active = default(bool);
+	private bool Active;
 
 	public virtual void Awake()
 	{

@@ -45,7 +45,7 @@ public class NavButton : MonoBehaviour
 
 	private bool ButtonActive = true;
 
-	private bool KeyPressed = default(bool);
+	private bool KeyPressed;
 
 	/// <summary>
 	/// Sizes and padding are in thousandths of screen width, position in percent: on a 960-wide

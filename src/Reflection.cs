@@ -7,7 +7,7 @@ public class Reflection : MonoBehaviour
   public float scrollSpeedX = 0.5f;
   public float scrollSpeedY = 0.5f;
   public int materialID;
-  public TextureType1 Type = TextureType1._MainTex;
+  public TextureType Type = TextureType._MainTex;
   private Material[] materials;
   private GameObject player;
 

@@ -1,6 +1,6 @@
 /*
  * Shared enums for bullets, device targets, pick-ups and power-ups. The TextureType names match
- * shader texture property names, and TextureType1 repeats the same members and values.
+ * shader texture property names.
  */
 using System;
 
@@ -45,16 +45,6 @@ public enum PowerUpType
 
 [Serializable]
 public enum TextureType
-{
-	_MainTex = 0,
-	_BumpMap = 1,
-	_LightMap = 2,
-	_Cube = 3,
-	_ParticleTexture = 4
-}
-
-[Serializable]
-public enum TextureType1
 {
 	_MainTex = 0,
 	_BumpMap = 1,
