@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang;
 
 /// <summary>
 /// A repeat button labelled L; a press only looks up Board.

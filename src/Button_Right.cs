@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang;
 
 /// <summary>
 /// A repeat button labelled R; a press only looks up Board.
